@@ -1,0 +1,7 @@
+namespace com.bribevex.Common
+{
+    public class BattleRecordToolConstantsConfig : JsonData
+    {
+
+    }
+}

@@ -1,0 +1,9 @@
+namespace com.bribevex.Context.Game.Battle
+{
+    public class BattleStartCommand : CommandBase
+    {
+        public override void Execute()
+        {
+        }
+    }
+}

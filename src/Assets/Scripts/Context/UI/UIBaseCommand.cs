@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace com.bribevex.Context.UI
+{
+	public abstract class UIBaseCommand : CommandBase
+	{
+	}
+}

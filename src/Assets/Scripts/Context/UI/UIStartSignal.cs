@@ -1,0 +1,7 @@
+using strange.extensions.signal.impl;
+
+namespace com.bribevex.Context.UI {
+	public class UIStartSignal:Signal
+	{
+	}
+}

@@ -1,0 +1,9 @@
+using strange.extensions.signal.impl;
+
+namespace com.bribevex.Context.Game.Brick
+{
+	public class BrickStartSignal : Signal
+	{
+		public BrickStartSignal() : base(){}
+	}
+}

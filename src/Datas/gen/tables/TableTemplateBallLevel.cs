@@ -1,0 +1,24 @@
+using com.bribevex.Common;
+using Tanke;
+
+namespace com.bribevex.Common
+{
+    public class TableTemplateBallLevel : TableTemplateBase
+    {
+        public int BallExp;
+
+        public TableTemplateBallLevel(int lineIndex) : base(lineIndex)
+        {
+        }
+
+        public override void MapData(ITableSerializer s)
+        {
+            base.MapData(s);
+            s.Parse(LineIndex, ref BallExp);
+        }
+
+        public override void PostImportData()
+        {
+        }
+    }
+}

@@ -1,0 +1,39 @@
+using UnityEngine;
+using UnityEngine.UI;
+using HedgehogTeam.EasyTouch;
+using DG.Tweening;
+
+using strange.extensions.mediation.impl;
+using com.bribevex.Common;
+using com.bribevex.Context.UI;
+using com.bribevex.SDK.UI;
+using com.bribevex.Context.Game.UI.ExchangeCoin;
+
+namespace com.bribevex.Context.Game.NewerRedCoin
+{
+	public class TiXianDesUIView : NewerRedCoinBaseUIView
+    {
+        #region Ui控件
+        [AutoUIInject("Bg/CloseBtn")]
+        public EventTriggerListener CloseBtn;
+        [AutoUIInject("Bg")]
+        public Transform Content;
+
+		#endregion
+
+		#region 视图初始化
+		protected override void InitAfterShow()
+        {
+			base.InitAfterShow();
+			Content.localScale = Vector3.zero;
+			Content.DOScale(1, 0.3f);
+		}
+
+		public void CloseEvent()
+		{
+			ManagerMediator.AudioManager.PlayAudio(AudioId.Close);
+			Singleton<UISignalManager>.Instance.CloseUISignal.Dispatch(UIName);
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+using strange.extensions.context.impl;
+using com.bribevex.Common;
+using com.bribevex.SDK.Util;
+
+namespace com.bribevex.Context.Game.MainGame {
+    public class MainGameRoot : ContextRoot<MainGameRoot, MainGameContext> {
+        private void Awake() {
+            Context = new MainGameContext(this);
+        }
+    }
+
+}

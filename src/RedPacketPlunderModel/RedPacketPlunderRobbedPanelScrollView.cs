@@ -1,0 +1,49 @@
+using com.bribevex.Common;
+using com.bribevex.Context.UI;
+using com.bribevex.SDK.UI;
+using UnityEngine;
+
+namespace com.bribevex.Context.Game.RedPacketPlunder
+{
+    public class RedPacketPlunderRobbedPanelScrollView : UIScrollElementView
+    {
+        private int count;
+
+        public RedPacketPlunderRobbedPanelScrollView(Transform elementViewTransform,
+                                                     EventTriggerListener.PointerDelegate onClickDelegate)
+            :
+                base(elementViewTransform, onClickDelegate)
+        {
+        }
+
+        public void Init()
+        {
+            InitUIWrapContent(null, false);
+        }
+
+        public override string GetElementPrefabResourcePath()
+        {
+            return PathUtils.RedPacketPlunderRobbedElementViewResourcePath;
+        }
+
+        /// <summary>
+        /// 获取元素数量
+        /// </summary>
+        public override int ElementCount()
+        {
+            return Singleton<RedPacketPlunderModel>.Instance.RedPacketPlunderRobbedDictionary.Count;
+        }
+
+        /// <summary>
+        /// 某个元素显示时触发的初始化接口
+        /// </summary>
+        public override void OnInitializeElement(GameObject go, int elementIndex)
+        {
+            if (null == go || elementIndex < 0 || elementIndex >= ElementCount()) return;
+            RedPacketPlunderRobbedElementView elementView =
+                go.TouchAutoInjectUI<RedPacketPlunderRobbedElementView>();
+
+            elementView.Refresh(elementIndex);
+        }
+    }
+}

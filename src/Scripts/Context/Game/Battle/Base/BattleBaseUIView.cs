@@ -1,0 +1,48 @@
+using System;
+using com.bribevex.SDK;
+using com.bribevex.ChannelSDK;
+using com.bribevex.Common;
+using com.bribevex.Context.UI;
+using DiffMatchPatch;
+using DG.Tweening;
+using UnityEngine.UI;
+using com.bribevex.Context.Account;
+using com.bribevex.SDK.View;
+using com.bribevex.Context.Assets;
+using com.bribevex.Context.NetWork.Protocol;
+using com.bribevex.SDK.Chat;
+using com.bribevex.Context.PlayerInfo;
+using strange.extensions.mediation.impl;
+using strange.extensions.signal.impl;
+using UnityEngine;
+using UnityEngine.Events;
+using Random = UnityEngine.Random;
+
+namespace com.bribevex.Context.Game.Battle
+{
+    public abstract class BattleBaseUIMediator : UIMediator
+    {
+        [Inject]
+        public BattleModel Model { get; set; }
+        
+        [Inject]
+        public BattleSignalManager SignalManager { get; set; }
+        
+        protected BattleBaseUIMediator()
+        {
+        }
+    }
+
+    public abstract class BattleBaseUIView : UIView
+    {
+        [Inject]
+        public BattleModel Model { get; set; }
+        
+        [Inject]
+        public BattleSignalManager SignalManager { get; set; }
+        
+        protected BattleBaseUIView()
+        {
+        }
+    }
+}

@@ -1,0 +1,70 @@
+using System;
+using System.Collections.Generic;
+using com.bribevex.SDK;
+using com.bribevex.ChannelSDK;
+using com.bribevex.Common;
+using com.bribevex.Context.UI;
+using com.bribevex.SDK.UI;
+using DiffMatchPatch;
+using DG.Tweening;
+using DragonBones;
+using UnityEngine.UI;
+using UnityEngine;
+
+namespace com.bribevex.Context.Game.Battle
+{
+    public class BattleLevelUpUIMediator : BattleBaseUIMediator
+    {
+        [Inject]
+        public BattleLevelUpUIView View { get; set; }
+        
+        public override void OnRegister()
+        {
+            View.OnClickSignal.AddListener(OnClick);
+            SignalManager.ViewSignalManager.BallLevelUpSignal.AddListener(View.LevelUpGetRedPacket);
+            ViewEventTriggerActions = new Dictionary<EventTriggerListener, Action>
+            {
+                {
+                    View.ContinueGame, () =>
+                    {
+                        View.ContinueEvent();
+                    }
+                },
+                {
+                    View.Gift0, () =>
+                    {
+                        View.GiftEvent(0);
+                    }
+                },
+                {
+                    View.Gift1, () =>
+                    {
+                        View.GiftEvent(1);
+                    }
+                },
+                {
+                    View.Gift2, () =>
+                    {
+                        View.GiftEvent(2);
+                    }
+                },
+                {
+                    View.Gift3, () =>
+                    {
+                        View.GiftEvent(3);
+                    }
+                },
+            };
+            base.OnRegister();
+        }
+
+        public override void OnRemove()
+        {
+            base.OnRemove();
+            View.OnClickSignal.RemoveListener(OnClick);
+            SignalManager.ViewSignalManager.BallLevelUpSignal.RemoveListener(View.LevelUpGetRedPacket);
+            ViewEventTriggerActions = null;
+            ArrayViewEventTriggerActions = null;
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+using com.bribevex.Message;
+
+namespace com.bribevex.Context.Game.RedPacketPlunder
+{
+    public class RedPacketPlunderRoot : ContextRoot<RedPacketPlunderRoot, RedPacketPlunderContext>
+    {
+        /// <summary>
+        /// Awake
+        /// </summary>
+        void Awake()
+        {
+            Context = new RedPacketPlunderContext(this);
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace com.bribevex.Common
+{   
+    public class TableTemplateSquareRewardLevel : TableTemplateBase
+    {
+        public static List<int> RedPacketLevelList = new List<int>();
+        public int Level;
+
+		public TableTemplateSquareRewardLevel(int lineIndex) : base(lineIndex)
+		{
+		}
+
+		public override void MapData(ITableSerializer s)
+		{
+			base.MapData(s);
+
+			s.Parse(LineIndex, ref Level);
+		}
+
+		public override void PostImportData()
+		{
+            RedPacketLevelList.Add(Level);
+		}
+    }
+}

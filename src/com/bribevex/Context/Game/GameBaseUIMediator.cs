@@ -1,0 +1,11 @@
+using com.bribevex.Common;
+using com.bribevex.Context.UI;
+
+namespace com.bribevex.Context.Game
+{
+    public abstract class GameBaseUIMediator : UIMediator
+    {
+        [Inject]
+        public GameModel Model { get; set; }
+    }
+}

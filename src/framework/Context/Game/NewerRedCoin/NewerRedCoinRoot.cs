@@ -1,0 +1,13 @@
+using UnityEngine;
+using strange.extensions.context.impl;
+
+namespace com.bribevex.Context.Game.NewerRedCoin
+{
+    public class NewerRedCoinRoot : Root.ContextRoot<NewerRedCoinRoot, NewerRedCoinContext>
+    {
+        void Awake()
+        {
+            Context = new NewerRedCoinContext(this);
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using strange.extensions.signal.impl;
+
+namespace com.bribevex.Context.Game.NewerRedCoin
+{
+    public class NewerRedCoinStartSignal : Signal
+    {
+
+    }
+}
