@@ -1,0 +1,37 @@
+// The start's console: runs frames and reads the host's typed lines (click PATH, type PATH TEXT, wait SECONDS, show, quit).
+using System;
+using System.IO;
+using UnityEngine;
+
+namespace Start
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            var saves = args.Length > 1 && args[0] == "--saves" ? args[1] : Path.Combine(Application.dataPath, "..", ".saves");
+            Boot.Run(Path.GetFullPath(saves));
+            PlayerLoop.Run(1f);
+            Console.WriteLine("ready: click PATH | type PATH TEXT | wait SECONDS | show | quit");
+            string line;
+            while ((line = Console.ReadLine()) != null)
+            {
+                line = line.Trim();
+                if (line.Length == 0) continue;
+                var parts = line.Split(new[] { ' ' }, 2);
+                var rest = parts.Length > 1 ? parts[1].Trim() : "";
+                switch (parts[0])
+                {
+                    case "quit": return 0;
+                    case "show": Boot.Show(Console.Out); break;
+                    case "wait":
+                        PlayerLoop.Run(float.TryParse(rest, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var s) ? s : 1f);
+                        break;
+                    default: Console.WriteLine("unknown: " + line); break;
+                }
+                PlayerLoop.Frame();
+            }
+            return 0;
+        }
+    }
+}
