@@ -4,6 +4,8 @@ using System.IO;
 using System.Linq;
 using com.bribevex.Common;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 using Object = UnityEngine.Object;
 
 namespace Start
@@ -25,20 +27,39 @@ namespace Start
             Object.DontDestroyOnLoad(uiRoot);
             foreach (SortingLayerType layer in Enum.GetValues(typeof(SortingLayerType)))
             {
-                var canvas = Child(uiRoot, layer.ToString());
+                var canvas = Child(uiRoot, layer.ToString(), typeof(Canvas), typeof(CanvasScaler));
                 if (layer == SortingLayerType.UITop)
                     foreach (var name in new[] { "UIMask", "UIBlockRaycast", "WaitServerResponse" }) Child(canvas, name);
             }
-            Child(uiRoot, "SceneCanvas");
-            Child(uiRoot, "BattleCanvas");
-            foreach (var name in new[] { "UI2DCamera", "UI2DHighlightCamera", "UI3DCamera", "UIPrefabRoot" }) Child(uiRoot, name);
+            Child(uiRoot, "SceneCanvas", typeof(Canvas));
+            Child(uiRoot, "BattleCanvas", typeof(Canvas));
+            foreach (var name in new[] { "UI2DCamera", "UI2DHighlightCamera", "UI3DCamera" }) Child(uiRoot, name, typeof(Camera));
+            Child(uiRoot, "UIPrefabRoot");
+            new GameObject("EventSystem", typeof(EventSystem));
         }
 
-        static GameObject Child(GameObject parent, string name)
+        static GameObject Child(GameObject parent, string name, params Type[] components)
         {
-            var go = new GameObject(name);
+            var go = new GameObject(name, components);
             go.transform.SetParent(parent.transform, false);
             return go;
+        }
+
+        /// <summary>A tap on the active object at that path, as the player's finger.</summary>
+        public static bool Click(string path)
+        {
+            var go = GameObject.Find(path);
+            if (go == null) { Console.WriteLine("no active object at " + path); return false; }
+            return EventSystem.Tap(go);
+        }
+
+        /// <summary>Types the text into the input field at that path.</summary>
+        public static bool Type(string path, string text)
+        {
+            var field = GameObject.Find(path)?.GetComponent<InputField>();
+            if (field == null) { Console.WriteLine("no input field at " + path); return false; }
+            field.text = text;
+            return true;
         }
 
         /// <summary>Prints the open screens: the active objects, with their texts.</summary>
@@ -51,7 +72,8 @@ namespace Start
         static void Print(Transform t, int depth, TextWriter output)
         {
             if (!t.gameObject.activeSelf) return;
-            output.WriteLine(new string(' ', depth * 2) + t.name);
+            var text = t.GetComponent<Text>()?.text ?? t.GetComponent<TMPro.TMP_Text>()?.text ?? t.GetComponent<InputField>()?.text;
+            output.WriteLine(new string(' ', depth * 2) + t.name + (string.IsNullOrEmpty(text) ? "" : ": \"" + text.Replace("\n", "\\n") + "\""));
             foreach (Transform child in t) Print(child, depth + 1, output);
         }
     }

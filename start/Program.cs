@@ -24,6 +24,11 @@ namespace Start
                 {
                     case "quit": return 0;
                     case "show": Boot.Show(Console.Out); break;
+                    case "click": Boot.Click(rest); break;
+                    case "type":
+                        var typed = rest.Split(new[] { ' ' }, 2);
+                        Boot.Type(typed[0], typed.Length > 1 ? typed[1] : "");
+                        break;
                     case "wait":
                         PlayerLoop.Run(float.TryParse(rest, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var s) ? s : 1f);
                         break;

@@ -112,6 +112,11 @@ namespace UnityEngine
         public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
         public void Rotate(Vector3 euler) => m_LocalRotation = m_LocalRotation * Quaternion.Euler(euler);
         public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
+        public void Rotate(float x, float y, float z, Space relativeTo)
+        {
+            if (relativeTo == Space.World) rotation = Quaternion.Euler(x, y, z) * rotation;
+            else Rotate(x, y, z);
+        }
         public void Rotate(Vector3 axis, float angle) => m_LocalRotation = m_LocalRotation * Quaternion.AngleAxis(angle, axis);
         public void LookAt(Vector3 target) { var d = target - position; if (d.sqrMagnitude > 0) rotation = Quaternion.LookRotation(d); }
         public void LookAt(Transform target) => LookAt(target.position);
@@ -162,6 +167,22 @@ namespace UnityEngine
             var r = rect;
             corners[0] = TransformPoint(new Vector3(r.xMin, r.yMin)); corners[1] = TransformPoint(new Vector3(r.xMin, r.yMax));
             corners[2] = TransformPoint(new Vector3(r.xMax, r.yMax)); corners[3] = TransformPoint(new Vector3(r.xMax, r.yMin));
+        }
+    }
+
+    public static class RectTransformUtility
+    {
+        /// <summary>The point of the rectangle's plane under a screen point, in the rectangle's local space.</summary>
+        public static bool ScreenPointToLocalPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector2 localPoint)
+        {
+            var world = new Vector3(screenPoint.x, screenPoint.y, 0);
+            if (cam != null)
+            {
+                float depth = (Quaternion.Inverse(cam.transform.rotation) * (rect.position - cam.transform.position)).z;
+                world = cam.ScreenToWorldPoint(new Vector3(screenPoint.x, screenPoint.y, depth));
+            }
+            localPoint = rect.InverseTransformPoint(world);
+            return true;
         }
     }
 }

@@ -1,0 +1,24 @@
+// Stand-in for UnityEngine.EventSystems.BaseEventData and PointerEventData: what a handler is told about the pointer.
+namespace UnityEngine.EventSystems
+{
+    public class BaseEventData
+    {
+        public BaseEventData(EventSystem eventSystem) { }
+    }
+
+    public class PointerEventData : BaseEventData
+    {
+        public enum InputButton { Left = 0, Right = 1, Middle = 2 }
+
+        public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
+
+        public int pointerId { get; set; } = -1;
+        public Vector2 position { get; set; }
+        public Vector2 pressPosition { get; set; }
+        public GameObject pointerEnter { get; set; }
+        public GameObject pointerPress { get; set; }
+        public bool eligibleForClick { get; set; }
+        public int clickCount { get; set; }
+        public InputButton button { get; set; }
+    }
+}
