@@ -7,7 +7,6 @@ using com.bribevex.SDK;
 using com.bribevex.SDK.UI;
 using strange.extensions.injector;
 using UnityEngine;
-using DevicePlatform = com.bribevex.Common.DevicePlatform;
 
 namespace com.bribevex.Context.Game.Player
 {

@@ -42,6 +42,7 @@ namespace com.bribevex.Common
         DefaultPlus8 = 8,        // 默认上第8层
         DefaultPlus9 = 9,        // 默认上第9层
         DefaultPlus10 = 10,       // 默认上第10层
+        DynamicUI1 = 11,
 
         UIForeground = 20,      // UI前景
         UIForegroundPlus1 = 21,      

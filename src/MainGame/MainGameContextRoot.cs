@@ -1,7 +1,6 @@
 using UnityEngine;
 using strange.extensions.context.impl;
 using com.bribevex.Common;
-using com.bribevex.SDK.Util;
 
 namespace com.bribevex.Context.Game.MainGame {
     public class MainGameRoot : ContextRoot<MainGameRoot, MainGameContext> {

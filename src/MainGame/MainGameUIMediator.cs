@@ -7,14 +7,12 @@ using com.bribevex.Context.UI;
 using com.bribevex.Context.Game.NewerRedCoin;
 using com.bribevex.Context.Game.Battle;
 using com.bribevex.Context.Game.Brick;
-using UnitySDK.common;
+using com.bribevex.SDK;
 using com.bribevex.Context.Game3D.responder;
 using UnityEngine.SceneManagement;
 using UnityEngine.Events;
 using System.Collections;
 using com.bribevex.Context.Game.Ball;
-using com.bribevex.Context.Game.SignIn;
-using Common;
 
 namespace com.bribevex.Context.Game.MainGame
 {
@@ -179,7 +177,7 @@ namespace com.bribevex.Context.Game.MainGame
             yield return null;
         }
 
-        private void HideMainGameViewByBrick(Scene scene, LoadSceneMode loadSceneMode)
+        private void HideMainGameViewByBrick(UnityEngine.SceneManagement.Scene scene, LoadSceneMode loadSceneMode)
         {
             //修正相机
             UnitySDKManager.SceneCamera = Camera.main;
@@ -188,7 +186,7 @@ namespace com.bribevex.Context.Game.MainGame
             SceneManager.sceneLoaded -= HideMainGameViewByBrick;
         }
 
-        private void HideMainGameViewByBattle(Scene scene, LoadSceneMode loadSceneMode)
+        private void HideMainGameViewByBattle(UnityEngine.SceneManagement.Scene scene, LoadSceneMode loadSceneMode)
         {
             //修正相机
             UnitySDKManager.SceneCamera = Camera.main;

@@ -5,7 +5,7 @@ namespace UnityEngine
 {
     public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
 
-    public enum KeyCode { None = 0, E = 101, T = 116 }
+    public enum KeyCode { None = 0, Escape = 27, E = 101, T = 116 }
 
     public struct Touch
     {
@@ -21,6 +21,17 @@ namespace UnityEngine
         static Vector3 s_MousePosition;
         static bool s_MouseHeld;
         static int s_MouseChangeFrame = -1;
+        static KeyCode s_KeyDown;
+        static int s_KeyDownFrame = -1;
+
+        /// <summary>The host's key press: the key shows as down in the next frame only (the device's back button is Escape).</summary>
+        public static void PressKey(KeyCode key)
+        {
+            s_KeyDown = key;
+            s_KeyDownFrame = Time.frameCount + 1;
+        }
+
+        public static bool GetKeyDown(KeyCode key) => key == s_KeyDown && Time.frameCount == s_KeyDownFrame;
 
         /// <summary>
         /// The host's touches, set between frames: the next frame sees them as given. In the frames after that, as on a device, a touch that Began or Moved is Stationary and one that Ended or was Canceled is gone,

@@ -13,6 +13,7 @@ namespace UnityEngine
     public sealed class SystemInfo
     {
         public static string deviceName => Environment.MachineName;
+        public static string deviceModel => RuntimeInformation.OSArchitecture + " " + Environment.MachineName;
         /// <summary>This machine's id (/etc/machine-id), else a hash of its name.</summary>
         public static string deviceUniqueIdentifier
         {

@@ -23,7 +23,12 @@ namespace strange.extensions.command.api
 {
     public interface ICommand { void Execute(); }
 
-    public interface ICommandBinding { ICommandBinding To<T>() where T : ICommand; }
+    public interface ICommandBinding
+    {
+        ICommandBinding To<T>() where T : ICommand;
+        /// <summary>The binding is removed after its first dispatch.</summary>
+        ICommandBinding Once();
+    }
 
     public interface ICommandBinder { ICommandBinding Bind(object trigger); }
 }
@@ -42,7 +47,9 @@ namespace strange.extensions.command.impl
     public class CommandBinding : ICommandBinding
     {
         internal readonly List<Type> Commands = new List<Type>();
+        internal bool IsOnce;
         public ICommandBinding To<T>() where T : ICommand { Commands.Add(typeof(T)); return this; }
+        public ICommandBinding Once() { IsOnce = true; return this; }
     }
 
     /// <summary>On a signal's dispatch: a new command each, its [Inject] members filled from the signal's arguments by type and from the binder, then Execute.</summary>
@@ -66,6 +73,7 @@ namespace strange.extensions.command.impl
         void OnDispatch(BaseSignal signal, object[] args)
         {
             if (!m_Bindings.TryGetValue(signal, out var binding)) return;
+            if (binding.IsOnce) { m_Bindings.Remove(signal); signal.BaseListener -= OnDispatch; }
             var types = signal.GetTypes();
             foreach (var type in binding.Commands.ToArray())
             {

@@ -9,6 +9,7 @@ namespace Game.Tests
         [Fact]
         public void ABallShadowIsMadeFromItsPrefabAndReusedOnceGivenBack()
         {
+            if (Isolated.Enter(this)) return;
             Startup.Run();
             var path = "Prefabs/Game3D/SphereShadow";
             var table = new GameObject("Table");

@@ -4,9 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Security.Principal;
 using com.bribevex.Common;
-using com.bribevex.Context.Counter;
-using com.bribevex.Message;
-using com.bribevex.Net;
 using com.bribevex.SDK;
 using com.bribevex.SDK.RedPacket;
 using DataPacker;
@@ -18,7 +15,6 @@ using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.SocialPlatforms;
 using Object = UnityEngine.Object;
-using com.bribevex.Common.CHN;
 using com.bribevex.ChannelSDK;
 using com.bribevex.Context.UI;
 

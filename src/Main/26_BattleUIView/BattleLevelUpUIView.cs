@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using com.bribevex.Common;
 using com.bribevex.Context;
 using com.bribevex.Context.UI;
-using com.bribevex.Context.UI.OpenUICommand;
+using static com.bribevex.Context.UI.OpenUICommand;
 using com.bribevex.SDK.RedPacket;
 using com.bribevex.SDK.UI;
 using EventTriggerListener = com.bribevex.SDK.UI.EventTriggerListener;

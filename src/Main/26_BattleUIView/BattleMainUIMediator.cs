@@ -1,7 +1,7 @@
 using com.bribevex.Common;
 using com.bribevex.Context.Game.NewerRedCoin;
 using com.bribevex.Context.UI;
-using com.bribevex.Context.UI.OpenUICommand;
+using static com.bribevex.Context.UI.OpenUICommand;
 using com.bribevex.SDK.UI;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -132,7 +132,7 @@ namespace com.bribevex.Context.Game.Battle
             base.OnRegister();
         }
 
-        private void HideBrickMainView(Scene scene, LoadSceneMode loadSceneMode)
+        private void HideBrickMainView(UnityEngine.SceneManagement.Scene scene, LoadSceneMode loadSceneMode)
         {
             Singleton<UISignalManager>.Instance.CloseUISignal.Dispatch(UIDefine.Name.BattleMain);
             SceneManager.sceneLoaded -= HideBrickMainView;

@@ -4,7 +4,6 @@ using com.bribevex.SDK.UI;
 using UnityEngine.UI;
 using com.bribevex.Common;
 using UnityEngine;
-using com.bribevex.Message;
 
 namespace com.bribevex.Context.UI
 {

@@ -1,5 +1,4 @@
 using com.bribevex.SDK.UI;
-using Zero.Signal;
 
 namespace com.bribevex.Context.UI
 {

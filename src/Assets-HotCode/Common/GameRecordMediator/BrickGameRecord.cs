@@ -1,4 +1,3 @@
-using GmEvaluation;
 using com.bribevex.Context.UI;
 
 namespace com.bribevex.Common

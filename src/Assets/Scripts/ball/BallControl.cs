@@ -10,7 +10,7 @@ using com.bribevex.Context.Game3D.constants;
 using com.bribevex.Context.Game3D;
 using com.bribevex.Context.Game3D.manager;
 using com.bribevex.Context.Game3D.responder;
-using com.bribevex.ManagerMediator;
+using static com.bribevex.ManagerMediator;
 using com.bribevex.ChannelSDK;
 
 using com.bribevex.Context.Game.Ball;

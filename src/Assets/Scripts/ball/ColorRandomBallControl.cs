@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using TMPro;
 using com.bribevex.Common;
 using com.bribevex.Context.Game3D;
-using com.bribevex.ManagerMediator;
+using static com.bribevex.ManagerMediator;
 
 
 /**

@@ -8,7 +8,7 @@ using com.bribevex.Context.Game3D.constants;
 using com.bribevex.Context.Game3D;
 using com.bribevex.Context.Game3D.manager;
 using com.bribevex.Context.Game3D.responder;
-using com.bribevex.ManagerMediator;
+using static com.bribevex.ManagerMediator;
 using com.bribevex.ChannelSDK;
 
 public class  CoverControl : MonoBehaviour

@@ -6,7 +6,6 @@ using System.Text;
 using System;
 using UnityEngine.UI;
 using com.bribevex.Common;
-using com.bribevex.shell;
 using com.bribevex.Context.UI;
 using com.bribevex.SDK.Http;
 using com.bribevex.Context.Game.Ball;
@@ -737,7 +736,7 @@ namespace com.bribevex.SDK.RedPacket
             isHaveOneAnimHavePlay = true;
         }
 
-        private Tween ObjShowAnim(Transform obj, bool state)
+        private DG.Tweening.Tween ObjShowAnim(Transform obj, bool state)
         {
             if (state)
             {

@@ -5,7 +5,6 @@ using com.bribevex.Context.UI;
 using com.bribevex.SDK;
 using com.bribevex.SDK.RedPacket;
 using com.bribevex.SDK.UI;
-using com.bribevex.UICommon;
 using com.bribevex.nativecode;
 using strange.extensions.signal.impl;
 using UnityEngine;

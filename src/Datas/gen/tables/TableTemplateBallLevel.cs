@@ -1,5 +1,4 @@
 using com.bribevex.Common;
-using Tanke;
 
 namespace com.bribevex.Common
 {

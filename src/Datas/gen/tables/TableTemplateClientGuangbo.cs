@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using com.bribevex.Context.Game.GuangBo;
-using com.bribevex.Context.Game.GuangBo.View;
 using static com.bribevex.Context.Game.GuangBo.GuangBoDefine;
 
 namespace com.bribevex.Common

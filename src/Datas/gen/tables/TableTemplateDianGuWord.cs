@@ -1,8 +1,4 @@
 using System.Collections.Generic;
-using com.bribevex.Const;
-using com.bribevex.contants;
-using com.bribevex.contants.tools;
-using com.bribevex.Context.Game.PublicServantsAndUnicorn.View;
 
 namespace com.bribevex.Common
 {

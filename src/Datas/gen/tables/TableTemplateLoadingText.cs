@@ -1,5 +1,3 @@
-using com.bribevex.Const;
-using com.bribevex.Context.Game.SOS.View;
 
 namespace com.bribevex.Common
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using com.bribevex.Context.UI;
-using strUtil;
 
 namespace com.bribevex.Common
 {

@@ -1,5 +1,3 @@
-using com.bribevex.contants;
-using com.bribevex.Context.Game.PhoneNumber.RightData;
 
 namespace com.bribevex.Common
 {

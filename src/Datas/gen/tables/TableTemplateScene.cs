@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using com.bribevex.SDK.Audio;
-using com.bribevex.SDK.Animation;
 
 namespace com.bribevex.Common
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using strUtil;
 
 namespace com.bribevex.Common
 {

@@ -1,4 +1,3 @@
-using com.bribevex.contants.tools;
 
 namespace com.bribevex.Common
 {

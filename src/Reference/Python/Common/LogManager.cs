@@ -1,4 +1,3 @@
-using com.bribevex.Context.Combat.Skill;
 using com.bribevex.Context.UI;
 
 namespace com.bribevex.Common
@@ -16,7 +15,6 @@ namespace com.bribevex.Common
     using com.bribevex.Context.UI;
     using com.bribevex.SDK;
     using System.Linq;
-    using com.bribevex.Resource;
     using DG.Tweening;
     using Debug = UnityEngine.Debug;
 

@@ -4,7 +4,6 @@ using com.bribevex.SDK.UI;
 using com.bribevex.Common;
 using com.bribevex.SDK;
 using com.bribevex.ChannelSDK;
-using com.bribevex.Common.Modules;
 using com.bribevex.Context.UI;
 using com.bribevex.Context.Game3D.responder;
 using com.bribevex.Activity;

@@ -9,7 +9,6 @@ using com.bribevex.ChannelSDK;
 using com.bribevex.Context.Game3D.responder;
 using com.bribevex.Activity;
 using System;
-using com.bribevex.Common.Modules;
 using com.bribevex.Context.Game3D;
 using com.bribevex.Context.UI;
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using com.bribevex;
+using com.bribevex.Common;
 using com.bribevex.Context.UI;
 using UnityEngine;
 

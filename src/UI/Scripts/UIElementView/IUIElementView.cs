@@ -5,7 +5,6 @@ using System.Runtime.CompilerServices;
 using com.bribevex.Common;
 using com.bribevex.SDK;
 using com.bribevex.SDK.UI;
-using DevBinding;
 using DG.Tweening;
 using TMPro;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using com.bribevex.Common;
-using DevBinding;
 using DG.Tweening;
 using UnityEngine;
 

@@ -5,10 +5,8 @@ using System.IO;
 using System.Reflection;
 using UnityEngine;
 using com.bribevex.Context.UI;
-using com.bribevex.Framework.Event;
 using com.bribevex.SDK;
 using com.bribevex.SDK.UI;
-using com.bribevex.shell;
 
 namespace com.bribevex.Common
 {

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using com.bribevex.SDK.UI;
 
 namespace com.bribevex.Context.UI
 {

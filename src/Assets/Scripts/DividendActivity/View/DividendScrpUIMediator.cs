@@ -5,7 +5,6 @@ using com.bribevex.SDK.UI;
 using System;
 using com.bribevex.Context.Game.Activity;
 using UnityEngine.Scripting;
-using Game3D.logic.fire;
 
 using GameObjectHelper = com.bribevex.SDK.GameObjectHelper;
 

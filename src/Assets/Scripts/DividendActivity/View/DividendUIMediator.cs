@@ -3,10 +3,8 @@ using com.bribevex.Common;
 using com.bribevex.Context.UI;
 using com.bribevex.SDK.UI;
 using System;
-using SignalManager = com.bribevex.Common.SignalManager;
 using com.bribevex.Context.Game.Activity;
 using UnityEngine.Scripting;
-using Game3D.logic.fire;
 
 using GameObjectHelper = com.bribevex.SDK.GameObjectHelper;
 

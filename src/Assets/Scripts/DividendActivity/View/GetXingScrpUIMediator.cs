@@ -6,7 +6,6 @@ using System;
 using com.bribevex.Activity;
 using com.bribevex.Context.Game.Activity;
 using UnityEngine.Scripting;
-using Game3D.logic.fire;
 
 using GameObjectHelper = com.bribevex.SDK.GameObjectHelper;
 

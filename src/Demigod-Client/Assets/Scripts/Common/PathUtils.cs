@@ -3,7 +3,6 @@ using System.Text;
 using System;
 using UnityEngine;
 using System.IO;
-using com.agame.utils;
 using UnityEngine.Profiling;
 
 namespace com.bribevex.Common

@@ -1,7 +1,7 @@
 namespace com.bribevex.Context.Game.RedPacketPlunder
 {
     using com.bribevex.Common;
-    using com.bribevex.Common.RoleSetting;
+    using static com.bribevex.Common.RoleSetting;
     using com.bribevex.Context.UI;
     using com.bribevex.SDK;
     using com.bribevex.SDK.RedPacket;
@@ -18,7 +18,7 @@ namespace com.bribevex.Context.Game.RedPacketPlunder
         [AutoUIInject("Panel")]
         public GameObject Panel_Battle;
         [AutoUIInject("Panel/Battle/Move")]
-        public Tween tween;
+        public com.bribevex.SDK.Tween tween;
         [AutoUIInject("Panel/Battle/Move")]
         public RectTransform transform_Move;
         [AutoUIInject("Panel/PlayMine/value")]

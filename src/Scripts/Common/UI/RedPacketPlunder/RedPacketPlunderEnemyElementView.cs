@@ -1,9 +1,9 @@
 namespace com.bribevex.Context.Game.RedPacketPlunder
 {
     using com.bribevex.Common;
-    using com.bribevex.Common.RoleSetting;
+    using static com.bribevex.Common.RoleSetting;
     using com.bribevex.Context.UI;
-    using com.bribevex.Context.UI.OpenUICommand;
+    using static com.bribevex.Context.UI.OpenUICommand;
     using com.bribevex.SDK.UI;
     using UnityEngine;
     using UnityEngine.EventSystems;

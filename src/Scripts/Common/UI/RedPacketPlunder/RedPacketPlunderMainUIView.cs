@@ -3,7 +3,7 @@ namespace com.bribevex.Context.Game.RedPacketPlunder
     using com.bribevex.ChannelSDK;
     using com.bribevex.Common;
     using com.bribevex.Context.UI;
-    using com.bribevex.Context.UI.OpenUICommand;
+    using static com.bribevex.Context.UI.OpenUICommand;
     using com.bribevex.nativecode;
     using com.bribevex.SDK.UI;
     using System;

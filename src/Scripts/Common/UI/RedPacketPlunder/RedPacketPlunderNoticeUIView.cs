@@ -1,7 +1,7 @@
 namespace com.bribevex.Context.Game.RedPacketPlunder
 {
     using com.bribevex.Common;
-    using com.bribevex.Common.RoleSetting;
+    using static com.bribevex.Common.RoleSetting;
     using com.bribevex.SDK.UI;
     using System;
     using System.Collections.Generic;

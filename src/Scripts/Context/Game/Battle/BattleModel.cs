@@ -1,6 +1,5 @@
 using com.bribevex.Common;
 using com.bribevex.ChannelSDK;
-using com.bribevex.Common.Services.AssetProvider;
 using com.bribevex.Context;
 using com.bribevex.Context.Game.Ball;
 using com.bribevex.Context.Game3D.responder;

@@ -6,9 +6,6 @@ using com.bribevex.SDK;
 using com.bribevex.Common;
 using com.bribevex.Context.UI;
 using strange.extensions.command.impl;
-using com.bribevex.Context.Sync.Message;
-using com.bribevex.Context.NetWork;
-using com.bribevex.SDK.View;
 
 namespace com.bribevex.Context.Game.Battle
 {

@@ -1,3 +1,4 @@
+using com.bribevex.SDK;
 using UnityEngine;
 using com.bribevex.SDK.UI;
 using com.bribevex.Common;
@@ -6,7 +7,6 @@ using strange.extensions.command.impl;
 using System;
 using System.Text;
 using com.bribevex.ChannelSDK;
-using AdnCore.Runtime.Common.Enviroment;
 using com.bribevex.SDK.RedPacket;
 using com.bribevex.Context.UI;
 using strange.extensions.mediation.impl;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using com.bribevex.Message;
 
 namespace com.bribevex.Context.Game.RedPacketPlunder
 {

@@ -1,3 +1,4 @@
+using com.bribevex.SDK;
 using com.bribevex.SDK.RedPacket;
 using com.bribevex.Context.UI;
 using UnityEngine;

@@ -1,8 +1,5 @@
 using com.bribevex.Common;
 using com.bribevex.ChannelSDK;
-using com.bribevex.Common.Net.JsonMessage;
-using com.bribevex.Common.Net.JsonMessage.Login;
-using com.bribevex.SDK.DataCenter;
 using com.bribevex.SDK.UI;
 
 namespace com.bribevex.Context.Game.Login

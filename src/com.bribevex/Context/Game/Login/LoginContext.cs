@@ -1,6 +1,4 @@
 using com.bribevex.Common;
-using com.bribevex.Common.Manager;
-using com.bribevex.Common.Net.JsonMessage;
 using UnityEngine;
 
 namespace com.bribevex.Context.Game.Login

@@ -2,7 +2,7 @@ using com.bribevex.Common;
 using com.bribevex.Context.Game.Ball;
 using com.bribevex.Context.Game.RedPacketPlunder;
 using com.bribevex.Context.UI;
-using com.bribevex.Context.UI.OpenUICommand;
+using static com.bribevex.Context.UI.OpenUICommand;
 using UnityEngine;
 using UnityEngine.UI;
 using strange.extensions.signal.impl;
@@ -10,10 +10,7 @@ using System.Collections;
 using UnityEngine.Networking;
 using com.bribevex.ChannelSDK;
 using com.bribevex.Context.Game.NewerRedCoin;
-using com.bribevex.Common.ConfigManager;
-using com.bribevex.Common.Manager;
-using com.bribevex.Common.Net.JsonMessage.MainGame;
-using com.bribevex.Common.PlayerPrefsManager;
+using static com.bribevex.Common.ConfigManager;
 using com.bribevex.Context.Game.Activity;
 using com.bribevex.SDK;
 using com.bribevex.SDK.UI;
@@ -98,7 +95,7 @@ namespace com.bribevex.Context.Game.MainGame
         {
             base.InitAfterShow();
             ContextEntranceUtils.CanShellDestory = true;
-            if (!AppInfoConfig.IsNextVersion())
+            if (!ConfigManager.AppInfoConfig.IsNextVersion())
             {
                 RefreshHongBaoRedPointState();
             }
@@ -165,7 +162,7 @@ namespace com.bribevex.Context.Game.MainGame
 
         public void RefreshPhone()
         {
-            if (!AppInfoConfig.IsNextVersion())
+            if (!ConfigManager.AppInfoConfig.IsNextVersion())
             {
                 var isToday = ManagerMediator.SystemTimeManager.IsToday(Singleton<ActivityModel>.Instance.phoneSignMs);
                 PhoneTimes.text = "" + (Singleton<ActivityModel>.Instance.HaveChouJiangTimes + (isToday ? 0 : 1));
@@ -216,7 +213,7 @@ namespace com.bribevex.Context.Game.MainGame
         {
             Singleton<NewerRedCoinModel>.Instance.curTime += Time.deltaTime;
             Singleton<NewerRedCoinModel>.Instance.curOnlineTime += Time.deltaTime;
-            if (Singleton<NewerRedCoinModel>.Instance.curTime >= AppInfoConfig.GetOpenRedCoinTime())
+            if (Singleton<NewerRedCoinModel>.Instance.curTime >= ConfigManager.AppInfoConfig.GetOpenRedCoinTime())
             {
                 Singleton<NewerRedCoinModel>.Instance.curTime = 0;
                 if (Singleton<NewerRedCoinModel>.Instance.isShowRedCoinView && !IdiomSDKManager.IsAllNotHave() &&  Singleton<NewerRedCoinModel>.Instance.IsTopUIMain())

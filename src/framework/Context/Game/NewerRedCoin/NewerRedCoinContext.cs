@@ -1,6 +1,5 @@
 using strange.extensions.mvcs.impl;
 using strange.extensions.signal.impl;
-using com.bribevex.Context.Root;
 namespace com.bribevex.Context.Game.NewerRedCoin
 {
     public class NewerRedCoinContext : SignalMVCSContext<NewerRedCoinStartSignal>

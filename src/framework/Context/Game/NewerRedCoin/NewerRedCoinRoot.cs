@@ -3,7 +3,7 @@ using strange.extensions.context.impl;
 
 namespace com.bribevex.Context.Game.NewerRedCoin
 {
-    public class NewerRedCoinRoot : Root.ContextRoot<NewerRedCoinRoot, NewerRedCoinContext>
+    public class NewerRedCoinRoot : ContextRoot<NewerRedCoinRoot, NewerRedCoinContext>
     {
         void Awake()
         {

@@ -1,8 +1,5 @@
 using strange.extensions.command.impl;
 using strange.extensions.implicitBind;
-using Gs.Common;
-using Gs.Core;
-using Gs.Network;
 using com.bribevex.Common;
 
 namespace com.bribevex.Context.Game.Ball

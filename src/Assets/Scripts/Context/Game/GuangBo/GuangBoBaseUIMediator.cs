@@ -7,8 +7,6 @@ using DG.Tweening;
 using IFix.Core;
 using com.bribevex.Common;
 using com.bribevex.SDK;
-using com.bribevex.Context.UI.CommonComponent.Currency;
-using com.bribevex.Context.Game.Session;
 
 namespace com.bribevex.Context.Game.GuangBo
 {

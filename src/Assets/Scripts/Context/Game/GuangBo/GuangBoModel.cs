@@ -9,8 +9,6 @@ using com.bribevex.Context.Game.Scene;
 using com.bribevex.Context.UI;
 using System.Linq;
 using com.bribevex.Context.Game.Login;
-using com.bribevex.Context.UI.CommonComponent.Currency;
-using com.bribevex.Context.Game.Session;
 
 namespace com.bribevex.Context.Game.GuangBo
 {

@@ -4,7 +4,7 @@ namespace com.bribevex.Context.Game
     using Common;
     using SDK;
     using SDK.Audio;
-    using UI;
+    using com.bribevex.Context.UI;
     using UnityEngine;
     using Login;
     using Ball;

@@ -79,7 +79,7 @@ namespace com.bribevex.Context.UI
                 return _params[index] is T;
             }
 
-            public T GetParam<T>(int index, T defaultValue)
+            public T GetParam<T>(int index = 0, T defaultValue = default(T))
             {
                 if (index >= 0 && index < _params.Count)
                     return (T)_params[index];
@@ -235,7 +235,7 @@ namespace com.bribevex.Context.UI
 
             Singleton<UIModel>.Instance.CachedUIViewDict.Add(UIName, cachedUIView);
 
-            if (UIData.CacheType == UIDefine.CacheType.NoCache)
+            if (UIData.CacheType == UIConfig.CacheType.Cache0)
             {
                 if (!Singleton<UIModel>.Instance.NextCheckDestroyedCachedUIViews.Contains(UIName))
                 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using com.bribevex.Document;
 
 namespace com.bribevex.Common
 {

@@ -1,5 +1,3 @@
-using com.bribevex.Document;
-using com.bribevex.Manager;
 using UnityEngine;
 namespace com.bribevex.Common
 {

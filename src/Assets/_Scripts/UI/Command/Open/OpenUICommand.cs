@@ -66,7 +66,7 @@ namespace com.bribevex.Context.UI
                     return;
                 }
 
-                uiView.Show(isUpdateUI: false, showParams: Param.ShowParams);
+                uiView.Show(isPlayTween: false, showParams: Param.ShowParams);
 
                 if (null != Param.FinishCallback)
                 {
@@ -86,7 +86,7 @@ namespace com.bribevex.Context.UI
                             return;
                         }
 
-                        uiView.Show(isUpdateUI: false, showParams: Param.ShowParams);
+                        uiView.Show(isPlayTween: false, showParams: Param.ShowParams);
 
                         if (null != Param.FinishCallback)
                         {
@@ -112,7 +112,7 @@ namespace com.bribevex.Context.UI
                     LogManager.LogError(Param.UIName, "还没有加载完");
                     return;
                 }
-                uiLoadState.UIView.Show(isUpdateUI: false, showParams: Param.ShowParams);
+                uiLoadState.UIView.Show(isPlayTween: false, showParams: Param.ShowParams);
                 return;
             }
 
@@ -164,7 +164,7 @@ namespace com.bribevex.Context.UI
                         }
 
                         UIModel.ActiveUIViews.Add(uiLoadState);
-                        uiView.Show(isUpdateUI: false, showParams: Param.ShowParams);
+                        uiView.Show(isPlayTween: false, showParams: Param.ShowParams);
                         if (null != Param.FinishCallback)
                         {
                             Param.FinishCallback(uiLoadState);
@@ -191,7 +191,7 @@ namespace com.bribevex.Context.UI
                         UIModel.ActiveUIViews.RemoveAt(i);
                     }
                 }
-                uiLoadState.UIView.Show(isUpdateUI: false, showParams: Param.ShowParams);
+                uiLoadState.UIView.Show(isPlayTween: false, showParams: Param.ShowParams);
 
                 if (null != Param.FinishCallback)
                 {
@@ -248,7 +248,7 @@ namespace com.bribevex.Context.UI
                         }
 
                         UIModel.ActiveUIViews.Add(uiLoadState);
-                        uiView.Show(isUpdateUI: false, showParams: Param.ShowParams);
+                        uiView.Show(isPlayTween: false, showParams: Param.ShowParams);
                         if (null != Param.FinishCallback)
                         {
                             Param.FinishCallback(uiLoadState);

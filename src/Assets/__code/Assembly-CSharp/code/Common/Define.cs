@@ -1270,6 +1270,12 @@ namespace com.bribevex.Common
         Image_QianBao_XinXiDi2 = 582,
 
         Image_QianBao_XunZhang = 583,
+        Menu = 584,
+        MenuClose = 585,
+        Setting_CloseBtn = 586,
+        Setting_GearButton = 587,
+        main_btn_gengduo = 588,
+        main_btn_guanbi = 589,
 
     }
 }

@@ -14,8 +14,6 @@ using com.bribevex.Context.UI;
 using com.bribevex.Context.Game.Scene;
 using com.bribevex.Context.Game.Login;
 using com.bribevex.SDK;
-using com.bribevex.Context.Game.Mainland;
-using com.bribevex.Context.Game.Tank;
 using com.bribevex.Context.Game.ZhenYing;
 using com.bribevex.Context.Game;
 

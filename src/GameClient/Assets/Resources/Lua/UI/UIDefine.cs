@@ -85,6 +85,7 @@ namespace com.bribevex.Context.UI
             Guide, //红包引导界面
             SignIn, //七日签到界面
             EditorBuilder, //预制体配置文件,不做实际使用
+            None,
         }
 
         /// <summary>

@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
 using com.bribevex.SDK;
-using com.bribevex.AbTest;
 using com.bribevex.ChannelSDK;
 using com.bribevex.Common;
-using com.bribevex.Context.Assets;
 using com.bribevex.Context.UI;
 using com.bribevex.SDK.UI;
-using com.bribevex.SDK.View;
 using DiffMatchPatch;
 using DG.Tweening;
 using DragonBones;

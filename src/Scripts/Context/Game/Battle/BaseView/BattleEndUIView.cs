@@ -1,12 +1,10 @@
 using com.bribevex.SDK;
 using com.bribevex.ChannelSDK;
 using com.bribevex.Common;
-using com.bribevex.Context.Assets;
 using com.bribevex.Context.UI;
 using DiffMatchPatch;
 using DG.Tweening;
 using com.bribevex.SDK.UI;
-using com.bribevex.SDK.View;
 using UnityEngine.UI;
 using UnityEngine;
 

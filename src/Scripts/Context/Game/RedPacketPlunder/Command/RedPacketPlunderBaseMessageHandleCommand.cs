@@ -2,8 +2,6 @@ using UnityEngine;
 using strange.extensions.context.api;
 using strange.extensions.command.api;
 using strange.extensions.mediation.api;
-using com.bribevex.Message.Proto;
-using com.bribevex.Message.Proto.Game;
 
 namespace com.bribevex.Context.Game.RedPacketPlunder
 {

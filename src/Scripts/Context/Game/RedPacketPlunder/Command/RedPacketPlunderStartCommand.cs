@@ -3,7 +3,6 @@ using strange.extensions.context.api;
 using strange.extensions.command.api;
 using strange.extensions.mediation.api;
 using strange.extensions.injector.api;
-using com.bribevex.branchCommon;
 using com.bribevex.SDK.RedPacket;
 using com.bribevex.SDK;
 

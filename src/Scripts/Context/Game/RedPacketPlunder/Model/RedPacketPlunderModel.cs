@@ -1,6 +1,4 @@
-using com.bribevex.branchCommon;
 using com.bribevex.Common;
-using com.bribevex.Config;
 using System.Collections.Generic;
 using com.bribevex.SDK;
 using com.bribevex.SDK.RedPacket;

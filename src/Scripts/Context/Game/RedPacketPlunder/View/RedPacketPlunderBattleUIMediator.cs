@@ -5,8 +5,6 @@ using strange.extensions.mediation.api;
 using strange.extensions.mediation.impl;
 using strange.extensions.context.api;
 using com.bribevex.Common;
-using com.bribevex.Config;
-using com.bribevex.Context.Entity;
 using com.bribevex.SDK.UI;
 using com.bribevex.SDK;
 using com.bribevex.SDK.RedPacket;

@@ -1,5 +1,4 @@
 using com.bribevex.Common;
-using com.bribevex.SDK.HTTP;
 using DG.Tweening;
 using UnityEngine;
 

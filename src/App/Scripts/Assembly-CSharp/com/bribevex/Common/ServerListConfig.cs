@@ -2,14 +2,13 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Common;
 using com.bribevex.ChannelSDK;
 using com.bribevex.nativecode;
 
 namespace com.bribevex.Common
 {
 	[Serializable]
-	public class ServerListConfig : ConfigManager.JsonData {
+	public class ServerListConfig : JsonData {
 		[Serializable]
 		public class ServerInfo {
 			public int Index;

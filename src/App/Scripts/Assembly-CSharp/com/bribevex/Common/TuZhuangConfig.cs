@@ -4,7 +4,7 @@ using UnityEngine;
 namespace com.bribevex.Common
 {
 	[Serializable]
-	public class TuZhuangConfig : ConfigManager.JsonData
+	public class TuZhuangConfig : JsonData
 	{
 		public float TankDefaultIllumFactor;
 		public float TankDiedIllumFactor;

@@ -1,6 +1,6 @@
 namespace com.bribevex.Common
 {
-	public class UIEffectConfig :ConfigManager.JsonData
+	public class UIEffectConfig :JsonData
 	{
 		public float FuBenStageCombatSettlementFirstStarTime;
 		public float FuBenStageCombatSettlementStarInterval;

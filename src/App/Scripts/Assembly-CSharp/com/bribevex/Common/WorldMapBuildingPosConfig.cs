@@ -4,7 +4,7 @@ using UnityEngine;
 namespace com.bribevex.Common
 {
     [Serializable]
-    public class WorldMapBuildingPosConfig : ConfigManager.JsonData
+    public class WorldMapBuildingPosConfig : JsonData
     {
         public Vector2[] WorldMapBuildingPositions;
         public void Init(RectTransform[] rects)

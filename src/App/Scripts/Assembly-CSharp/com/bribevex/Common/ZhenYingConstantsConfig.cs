@@ -1,6 +1,6 @@
 namespace com.bribevex.Common
 {
-    public class ZhenYingConstantsConfig : ConfigManager.JsonData
+    public class ZhenYingConstantsConfig : JsonData
     {
         public int YUAN_SHUAI_XUAN_JU_NEED_JUN_TUAN_LEVEL;
         public int YUAN_SHUAI_XUAN_JU_BAO_MING_MAX_AMOUNT;

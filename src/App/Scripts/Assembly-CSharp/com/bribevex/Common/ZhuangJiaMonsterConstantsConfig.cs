@@ -1,6 +1,6 @@
 namespace com.bribevex.Common
 {
-    public class ZhuangJiaMonsterConstantsConfig : ConfigManager.JsonData
+    public class ZhuangJiaMonsterConstantsConfig : JsonData
     {
         public int BATTLE_SCENE_ID;
         public int BATTLE_REWARD_ITEM_ID;

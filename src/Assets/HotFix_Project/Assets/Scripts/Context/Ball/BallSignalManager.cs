@@ -1,7 +1,7 @@
 namespace com.bribevex.Context.Game.Ball
 {
     using com.bribevex.Common;
-    using com.bribevex.Context.UI.OpenUICommand;
+    using static com.bribevex.Context.UI.OpenUICommand;
     using com.bribevex.SDK;
     using strange.extensions.signal.impl;
 

@@ -6,15 +6,13 @@ namespace com.bribevex.Context.Game.Ball
     using SDK;
     using com.bribevex.Activity;
     using com.bribevex.ChannelSDK;
-    using com.bribevex.GameSDK;
     using UnityEngine;
     using UnityEngine.UI;
     using com.bribevex.Context.Game3D.responder;
     using com.bribevex.Context.UI;
     using strange.extensions.signal.impl;
-    using com.bribevex.Context.UI.OpenUICommand;
-    using com.bribevex.Context.UI.ShowPromptCommand;
-    using com.bribevex.Common.BaseClass;
+    using static com.bribevex.Context.UI.OpenUICommand;
+    using static com.bribevex.Context.UI.ShowPromptCommand;
     using DanielLochner.Assets.SimpleScrollSnap;
     using DG.Tweening;
 

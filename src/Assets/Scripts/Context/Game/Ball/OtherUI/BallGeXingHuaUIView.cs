@@ -1,7 +1,6 @@
 using com.bribevex.Common;
 using com.bribevex.SDK;
 using com.bribevex.SDK.UI;
-using com.bribevex.SDK.Utils;
 using DanielLochner.Assets.SimpleScrollSnap;
 using DG.Tweening;
 using UnityEngine;
@@ -16,7 +15,6 @@ namespace com.bribevex.Context.Game.Ball
     using com.bribevex.Context.UI;
     using com.bribevex.SDK;
     using com.bribevex.SDK.UI;
-    using com.bribevex.SDK.Utils;
     using DanielLochner.Assets.SimpleScrollSnap;
     using DG.Tweening;
     using UnityEngine;

@@ -1,7 +1,6 @@
 using com.bribevex.Common;
 using com.bribevex.ChannelSDK;
 using com.bribevex.Context.UI;
-using com.bribevex.Context.UI.ViewUI.BrickEndView;
 using com.bribevex.SDK;
 using com.bribevex.SDK.RedPacket;
 using System;

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using strange.extensions.signal.impl;
 using com.bribevex.Common;
 using com.bribevex.Context.UI;
-using com.bribevex.Context.UI.OpenUICommand;
+using static com.bribevex.Context.UI.OpenUICommand;
 using com.bribevex.Context.Game.Ball;
 using com.bribevex.Context.Game.Activity;
 using com.bribevex.SDK;

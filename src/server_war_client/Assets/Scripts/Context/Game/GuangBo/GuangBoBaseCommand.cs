@@ -1,6 +1,4 @@
 using com.bribevex.Common;
-using com.bribevex.Common.Protocol.New;
-using com.bribevex.Context.Game.Bag;
 
 namespace com.bribevex.Context.Game.GuangBo
 {

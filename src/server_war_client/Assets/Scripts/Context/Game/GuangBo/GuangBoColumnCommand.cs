@@ -1,6 +1,4 @@
 using com.bribevex.Common;
-using com.bribevex.Common.Protocol.New;
-using com.bribevex.Context.Game.Bag;
 using com.bribevex.SDK;
 using strange.extensions.signal.impl;
 using UnityEngine;

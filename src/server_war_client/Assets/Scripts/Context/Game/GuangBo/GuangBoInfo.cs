@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 using com.bribevex.Common;
-using com.bribevex.Common.Chat;
-using com.bribevex.Common.Protocol.New;
-using com.bribevex.Config.Common.SettingConfig.Types;
 
 namespace com.bribevex.Context.Game.GuangBo
 {

@@ -1,9 +1,7 @@
 using com.bribevex.Common;
-using com.bribevex.Context.Game.Global;
 using com.bribevex.Context.Game.Login;
 using UnityEngine;
 using UnityEngine.UI;
-using com.bribevex.Context.Game.Hint;
 
 namespace com.bribevex.Context.Game.GuangBo
 {

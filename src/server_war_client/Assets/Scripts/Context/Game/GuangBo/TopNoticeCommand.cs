@@ -1,7 +1,5 @@
 using System.Linq;
 using com.bribevex.Common;
-using com.bribevex.Common.Protocol.New;
-using com.bribevex.Context.Game.Bag;
 using com.bribevex.SDK;
 using UnityEngine;
 using UnityEngine.UI;

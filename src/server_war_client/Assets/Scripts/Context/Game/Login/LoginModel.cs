@@ -7,23 +7,13 @@ using com.bribevex.Common;
 using com.bribevex.ChannelSDK;
 using com.bribevex.Context;
 using com.bribevex.Context.Game;
-using com.bribevex.Context.Map;
 using com.bribevex.Context.UI;
-using com.bribevex.Context.UI.CommonDialog;
 using LitJson;
 using UnityEngine;
-using com.bribevex.Context.Hall.Item.sub;
-using com.bribevex.Context.Game.IntroductItem;
-using com.bribevex.Context.Hall.HallPublicItem.sub;
-using com.bribevex.Context.Hall.Sub;
 using System.Linq;
 using SevenZip;
 using UnityEngine.UI;
-using SsoonEndSdk;
-using com.bribevex.Common.FreshPlayerGuide;
-using com.bribevex.Context.Game.Global;
 using com.bribevex.Context.Game.NewerRedCoin;
-using com.bribevex.Context.Game.SignIn;
 using UnityEngine.SceneManagement;
 
 namespace com.bribevex.Context.Game.Login
@@ -218,7 +208,7 @@ namespace com.bribevex.Context.Game.Login
             IsGuangBoShow = (www.error == null);
         }
 
-        private void ShowMainGame(Scene scene, LoadSceneMode loadSceneMode)
+        private void ShowMainGame(UnityEngine.SceneManagement.Scene scene, LoadSceneMode loadSceneMode)
         {
             Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam()
             {
@@ -250,7 +240,7 @@ namespace com.bribevex.Context.Game.Login
                     MessageBoxDictType.MessageBox3, delegate
                     {
                         Application.OpenURL(ConfigManager.AppInfoConfig.GetAppDownloadUrl());
-                    },info: ConfigManager.AppInfoConfig.GetAppDownloadInfo()));
+                    },content: ConfigManager.AppInfoConfig.GetAppDownloadInfo()));
             }
         }
 

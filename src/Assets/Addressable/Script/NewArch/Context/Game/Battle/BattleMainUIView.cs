@@ -1,11 +1,9 @@
 using com.bribevex.Common;
 using com.bribevex.Context.Game.Activity;
 using com.bribevex.Context.Game.Ball;
-using com.bribevex.Context.Game.GameMainUI;
 using com.bribevex.Context.Game.NewerRedCoin;
-using com.bribevex.Context.Login;
 using com.bribevex.Context.UI;
-using com.bribevex.Context.UI.OpenUICommand;
+using static com.bribevex.Context.UI.OpenUICommand;
 using com.bribevex.nativecode;
 using com.bribevex.SDK;
 using com.bribevex.SDK.RedPacket;

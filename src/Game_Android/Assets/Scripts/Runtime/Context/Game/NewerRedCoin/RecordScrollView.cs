@@ -1,7 +1,6 @@
 using UnityEngine;
 using com.bribevex.Common;
 using com.bribevex.Context.UI;
-using com.bribevex.Context.Game.UI.ExchangeCoin;
 using com.bribevex.SDK;
 using com.bribevex.SDK.UI;
 

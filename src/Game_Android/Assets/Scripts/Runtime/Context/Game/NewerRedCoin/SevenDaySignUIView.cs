@@ -6,8 +6,6 @@ using com.bribevex.Common;
 using com.bribevex.Context.UI;
 using com.bribevex.SDK.UI;
 using com.bribevex.SDK;
-using com.bribevex.Context.Game.UI.ExchangeCoin;
-using com.bribevex.Context.SDK;
 
 namespace com.bribevex.Context.Game.NewerRedCoin
 {

@@ -7,7 +7,6 @@ using strange.extensions.mediation.impl;
 using com.bribevex.Common;
 using com.bribevex.Context.UI;
 using com.bribevex.SDK.UI;
-using com.bribevex.Context.Game.UI.ExchangeCoin;
 
 namespace com.bribevex.Context.Game.NewerRedCoin
 {

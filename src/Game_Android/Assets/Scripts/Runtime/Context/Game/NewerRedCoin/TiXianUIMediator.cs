@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using strange.extensions.mediation.impl;
 using com.bribevex.Context.UI;
 using com.bribevex.SDK.UI;
-using com.bribevex.Context.Game.UI.ExchangeCoin;
 
 namespace com.bribevex.Context.Game.NewerRedCoin
 {

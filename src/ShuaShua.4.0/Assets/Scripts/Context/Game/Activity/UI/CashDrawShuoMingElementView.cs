@@ -1,9 +1,9 @@
+using com.bribevex.SDK;
 using UnityEngine.UI;
 using com.bribevex.Common;
 using UnityEngine;
 using com.bribevex.Context.UI;
 using com.bribevex.Activity;
-using com.bribevex.SDK.Attachment;
 using com.bribevex.SDK.RedPacket;
 using com.bribevex.SDK.UI;
 using UnityEngine.EventSystems;

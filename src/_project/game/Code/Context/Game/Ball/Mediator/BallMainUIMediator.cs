@@ -7,16 +7,8 @@ using System.Collections.Generic;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.injector.api;
 using com.bribevex.Context.Game.NewerRedCoin;
-using com.bribevex.Context.Game.BigMoneyFilpCard;
 using com.bribevex.Context.Game.RedPacketPlunder;
-using com.bribevex.Context.Game.RedPacketMedal;
-using com.bribevex.Context.Game.ThanksGiving;
-using com.bribevex.Context.Game.StickMan;
 using com.bribevex.Context.Game3D.responder;
-using com.bribevex.Context.Game.PrideChanllengeRank;
-using com.bribevex.Context.Game.OpenBox;
-using com.bribevex.Context.Game.BallSkin;
-using com.bribevex.Context.Game.Bubble;
 
 namespace com.bribevex.Context.Game.Ball
 {

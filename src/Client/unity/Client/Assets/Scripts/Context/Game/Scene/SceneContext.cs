@@ -705,7 +705,7 @@ namespace com.bribevex.Context.Game.Scene
             SignalManager.CommandSignalManager.OnLoadSceneFinishStep1Signal.Dispatch();
 
             //引导很可能在切换场景完成关闭加载态，  但场景未切换完成（比如登陆场景）
-            if (ContextEntranceUtils.Entrance != EntranceType.UnityPlayStart
+            if (ContextEntranceUtils.Entrance != Entrance.UnityPlayStart
                 || SceneType.Combat != Model.Template.SceneType
                 || SceneType.Login == Model.Template.SceneType)
             {

@@ -6,14 +6,12 @@ namespace com.bribevex.Context.Game.Ball
 {
     using com.bribevex.Activity;
     using com.bribevex.ChannelSDK;
-    using com.bribevex.Context.Game.Ball.BallScore;
     using com.bribevex.Context.Game.NewerRedCoin;
     using com.bribevex.Context.Game3D.responder;
     using com.bribevex.Context.UI;
-    using com.bribevex.Context.UI.OpenUICommand;
+    using static com.bribevex.Context.UI.OpenUICommand;
     using com.bribevex.SDK;
     using com.bribevex.SDK.UI;
-    using com.bribevex.SDK.Utils;
 
     using DG.Tweening;
     using System.Collections;

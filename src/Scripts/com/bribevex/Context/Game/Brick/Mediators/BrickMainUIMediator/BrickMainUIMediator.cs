@@ -4,7 +4,7 @@ using com.bribevex.Common;
 using strange.extensions.mediation.impl;
 using com.bribevex.SDK.UI;
 using com.bribevex.Context.UI;
-using com.bribevex.Context.UI.OpenUICommand;
+using static com.bribevex.Context.UI.OpenUICommand;
 using strange.extensions.signal.impl;
 using UnityEngine.SceneManagement;
 using UnityEngine;
@@ -184,7 +184,7 @@ namespace com.bribevex.Context.Game.Brick
 			base.OnRegister();
 		}
 
-		private void HideBrickMainView(Scene scene, LoadSceneMode loadSceneMode)
+		private void HideBrickMainView(UnityEngine.SceneManagement.Scene scene, LoadSceneMode loadSceneMode)
 		{
 			Singleton<UISignalManager>.Instance.CloseUISignal.Dispatch(UIDefine.Name.BrickMain);
 			SceneManager.sceneLoaded -= HideBrickMainView;

@@ -1,10 +1,9 @@
 using UnityEngine;
 using UnityEngine.UI;
 using com.bribevex.Common;
-using APP.Data;
 using com.bribevex.Context.UI;
 using strange.extensions.signal.impl;
-using com.bribevex.Context.UI.OpenUICommand;
+using static com.bribevex.Context.UI.OpenUICommand;
 using com.bribevex.Context.Game.Ball;
 using com.bribevex.SDK.UI;
 using com.bribevex.SDK.RedPacket;

@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using com.bribevex.ChannelSDK;
 using com.bribevex.Context.UI;
+using com.bribevex.SDK.UI;
 
 namespace com.bribevex.Context.Game.Brick
 {

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using com.bribevex.ChannelSDK;
 using com.bribevex.Common;
 using com.bribevex.SDK.UI;
-using com.bribevex.Context.Game.Mail;
 using com.bribevex.Context.UI;
-using MsgNotice;
 using UnityEngine;
 
 namespace com.bribevex.Context.Game.Login

@@ -49,7 +49,7 @@ namespace com.bribevex.Context.Game.Login
                     MessageBoxDictType.MessageBox3, delegate
                     {
                         Application.OpenURL(ConfigManager.AppInfoConfig.GetAppDownloadUrl());
-                    },info: ConfigManager.AppInfoConfig.GetAppDownloadInfo()));
+                    },content: ConfigManager.AppInfoConfig.GetAppDownloadInfo()));
             }
         }
 

@@ -1,0 +1,50 @@
+namespace com.bribevex.Common
+{
+    /// <summary>
+    /// 文字表（text_dict）的Id，由表格生成
+    /// </summary>
+    public enum TextDictType
+    {
+        AntiAddictionTip = 1,
+        CanReceiveTimeTitle = 2,
+        CanReceiveTitle = 3,
+        CurMoney = 4,
+        DontPassAllLevel = 5,
+        GetRedPacketCondition = 6,
+        GoldNoEnough = 7,
+        HongBaoQiangDuoName = 8,
+        HongBaoQiangDuoNoTime = 9,
+        HongBaoQiangDuoNoticInfo = 10,
+        Multiply = 11,
+        MyRedPacketDaLiangJinBi = 12,
+        MyRedPacketHuoDeOpportunity = 13,
+        MyRedPacketIsSignToday = 14,
+        MyRedPacketLuckDraw = 15,
+        MyRedPacketMeiTiXianOpportunity = 16,
+        MyRedPacketOneYuanTiXian = 17,
+        MyRedPacketQianDao = 18,
+        MyRedPacketQianDaoDemand = 19,
+        MyRedPacketSIgnToday = 20,
+        MyRedPacketSignInNow = 21,
+        MyRedPacketTenYuanLuckDes = 22,
+        MyRedPacketTenYuanSignInDes = 23,
+        MyRedPacketThankEnjoy = 24,
+        MyRedPacketYiQianDao = 25,
+        NoReachReceiveTime = 26,
+        NumLayerCanReceiveTitle = 27,
+        PhoneExchangeTips = 28,
+        PhoneFragmentNotEnoughDes = 29,
+        PhoneRedPacketExchangeTips = 30,
+        ReachMaxReceiveCount = 31,
+        RedPacketNotReceiveLevelTitle = 32,
+        TableName = 33,
+        TableName_Battle = 34,
+        TableName_Brick = 35,
+        TurnTip = 36,
+        UnlockLevelNUM = 37,
+        UpdateVersion = 38,
+        Wan = 39,
+        Yi = 40,
+        Yuan = 41,
+    }
+}
