@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using com.bribevex;
+using com.bribevex.Common;
 using com.bribevex.Context.UI;
 using com.bribevex.SDK;
 using UnityEngine;

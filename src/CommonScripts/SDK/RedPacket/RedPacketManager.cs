@@ -605,8 +605,8 @@ namespace com.bribevex.SDK.RedPacket
             getCashRecordButton.gameObject.SetActive(isHaveDrawRecord);
             cashRecordBtn.gameObject.SetActive(lastCashRecord != null);
 
-            Singleton<MainGameSignalManager>.Instance.ViewSignalManager.MainGameMainUIRedPacketRefreshSignal.Dispatch(new RedPacketButtonParameter() { IsCanPlayRedPacketAnimation = isCanPlayRedPacketAnimation, IsRefreshButton = true });
-            Singleton<BallSignalManager>.Instance.ViewSignalManager.BallMainUIRedPacketRefreshSignal.Dispatch(new RedPacketButtonParameter() { IsCanPlayRedPacketAnimation = isCanPlayRedPacketAnimation, IsRefreshButton = true });
+            Singleton<MainGameSignalManager>.Instance.ViewSignalManager.MainGameMainUIRedPacketRefreshSignal.Dispatch(new com.bribevex.Context.Game.Ball.RedPacketButtonParameter() { IsCanPlayRedPacketAnimation = isCanPlayRedPacketAnimation, IsRefreshButton = true });
+            Singleton<BallSignalManager>.Instance.ViewSignalManager.BallMainUIRedPacketRefreshSignal.Dispatch(new com.bribevex.Context.Game.Ball.RedPacketButtonParameter() { IsCanPlayRedPacketAnimation = isCanPlayRedPacketAnimation, IsRefreshButton = true });
             Singleton<BallModel>.Instance.IsPopupBigRedPacket = false;
         }
 

@@ -10,6 +10,11 @@ namespace com.bribevex.Common
     {
         private const string ArchiveName = "archive";
 
+        /// <summary>
+        /// Http管理器（上传日志）
+        /// </summary>
+        public HttpManager HttpManager { get; } = new HttpManager();
+
         public IEnumerator InitAsync()
         {
             UnpackArchive();

@@ -238,7 +238,7 @@ namespace com.bribevex.Context.UI
 			}
             
 
-            GameObject newCanvasGO = GameObjectHelper.Instantiate(canvas.gameObject, uiViewTypePair.Value.transform, null);
+            GameObject newCanvasGO = GameObjectHelper.Instantiate(canvas.gameObject, canvas.transform.parent, null);
 			if (null == newCanvasGO) {
 				LogManager.LogError(uiName, "无法得到Canvas");
 				yield break;

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using com.bribevex.Common;
+using com.bribevex;
 using com.bribevex.Context.UI;
 using com.bribevex.SDK.UI;
 using System;

@@ -1,4 +1,5 @@
 using com.bribevex.Common;
+using com.bribevex;
 using UnityEngine.UI;
 using com.bribevex.UI.Helper;
 using com.bribevex.SDK.UI;
@@ -62,7 +63,7 @@ public class DividendUIView : ActivityBaseUIView
 	
 	public void Init()
 	{
-		getXingViews.ForEach(g =>
+		System.Array.ForEach(getXingViews, g =>
 		{
 			g.RectTransform.gameObject.SetActiveSilent(false);
 		});

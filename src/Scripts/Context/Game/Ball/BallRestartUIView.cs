@@ -6,6 +6,7 @@ using com.bribevex.SDK;
 using com.bribevex.ChannelSDK;
 using com.bribevex.Context.Game3D.responder;
 using com.bribevex.Activity;
+using com.bribevex.Context.UI;
 
 namespace com.bribevex.Context.Game.Ball
 {

@@ -81,6 +81,10 @@ namespace com.bribevex.Context.Game.NewerRedCoin
             PAPER_MONEY_FREE_VIDEO,
             NORMAL,
             VIDEO_BUTTON,
+            SIGN,
+            MOTIVATION_VIDEO,
+            SIGN_VIDEO,
+            WORK_ADD_TIME,
         }
 
 

@@ -343,7 +343,7 @@ namespace com.bribevex.Common
         private IEnumerator EffectPerformance()
         {
             yield return new WaitForEndOfFrame();
-            var checker = new PrefabPerformanceChecker();
+            var checker = new PrefabPerformanceChecker(log => LogManager.LogWarning(log));
             checker.AnalyzeAllFxs();
             yield return new WaitForSeconds(checker.TotalTime);
             checker.PrintToCsv();
@@ -358,7 +358,7 @@ namespace com.bribevex.Common
         private IEnumerator UIEffectPerformance()
         {
             yield return new WaitForEndOfFrame();
-            var checker = new PrefabPerformanceChecker();
+            var checker = new PrefabPerformanceChecker(log => LogManager.LogWarning(log));
             checker.AnalyzeAllUIEffects();
             yield return new WaitForSeconds(checker.TotalTime);
             checker.PrintMobileLogSortingWithLoadTime();
@@ -368,7 +368,7 @@ namespace com.bribevex.Common
         private IEnumerator UIPerformance()
         {
             yield return new WaitForEndOfFrame();
-            var checker = new PrefabPerformanceChecker();
+            var checker = new PrefabPerformanceChecker(log => LogManager.LogWarning(log));
             checker.AnalyzeAllUIs();
             yield return new WaitForSeconds(checker.TotalTime);
             checker.PrintMobileLogSortingWithLoadTime();

@@ -25,7 +25,7 @@ namespace com.bribevex.Context.Game.Battle
         protected override void InitAfterShow()
         {
             base.InitAfterShow();
-            var id = ShowParams.GetParam<int>(0);
+            var id = ShowParams.GetParam<int>(0, -1);
             var num = ShowParams.GetParam<float>(1);
             var table = ManagerMediator.DataManager.GetTableData<TableTemplateBattleItem>(id);
             if (table == null)

@@ -1,4 +1,5 @@
 using com.bribevex.Common;
+using com.bribevex.Activity;
 using com.bribevex.Context.UI;
 using com.bribevex.SDK;
 using com.bribevex.SDK.RedPacket;

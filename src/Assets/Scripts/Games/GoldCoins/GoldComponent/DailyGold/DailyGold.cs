@@ -1,5 +1,6 @@
 using com.bribevex.ChannelSDK;
 using com.bribevex.Common;
+using com.bribevex;
 using JetBrains.Annotations;
 using UnityEngine;
 using UnityEngine.Scripting;

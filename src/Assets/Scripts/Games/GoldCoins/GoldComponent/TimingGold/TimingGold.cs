@@ -1,5 +1,8 @@
 using com.bribevex.ChannelSDK;
 using com.bribevex.Common;
+using com.bribevex;
+using com.bribevex.Activity;
+using com.bribevex.Context.UI;
 using JetBrains.Annotations;
 using UnityEngine;
 using UnityEngine.Scripting;

@@ -74,7 +74,7 @@ namespace com.bribevex.Context.UI
 					}
 				}
 				UIModel.ActiveUIViews.Add (uiLoadState);
-				uiView.Show (isUpdateUI: true);
+				uiView.Show (isPlayTween: true);
 			}));
 			return true;
 		}

@@ -339,7 +339,7 @@ namespace com.bribevex.Context.Game.Ball
 		{
 			if(Model.Boom > 0)
 			{
-				Model.AddItem(ItemType.Boom, -1, -1);
+				Model.AddItem(4, -1, -1);
 				SetItem();
 				UseBoom();
 				return;
@@ -382,7 +382,7 @@ namespace com.bribevex.Context.Game.Ball
 		{
 			if (Model.ColorBall > 0)
 			{
-				Model.AddItem(ItemType.ColorBall, -1, -1);
+				Model.AddItem(3, -1, -1);
 				SetItem();
 				UseColorBall();
 			}
