@@ -36,6 +36,7 @@ namespace Start
             foreach (var name in new[] { "UI2DCamera", "UI2DHighlightCamera", "UI3DCamera" }) Child(uiRoot, name, typeof(Camera));
             Child(uiRoot, "UIPrefabRoot");
             new GameObject("EventSystem", typeof(EventSystem));
+            new GameObject("GameRoot", typeof(com.bribevex.Context.Game.GameRoot));
         }
 
         static GameObject Child(GameObject parent, string name, params Type[] components)

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 
 // the engine stand-in's state is static: the tests run one at a time
@@ -15,6 +17,23 @@ namespace Game.Tests
             var saves = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
             Start.Boot.Run(saves);
             return saves;
+        }
+
+        /// <summary>Starts the program and runs frames until the Login screen is up.</summary>
+        public static void ToLogin()
+        {
+            Run();
+            Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("Login/WeiXinLogin") != null, 10f), "the Login screen did not open");
+            PlayerLoop.Run(1f);
+        }
+
+        /// <summary>Taps the active object at the path and runs a frame, as the start's click line does.</summary>
+        public static void Tap(string path)
+        {
+            var go = GameObject.Find(path);
+            Assert.True(go != null, "no active object at " + path);
+            EventSystem.Tap(go);
+            PlayerLoop.Frame();
         }
     }
 }
