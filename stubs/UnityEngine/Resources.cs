@@ -127,10 +127,12 @@ namespace UnityEngine
         public static GameObject Read(string file, string name)
         {
             GameObject root = null;
+            var bindings = new List<string>();
             foreach (var raw in File.ReadAllLines(file))
             {
                 var line = raw.Trim();
                 if (line.Length == 0 || line.StartsWith("#")) continue;
+                if (line.IndexOf(':') < 0 && line.IndexOf('=') > 0) { bindings.Add(line); continue; }
                 int colon = line.IndexOf(':');
                 var path = (colon < 0 ? line : line.Substring(0, colon)).Trim();
                 var comps = colon < 0 ? new string[0] : line.Substring(colon + 1).Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
@@ -159,8 +161,35 @@ namespace UnityEngine
                     if (go.GetComponent(type) == null) go.AddComponent(type);
                 }
             }
-            return root ?? new GameObject(name, true);
+            root = root ?? new GameObject(name, true);
+            foreach (var line in bindings) Bind(root, line, file);
+            return root;
         }
+
+        /// <summary>A reference the editor would have stored: "path Component.field = target/path[, target/path…]" (paths under the root, '.' the root itself).</summary>
+        static void Bind(GameObject root, string line, string file)
+        {
+            var eq = line.IndexOf('=');
+            var left = line.Substring(0, eq).Trim().Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+            var targets = line.Substring(eq + 1).Split(',').Select(t => t.Trim()).ToArray();
+            var owner = At(root, left[0], file);
+            int dot = left[1].LastIndexOf('.');
+            var component = owner.GetComponent(FindType(left[1].Substring(0, dot))) ?? throw new InvalidDataException(file + ": no " + left[1] + " on " + left[0]);
+            var field = component.GetType().GetField(left[1].Substring(dot + 1), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)
+                ?? throw new InvalidDataException(file + ": no field " + left[1]);
+            var type = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType;
+            var values = targets.Select(t => Reference(At(root, t, file), type, file)).ToArray();
+            if (!field.FieldType.IsArray) { field.SetValue(component, values[0]); return; }
+            var array = Array.CreateInstance(type, values.Length);
+            for (int i = 0; i < values.Length; i++) array.SetValue(values[i], i);
+            field.SetValue(component, array);
+        }
+
+        static GameObject At(GameObject root, string path, string file) =>
+            path == "." ? root : root.transform.Find(path)?.gameObject ?? throw new InvalidDataException(file + ": no object " + path);
+
+        static object Reference(GameObject go, Type type, string file) =>
+            type == typeof(GameObject) ? go : (object)go.GetComponent(type) ?? throw new InvalidDataException(file + ": no " + type.Name + " on " + go.name);
 
         static Transform Make(string name, Transform parent, bool rect)
         {
