@@ -21,7 +21,7 @@ namespace com.bribevex.Context.Game.Player
         /// </summary>
         [AutoUIInject("Panel/Tip")]public Text Tip;
 
-        private string _timeKey = null;
+        private string _timeKey = "AntiAddictionCountDown";
 
         protected override void InitAfterShow()
         {

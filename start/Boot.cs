@@ -12,12 +12,26 @@ namespace Start
 {
     public static class Boot
     {
-        /// <summary>Starts the player afresh: a clean engine, the saves in the given folder, the boot scene.</summary>
+        /// <summary>The stand-in game server, on the loopback address the app info's ServerBaseURL names.</summary>
+        public static Server.GameServer Server { get; private set; }
+
+        /// <summary>Starts the player afresh: a clean engine, the saves in the given folder, the game server, the boot scene.</summary>
         public static void Run(string persistentDataPath)
         {
             PlayerLoop.Reset();
             Application.persistentDataPath = persistentDataPath;
+            StartServer();
             BuildBootScene();
+        }
+
+        static void StartServer()
+        {
+            // one server a process: a start in a fresh load of the game replaces the one before
+            (AppDomain.CurrentDomain.GetData("game-server") as IDisposable)?.Dispose();
+            var appInfo = Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(Path.Combine(Application.streamingAssetsPath, "archive", "appinfo.json")));
+            Server = new Server.GameServer(new Uri(appInfo.Value<string>("ServerBaseURL")).Port);
+            Server.Start();
+            AppDomain.CurrentDomain.SetData("game-server", Server);
         }
 
         /// <summary>The boot scene as the code looks it up: the UIRoot canvases, the cameras, the prefab root.</summary>

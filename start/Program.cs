@@ -11,10 +11,12 @@ namespace Start
         {
             var saves = args.Length > 1 && args[0] == "--saves" ? args[1] : Path.Combine(Application.dataPath, "..", ".saves");
             Boot.Run(Path.GetFullPath(saves));
+            bool quit = false;
+            Application.quitting += () => quit = true;
             PlayerLoop.Run(1f);
             Console.WriteLine("ready: click PATH | type PATH TEXT | wait SECONDS | show | quit");
             string line;
-            while ((line = Console.ReadLine()) != null)
+            while (!quit && (line = Console.ReadLine()) != null)
             {
                 line = line.Trim();
                 if (line.Length == 0) continue;

@@ -27,6 +27,12 @@ namespace Game.Tests
             PlayerLoop.Run(1f);
         }
 
+        /// <summary>Types the text into the input field at the path, as the start's type line does.</summary>
+        public static void Type(string path, string text) => Assert.True(Start.Boot.Type(path, text));
+
+        /// <summary>The text shown by the Text at the path, or null when it is not shown.</summary>
+        public static string TextAt(string path) => GameObject.Find(path)?.GetComponent<UnityEngine.UI.Text>()?.text;
+
         /// <summary>Taps the active object at the path and runs a frame, as the start's click line does.</summary>
         public static void Tap(string path)
         {

@@ -1,0 +1,94 @@
+// Stand-in for the game's server: a small HTTP server on 127.0.0.1 that answers the game's messages (POST /TYPE, POST /redPack.htm?action=…, GET /guangbo.json, /affiche.json, POST /uploadLog) from plain in-memory state per player.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text;
+using System.Threading;
+using Newtonsoft.Json.Linq;
+
+namespace Server
+{
+    public sealed partial class GameServer : IDisposable
+    {
+        readonly HttpListener m_Listener = new HttpListener();
+        readonly object m_Lock = new object();
+        readonly Dictionary<string, Player> m_Players = new Dictionary<string, Player>();
+        readonly Dictionary<string, RedPack> m_RedPacks = new Dictionary<string, RedPack>();
+
+        /// <summary>Every request the server got, in order: its type (the path or the red-packet action) and its body.</summary>
+        public readonly ConcurrentQueue<(string Type, string Body)> Received = new ConcurrentQueue<(string, string)>();
+        /// <summary>Whether the marquee is on, as guangbo.json tells the game.</summary>
+        public bool IsGuangBoShow { get; set; } = true;
+        public string Url { get; }
+
+        public GameServer(int port)
+        {
+            Url = "http://127.0.0.1:" + port + "/";
+            m_Listener.Prefixes.Add(Url);
+        }
+
+        public void Start()
+        {
+            m_Listener.Start();
+            new Thread(Serve) { IsBackground = true, Name = "GameServer" }.Start();
+        }
+
+        public void Dispose()
+        {
+            try { m_Listener.Stop(); m_Listener.Close(); } catch (ObjectDisposedException) { }
+        }
+
+        void Serve()
+        {
+            while (m_Listener.IsListening)
+            {
+                HttpListenerContext ctx;
+                try { ctx = m_Listener.GetContext(); }
+                catch (Exception) { return; }
+                try { Answer(ctx); }
+                catch (Exception e)
+                {
+                    Console.WriteLine("[Server] " + e);
+                    ctx.Response.StatusCode = 500;
+                    ctx.Response.Close();
+                }
+            }
+        }
+
+        void Answer(HttpListenerContext ctx)
+        {
+            var path = ctx.Request.Url.AbsolutePath.Trim('/');
+            string body;
+            using (var reader = new StreamReader(ctx.Request.InputStream, Encoding.UTF8)) body = reader.ReadToEnd();
+            var type = path == "redPack.htm" ? ctx.Request.QueryString["action"] : path;
+            Received.Enqueue((type, body));
+
+            JToken reply;
+            lock (m_Lock)
+            {
+                if (path == "redPack.htm") reply = RedPackReply(type, JObject.Parse(body));
+                else if (path == "guangbo.json") reply = new JObject { ["IsGuangBoShow"] = IsGuangBoShow };
+                else if (path == "affiche.json") reply = new JObject();
+                else if (path == "uploadLog") reply = new JObject { ["errorCode"] = 0 };
+                else reply = GameReply(type, string.IsNullOrEmpty(body) ? new JObject() : JObject.Parse(body));
+            }
+            if (reply == null)
+            {
+                ctx.Response.StatusCode = 404;
+                ctx.Response.Close();
+                return;
+            }
+            var bytes = Encoding.UTF8.GetBytes(reply.ToString(Newtonsoft.Json.Formatting.None));
+            ctx.Response.ContentType = "application/json; charset=utf-8";
+            ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
+            ctx.Response.Close();
+        }
+
+        static long Now => DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+        static bool SameDay(long a, long b) => DateTimeOffset.FromUnixTimeMilliseconds(a).ToLocalTime().Date == DateTimeOffset.FromUnixTimeMilliseconds(b).ToLocalTime().Date;
+        static JObject Error(int code) => new JObject { ["errorCode"] = code };
+    }
+}
