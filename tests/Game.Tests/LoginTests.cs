@@ -14,7 +14,7 @@ namespace Game.Tests
         static bool IsOpen(UIDefine.Name name) => Singleton<UIModel>.Instance.IsUIActive(name);
 
         /// <summary>A new player's first start: the real-name box, then WeChat login.</summary>
-        public static void LogInAsNewPlayer()
+        internal static void LogInAsNewPlayer()
         {
             Startup.ToLogin();
             Startup.Type("RealNameAuthentication/Panel/NameInputField", "张三");
@@ -55,7 +55,7 @@ namespace Game.Tests
             NewerRedCoinMessage.Instance.SendSevenDaySign();
             PlayerLoop.Run(0.5f);
             NewerRedCoinMessage.Instance.SendSevenDaySign();
-            Assert.True(PlayerLoop.RunUntil(() => Startup.TextAt("Prompt/Bg/Text") == "今日次数已用完", 2f));
+            Assert.True(PlayerLoop.RunUntil(() => Startup.Prompted("今日次数已用完"), 2f));
         }
 
         [Fact]

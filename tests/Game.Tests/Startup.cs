@@ -33,6 +33,9 @@ namespace Game.Tests
         /// <summary>The text shown by the Text at the path, or null when it is not shown.</summary>
         public static string TextAt(string path) => GameObject.Find(path)?.GetComponent<UnityEngine.UI.Text>()?.text;
 
+        /// <summary>Whether a floating prompt shows the text.</summary>
+        public static bool Prompted(string text) => System.Array.Exists(UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>(), t => t.text == text && t.transform.parent?.parent?.name == "Prompt");
+
         /// <summary>Taps the active object at the path and runs a frame, as the start's click line does.</summary>
         public static void Tap(string path)
         {

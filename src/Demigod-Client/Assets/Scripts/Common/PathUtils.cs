@@ -909,7 +909,7 @@ namespace com.bribevex.Common
         {
             get
             {
-                return "http://192.168.0.165/guangbo.json";
+                return ConfigManager.AppInfoConfig.ServerBaseURL + "guangbo.json";
             }
         }
         public static string LogUploadUrl
