@@ -29,9 +29,35 @@ namespace Start
             // one server a process: a start in a fresh load of the game replaces the one before
             (AppDomain.CurrentDomain.GetData("game-server") as IDisposable)?.Dispose();
             var appInfo = Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(Path.Combine(Application.streamingAssetsPath, "archive", "appinfo.json")));
-            Server = new Server.GameServer(new Uri(appInfo.Value<string>("ServerBaseURL")).Port);
-            Server.Start();
+            var url = new Uri(appInfo.Value<string>("ServerBaseURL"));
+            try
+            {
+                Server = new Server.GameServer(url.Port);
+                Server.Start();
+            }
+            catch (System.Net.HttpListenerException)
+            {
+                // the address is taken on this machine (another run): serve on a free port, and point this run's saved app info at it
+                Server = new Server.GameServer(FreePort());
+                Server.Start();
+                var archived = Path.Combine(Application.persistentDataPath, "archive", "appinfo.json");
+                if (!File.Exists(archived))
+                {
+                    appInfo["ServerBaseURL"] = Server.Url;
+                    Directory.CreateDirectory(Path.GetDirectoryName(archived));
+                    File.WriteAllText(archived, appInfo.ToString());
+                }
+            }
             AppDomain.CurrentDomain.SetData("game-server", Server);
+        }
+
+        static int FreePort()
+        {
+            var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            probe.Start();
+            var port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
         }
 
         /// <summary>The boot scene as the code looks it up: the UIRoot canvases, the cameras, the prefab root.</summary>
