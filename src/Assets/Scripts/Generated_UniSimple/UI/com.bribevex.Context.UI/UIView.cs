@@ -230,7 +230,7 @@ namespace com.bribevex.Context.UI
             var cachedUIView = new UIModel.CachedUIView
             {
                 UILoadState = UILoadState,
-                DestroyTimeInSeconds = ManagerMediator.SystemTimeManager.GetCurrentRunTimeBySeconds() + (int)UIData.CacheType + UIData.ExtraCacheTime
+                DestroyTimeInSeconds = ManagerMediator.SystemTimeManager.GetCurrentRunTimeBySeconds() + (int)UIData.CacheType * 60 + UIData.ExtraCacheTime
             };
 
             Singleton<UIModel>.Instance.CachedUIViewDict.Add(UIName, cachedUIView);
