@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using com.bribevex.Common;
 
 namespace com.bribevex.Context.UI
@@ -28,6 +29,8 @@ namespace com.bribevex.Context.UI
             public string CancelString;
 
             public UIDefine.Name MessageBoxUIName;
+            /// <summary> 提示框表格行 </summary>
+            public TableTemplateMessageBox Template;
 
             public CommandParam()
             {
@@ -79,6 +82,7 @@ namespace com.bribevex.Context.UI
                 this.ConfirmString = string.IsNullOrEmpty(confirmString) ? template.ConfirmText : confirmString;
                 this.CancelString = string.IsNullOrEmpty(cancelString) ? template.CancelText : cancelString;
                 this.MessageBoxUIName = template.UIName;
+                this.Template = template;
             }
         }
 
@@ -98,7 +102,11 @@ namespace com.bribevex.Context.UI
             this.UISignalManager.OpenUISignal.Dispatch(new OpenUICommand.CommandParam()
             {
                 UIName = Param.MessageBoxUIName,
-                ShowParams = new object[1]{ Param }
+                ShowParams = UIDefine.Name.MessageBox == Param.MessageBoxUIName //MessageBoxUIView按EMessageBoxParamIndex取参数
+                    ? new object[] { Param.CancelAction, Param.ConfirmAction, Param.TitleString, Param.ContentString1, Param.WarningContentString, Param.Template }
+                    : UIDefine.Name.MessageTextBox == Param.MessageBoxUIName //MessageTextBoxUIView按文字类型取参数
+                    ? new object[] { MessageTextBoxUIView.LanguageIds.FirstOrDefault(pair => pair.Value == Param.Template?.Content1Id).Key }
+                    : new object[1]{ Param }
             });
         }
     }
