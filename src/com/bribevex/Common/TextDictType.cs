@@ -46,5 +46,6 @@ namespace com.bribevex.Common
         Wan = 39,
         Yi = 40,
         Yuan = 41,
+        AddExp = 42,
     }
 }

@@ -8,5 +8,6 @@ namespace com.bribevex.SDK.UI
         Prompt = 1,
         QiPao = 2,
         DoubleClick = 3,
+        ZhanLiChangePrompt = 4,
     }
 }

@@ -15,6 +15,7 @@ namespace com.bribevex.Context.UI
     
         public override void Execute()
         {
+            UISignalManager.ShowPromptSignal.Dispatch(ManagerMediator.TextDict.GetString(Common.TextDictType.AddExp, Param.AddExp));
         }
     }
 }

@@ -50,6 +50,13 @@ namespace com.bribevex.Context.UI
             {
                 _totalZhanLiChangeValue = Param.ChangeValue;
             }
+            _taskQueue = ManagerMediator.TaskQueueManager.Create(StringName).AddTaskQueue(null, () =>
+            {
+                _taskQueue = null;
+                int zhanLiChangeValue = _totalZhanLiChangeValue;
+                ManagerMediator.UIDynamicEffectManager.Open(UIDynamicEffectName.ZhanLiChangePrompt).Play(viewGameObject => Refresh(viewGameObject, zhanLiChangeValue));
+            }, () => Param.DelayTime, null);
+            _taskQueue.Start();
         }
 
         private void Refresh(GameObject viewGameObject, int zhanLiChangeValue)
