@@ -20,7 +20,7 @@ namespace Start
             BuildBootScene();
         }
 
-        /// <summary>The boot scene as the code looks it up: the UIRoot canvases, the cameras, the prefab root.</summary>
+        /// <summary>The boot scene as the code looks it up: the UIRoot canvases, the scene background, the cameras, the prefab root.</summary>
         static void BuildBootScene()
         {
             var uiRoot = new GameObject("UIRoot") { tag = Tag.UIRoot.ToString() };
@@ -31,7 +31,9 @@ namespace Start
                 if (layer == SortingLayerType.UITop)
                     foreach (var name in new[] { "UIMask", "UIBlockRaycast", "WaitServerResponse" }) Child(canvas, name);
             }
-            Child(uiRoot, "SceneCanvas", typeof(Canvas));
+            var background = Child(Child(uiRoot, "SceneCanvas", typeof(Canvas)), "SceneBackgroundElementView");
+            foreach (var name in new[] { "BackgroundLeft", "BackgroundRight" }) Child(background, name, typeof(Image));
+            background.AddComponent<com.bribevex.Context.UI.SceneBackgroundElementView>();
             Child(uiRoot, "BattleCanvas", typeof(Canvas));
             foreach (var name in new[] { "UI2DCamera", "UI2DHighlightCamera", "UI3DCamera" }) Child(uiRoot, name, typeof(Camera));
             Child(uiRoot, "UIPrefabRoot");
