@@ -8,7 +8,15 @@ namespace Server
 {
     public sealed partial class GameServer
     {
-        const int PlanTaskCount = 4, TaskCount = 9, FreePaperMoneyPerDay = 3, FreePaperMoneyIntervalMs = 120000, VideoPaperMoneyPerDay = 10;
+        const int PlanTaskCount = 4, TaskCount = 9, FreePaperMoneyPerDay = 3, FreePaperMoneyIntervalMs = 120000, VideoPaperMoneyPerDay = 10, VideoButtonPerDay = 10;
+        const long TaskVideoReward = 1500;
+        // the game's tables as the server knows them: the plan tasks' goals (piggy_bank_task.taskNum), the tasks' rewards (plan ids 1–4, work ids 5–9),
+        // the paper money level targets (piggy_bank_level.targetNum), the red-coin tiers' cost in red coins (list_red_coin, chargeID 101–114) and the pocket money tiers' in fen (list_pocket_money, 201–204)
+        static readonly int[] TaskGoal = { 0, 3, 1, 5, 3 };
+        static readonly long[] TaskReward = { 0, 100, 200, 300, 200, 200, 300, 500, 800, 1500 };
+        static readonly long[] LevelTargets = { 300, 3000, 6000, 10000, 20000 };
+        static readonly long[] RedCoinTierCost = { 3000, 3000, 3000, 3000, 3000, 5000, 5000, 5000, 5000, 5000, 6000, 8000, 10000, 500000 };
+        static readonly long[] PocketMoneyTierFen = { 30, 500, 1000, 2000 };
 
         sealed class Task { public int id, count, status; public string time = ""; }
         sealed class Record { public long coin; public string time, reason; }
@@ -18,6 +26,8 @@ namespace Server
             public string Id, OpenId, Token;
             public long CreateTime, LoginLatest, RedPackCoin, PaperMoney, PaperMoneyFree, RedPackCoinSignTime, CashSignTime, PaperMoneyFreeTime, LegalMoney;
             public int RedPackCoinSignDays, CashSignDays, LoginDays, Grade = 1, PaperMoneyLevel, PaperMoneyFreeCount, PaperMoneyVideoCount, VideoCount, ClockInCount, ClockInStatus;
+            public int VideoButtonCount;
+            public readonly List<int> Payments = new List<int>();
             public int PhoneSignDay, PhoneChip, RedChip, PhoneDrawCount;
             public long PhoneSignMs;
             public JToken ClientData;
@@ -68,6 +78,7 @@ namespace Server
                     return reply;
                 case "UPGRADE":
                     player.Grade++;
+                    Progress(player, 3);
                     reply["taskList"] = Tasks(player);
                     return reply;
                 case "CLIENT_DATA":
@@ -77,35 +88,39 @@ namespace Server
                 case "PAPER_MONEY_FREE":
                     if (player.PaperMoneyFreeCount >= FreePaperMoneyPerDay) return Error(2);
                     if (now - player.PaperMoneyFreeTime < FreePaperMoneyIntervalMs) return Error(3);
-                    player.PaperMoneyFreeCount++; player.PaperMoneyFreeTime = now; player.PaperMoneyFree = 100; player.PaperMoney += 100;
+                    player.PaperMoneyFreeCount++; player.PaperMoneyFreeTime = now; player.PaperMoneyFree = 100; AddPaperMoney(player, 100);
                     reply["paperMoneyFree"] = player.PaperMoneyFree; reply["paperMoney"] = player.PaperMoney; reply["paperMoneyLevel"] = player.PaperMoneyLevel;
                     reply["paperMoneyFreeCount"] = player.PaperMoneyFreeCount; reply["paperMoneyFreeTime"] = player.PaperMoneyFreeTime;
                     return reply;
                 case "VIDEO":
                     var videoType = body.Value<int>("type");
+                    if (videoType == 0 && !Claim(player, body.Value<int>("taskId"), TaskVideoReward)) return Error(3);
                     if (videoType == 1)
                     {
                         if (player.PaperMoneyVideoCount >= VideoPaperMoneyPerDay) return Error(2);
-                        player.PaperMoneyVideoCount++; player.PaperMoney += 300;
+                        player.PaperMoneyVideoCount++; AddPaperMoney(player, 300); Progress(player, 1);
+                    }
+                    if (videoType == 2) AddPaperMoney(player, player.PaperMoneyFree * 20);
+                    if (videoType == 4)
+                    {
+                        if (player.VideoButtonCount >= VideoButtonPerDay) return Error(2);
+                        player.VideoButtonCount++;
                     }
                     player.VideoCount++;
-                    var videoTask = player.Tasks.FirstOrDefault(t => t.id == body.Value<int>("taskId"));
-                    if (videoTask != null && videoTask.status == 0) videoTask.count++;
                     reply["type"] = videoType; reply["videoCount"] = player.VideoCount; reply["paperMoneyLevel"] = player.PaperMoneyLevel;
                     reply["paperMoney"] = player.PaperMoney; reply["paperMoneyVideoCount"] = player.PaperMoneyVideoCount; reply["taskList"] = Tasks(player);
                     return reply;
                 case "TASK_WORK":
-                    if (player.Tasks.Any(t => t.id > PlanTaskCount && t.status == 1)) return Error(1);
+                    if (player.Tasks.Any(t => t.id > PlanTaskCount && t.time != "")) return Error(1);
                     var work = player.Tasks.FirstOrDefault(t => t.id == body.Value<int>("taskId") && t.id > PlanTaskCount);
                     if (work == null) return Error(3);
                     work.status = 1; work.time = now.ToString();
+                    Progress(player, 2);
                     reply["taskList"] = Tasks(player);
                     return reply;
                 case "TASK_REWARD":
-                    var task = player.Tasks.FirstOrDefault(t => t.id == body.Value<int>("taskId"));
-                    if (task == null || task.status == 2) return Error(3);
-                    task.status = 2; task.count++;
-                    player.PaperMoney += 100L * task.id;
+                    var taskId = body.Value<int>("taskId");
+                    if (!Claim(player, taskId, taskId > 0 && taskId <= TaskCount ? TaskReward[taskId] : 0)) return Error(3);
                     reply["taskList"] = Tasks(player); reply["paperMoney"] = player.PaperMoney; reply["paperMoneyLevel"] = player.PaperMoneyLevel;
                     return reply;
                 case "RED_PACK_COIN":
@@ -118,6 +133,7 @@ namespace Server
                     reply["redPackCoinRecord"] = Records(player);
                     return reply;
                 case "USE_WELFARE":
+                    Progress(player, 4);
                     reply["taskList"] = Tasks(player);
                     return reply;
                 case "LEGAL_MONEY":
@@ -129,9 +145,16 @@ namespace Server
                     reply["clockInCount"] = player.ClockInCount; reply["clockInStatus"] = player.ClockInStatus;
                     return reply;
                 case "juniorWeixinCash":
-                    var permit = player.RedPackCoin >= 3000;
-                    if (permit) player.RedPackCoin -= 3000;
-                    reply["permit"] = permit; reply["success"] = permit; reply["platformMoney"] = player.RedPackCoin;
+                    // tier 1 of the wallet's paper money (level 1), the red-coin tiers (their cost in red coins), the pocket money tiers (in fen)
+                    var chargeId = body.Value<int>("chargeId");
+                    int red = chargeId - 101, pocket = chargeId - 201;
+                    long yuanFen;
+                    if (chargeId == 1 && player.PaperMoneyLevel >= 1 && !player.Payments.Contains(1)) yuanFen = 30;
+                    else if (red >= 0 && red < RedCoinTierCost.Length && player.RedPackCoin >= RedCoinTierCost[red]) { player.RedPackCoin -= RedCoinTierCost[red]; yuanFen = RedCoinTierCost[red] / 100; }
+                    else if (pocket >= 0 && pocket < PocketMoneyTierFen.Length && player.LegalMoney >= PocketMoneyTierFen[pocket]) { player.LegalMoney -= PocketMoneyTierFen[pocket]; yuanFen = PocketMoneyTierFen[pocket]; }
+                    else return Error(3);
+                    player.Payments.Add(chargeId);
+                    reply["permit"] = true; reply["success"] = true; reply["platformMoney"] = yuanFen / 100f;
                     return reply;
                 case "PHONE_INIT":
                 case "PHONE_SIGN":
@@ -153,8 +176,32 @@ namespace Server
 
         static void NewDay(Player p)
         {
-            p.PaperMoneyFreeCount = 0; p.PaperMoneyVideoCount = 0; p.ClockInStatus = 0;
+            p.PaperMoneyFreeCount = 0; p.PaperMoneyVideoCount = 0; p.VideoButtonCount = 0; p.ClockInStatus = 0;
             foreach (var t in p.Tasks.Where(t => t.id <= PlanTaskCount)) { t.status = 0; t.count = 0; }
+        }
+
+        /// <summary>A plan task's progress (status 1 when it reaches its goal).</summary>
+        static void Progress(Player p, int id)
+        {
+            var t = p.Tasks[id - 1];
+            if (t.status == 0 && ++t.count >= TaskGoal[id]) t.status = 1;
+        }
+
+        /// <summary>Claims a plan task that reached its goal (then claimed for the day) or a started work (then free again).</summary>
+        static bool Claim(Player p, int id, long reward)
+        {
+            var t = p.Tasks.FirstOrDefault(x => x.id == id);
+            if (t == null || (id <= PlanTaskCount ? t.status != 1 : t.time == "")) return false;
+            if (id <= PlanTaskCount) t.status = 2;
+            else { t.status = 0; t.time = ""; t.count++; }
+            AddPaperMoney(p, reward);
+            return true;
+        }
+
+        static void AddPaperMoney(Player p, long n)
+        {
+            p.PaperMoney += n;
+            p.PaperMoneyLevel = Math.Min(LevelTargets.Length - 1, LevelTargets.Count(t => p.PaperMoney >= t));
         }
 
         static void AddRecord(Player p, long coin, string reason) =>
@@ -172,9 +219,9 @@ namespace Server
                 ["redPackCoinSignStatus"] = SameDay(p.RedPackCoinSignTime, now) ? 1 : 0, ["cashSignStatus"] = SameDay(p.CashSignTime, now) ? 1 : 0,
                 ["loginDays"] = p.LoginDays, ["grade"] = p.Grade, ["paperMoneyLevel"] = p.PaperMoneyLevel, ["paperMoneyFreeCount"] = p.PaperMoneyFreeCount,
                 ["paperMoneyVideoCount"] = p.PaperMoneyVideoCount, ["videoCount"] = p.VideoCount, ["clockInCount"] = p.ClockInCount,
-                ["videoButtonCount"] = 0, ["clockInStatus"] = p.ClockInStatus,
+                ["videoButtonCount"] = p.VideoButtonCount, ["clockInStatus"] = p.ClockInStatus,
             },
-            ["intListData"] = new JObject { ["paymentList"] = new JArray(), ["redPackCoinSignReward"] = new JArray() },
+            ["intListData"] = new JObject { ["paymentList"] = new JArray(p.Payments), ["redPackCoinSignReward"] = new JArray() },
             ["longData"] = new JObject { ["redPackCoin"] = p.RedPackCoin, ["paperMoney"] = p.PaperMoney, ["paperMoneyFree"] = p.PaperMoneyFree },
             ["stringData"] = new JObject(),
             ["timeData"] = new JObject { ["loginLatest"] = p.LoginLatest, ["redPackCoinSignTime"] = p.RedPackCoinSignTime, ["cashSignTime"] = p.CashSignTime, ["paperMoneyFreeTime"] = p.PaperMoneyFreeTime },

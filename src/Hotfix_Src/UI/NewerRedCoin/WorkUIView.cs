@@ -63,7 +63,7 @@ namespace com.bribevex.Context.Game.NewerRedCoin
         protected override void OnHide()
         {
             base.OnHide();
-            Singleton<CountDownTimeManager>.Instance.RemoveFromTimeCalc("workcountdown");
+            for (int i = 1; i <= 5; i++) Singleton<CountDownTimeManager>.Instance.RemoveFromTimeCalc("workcountdown" + i);
         }
 
     }
