@@ -141,7 +141,7 @@ namespace Server
                     return reply;
                 case "CLOCK_IN":
                     if (player.ClockInStatus == 1) return Error(2);
-                    player.ClockInCount++; player.ClockInStatus = 1;
+                    player.ClockInCount++; player.ClockInStatus = 1; player.VideoCount++;
                     reply["clockInCount"] = player.ClockInCount; reply["clockInStatus"] = player.ClockInStatus;
                     return reply;
                 case "juniorWeixinCash":

@@ -272,5 +272,140 @@ namespace Game.Tests
             TapIn(Plans, 1, "WorkBtn");
             Assert.True(Startup.Prompted("奖励已领取"));
         }
+
+        static void OpenTiXian()
+        {
+            Startup.Tap("MainGame/Panel/NewerRedCoin/CashBtn");
+            Open(UIDefine.Name.TiXian);
+        }
+
+        static void ReceiveFreeRedCoin(string button = "RecBtn")
+        {
+            Startup.Tap("MainGame/Panel/NewerRedCoin/FreeBtn");
+            Open(UIDefine.Name.GetRedCoin);
+            Startup.Tap("GetRedCoin/Bg/" + button);
+            Open(UIDefine.Name.GetCoinReward);
+            Startup.Tap("GetCoinReward/Bg/RecBtn");
+            PlayerLoop.Run(0.5f);
+        }
+
+        [Fact]
+        public void TheFirstRedCoinTierWithdrawsThenTheNextAsksForClockInDays()
+        {
+            if (Isolated.Enter(this)) return;
+            StartPastTheGuide();
+            OpenTiXian();
+            Assert.Contains("LEGAL_MONEY", Start.Boot.Server.Received.Select(r => r.Type));
+            Assert.Equal("0", Startup.TextAt("TiXian/Bg/TopCon/RedCoin/Num"));
+            Assert.Equal("剩余5次", Startup.TextAt("TiXian/Bg/CenterCon/Cash1/Count/Text"));
+            Startup.Tap("TiXian/Bg/CashBtn");
+            Assert.True(Startup.Prompted("余额不足"));
+            Startup.Tap("TiXian/Bg/CloseBtn");
+            PlayerLoop.Run(0.5f);
+
+            ReceiveFreeRedCoin("ThreeRecBtn");
+            ReceiveFreeRedCoin("ThreeRecBtn");
+            var coins = Model.playerInfo.longData.redPackCoin;
+            OpenTiXian();
+            Assert.Equal(coins.ToString(), Startup.TextAt("TiXian/Bg/TopCon/RedCoin/Num"));
+            Startup.Tap("TiXian/Bg/CashBtn");
+            Assert.True(PlayerLoop.RunUntil(() => Startup.Prompted("提现成功"), 2f));
+            Assert.Contains(Sent("juniorWeixinCash"), b => b.Contains("\"chargeId\":101,"));
+            Assert.Equal((coins - 3000).ToString(), Startup.TextAt("TiXian/Bg/TopCon/RedCoin/Num"));
+            Assert.Equal("剩余4次", Startup.TextAt("TiXian/Bg/CenterCon/Cash1/Count/Text"));
+            Assert.Equal("累计打卡<color=#DB4721>0/1</color>天", Startup.TextAt("TiXian/Bg/BottomCon/Con1"));
+            Startup.Tap("TiXian/Bg/CashBtn");
+            Assert.True(Startup.Prompted("打卡天数不足"));
+
+            Startup.Tap("TiXian/Bg/BottomCon/ClockBtn");
+            Assert.True(PlayerLoop.RunUntil(() => Active("TiXian/Bg/BottomCon/ClockBtn/Selected"), 2f));
+            Assert.Contains("CLOCK_IN", Start.Boot.Server.Received.Select(r => r.Type));
+            Assert.Equal("累计打卡<color=#DB4721>1/1</color>天", Startup.TextAt("TiXian/Bg/BottomCon/Con1"));
+            Startup.Tap("TiXian/Bg/BottomCon/ClockBtn");
+            Assert.True(Startup.Prompted("已打卡"));
+            Startup.Tap("TiXian/Bg/CashBtn");
+            Assert.True(Startup.Prompted("观看的视频次数不足"));
+
+            Startup.Tap("TiXian/Bg/BottomCon/VideoBtn");
+            Assert.True(PlayerLoop.RunUntil(() => Startup.TextAt("TiXian/Bg/BottomCon/VideoBtn/RemainCount") == "剩余次数:9/10", 2f));
+            Assert.Contains(Sent("VIDEO"), b => b.Contains("\"type\":4"));
+            Assert.Equal("观看视频<color=#DB4721>5/5</color>次", Startup.TextAt("TiXian/Bg/BottomCon/Con2"));
+            Startup.Tap("TiXian/Bg/CashBtn");
+            Assert.True(PlayerLoop.RunUntil(() => Sent("juniorWeixinCash").Length == 2, 2f));
+            Assert.Contains("\"chargeId\":102,", Sent("juniorWeixinCash")[1]);
+        }
+
+        [Fact]
+        public void TheRecordsListWhatTheServerKeptAndTheRulesShow()
+        {
+            if (Isolated.Enter(this)) return;
+            StartPastTheGuide();
+            ReceiveFreeRedCoin();
+            OpenTiXian();
+            Startup.Tap("TiXian/Bg/TopCon/RedCoin/RecordBtn");
+            Open(UIDefine.Name.RedPackRecord);
+            Assert.Contains("RED_PACK_COIN_RECORD", Start.Boot.Server.Received.Select(r => r.Type));
+            Assert.Equal("免费领红包", TextIn("RedPackRecord/Bg/ScrollRect/Content", 0, "Con"));
+            Assert.Equal("+" + Model.playerInfo.longData.redPackCoin, TextIn("RedPackRecord/Bg/ScrollRect/Content", 0, "Num"));
+            Assert.Equal("当前版本：1.0.0", Startup.TextAt("RedPackRecord/Bg/Version"));
+            Startup.Tap("RedPackRecord/Bg/CloseBtn");
+            PlayerLoop.Run(0.5f);
+            Assert.False(IsOpen(UIDefine.Name.RedPackRecord));
+
+            Startup.Tap("TiXian/Bg/BottomCon/DesBtn");
+            Open(UIDefine.Name.TiXianDes);
+            Startup.Tap("TiXianDes/Bg/CloseBtn");
+            PlayerLoop.Run(0.5f);
+            Assert.False(IsOpen(UIDefine.Name.TiXianDes));
+            Assert.True(IsOpen(UIDefine.Name.TiXian));
+        }
+
+        [Fact]
+        public void ThePocketMoneyTabSaysWhatIsMissing()
+        {
+            if (Isolated.Enter(this)) return;
+            StartPastTheGuide();
+            OpenTiXian();
+            Startup.Tap("TiXian/Bg/TopCon/Tab2Btn");
+            Assert.True(Active("TiXian/Bg/TopCon/LingHua"));
+            Assert.False(Active("TiXian/Bg/TopCon/RedCoin"));
+            Assert.Equal("0元", Startup.TextAt("TiXian/Bg/TopCon/LingHua/Num"));
+            Assert.Equal("0.3元", Startup.TextAt("TiXian/Bg/CenterCon/Cash1/Num"));
+            Startup.Tap("TiXian/Bg/CashBtn");
+            Assert.Equal("本次零花钱提现还差<color=#E6501A>0.30元</color>，快去赚零花钱吧！", Startup.TextAt("TiXian/Bg/MoneyNotEnough/Bg/Con"));
+            Startup.Tap("TiXian/Bg/TopCon/LingHua/RefreshBtn");
+            PlayerLoop.Run(0.5f);
+            Assert.Equal(2, Start.Boot.Server.Received.Count(r => r.Type == "LEGAL_MONEY"));
+            Assert.DoesNotContain("juniorWeixinCash", Start.Boot.Server.Received.Select(r => r.Type));
+        }
+
+        [Fact]
+        public void TheGuideWalksANewPlayerFromTheFreeRedCoinToAWithdrawAndTheGames()
+        {
+            if (Isolated.Enter(this)) return;
+            LoginTests.LogInAsNewPlayer();
+            var tips = new[]
+            {
+                "点击领红包，可以获得大量红包币\n10000红包币≈1块钱", "观看视频后，可以领取三倍红包币", "点击领取按钮，获得红包币",
+                "你已经获得了大量红包币，点击提现按钮，获得现金红包", "没有套路，直接提现，将红包直接发给玩家",
+                "现金红包正在路上，稍后请微信查询到账信息，点击关闭按钮，返回游戏合集列表",
+                "选择《开心消方块》，《球球大作战》，《桌球大师》，玩游戏赢得大量红包币，让我们开始游戏吧",
+            };
+            var screens = new[] { UIDefine.Name.MainGame, UIDefine.Name.GetRedCoin, UIDefine.Name.GetCoinReward, UIDefine.Name.MainGame, UIDefine.Name.TiXian, UIDefine.Name.TiXian, UIDefine.Name.MainGame };
+            for (int step = 0; step < tips.Length; step++)
+            {
+                Assert.True(PlayerLoop.RunUntil(() => Startup.TextAt("Guide/Tip/TipText") == tips[step], 3f), "no guide step " + (step + 1));
+                var below = Singleton<UIModel>.Instance.ActiveUIViews;
+                Assert.Equal(screens[step], below[below.Count - 2].UIName);
+                Assert.Equal(step + 1, PlayerPrefs.GetInt("curGroupStep"));
+                Startup.Tap("Guide/Click");
+            }
+            PlayerLoop.Run(1f);
+            Assert.False(IsOpen(UIDefine.Name.Guide));
+            Assert.Equal(2, PlayerPrefs.GetInt("curGroupIndex"));
+            Assert.Contains(Sent("juniorWeixinCash"), b => b.Contains("\"chargeId\":101,"));
+            Startup.Tap("MainGame/Panel/NewerRedCoin/WalletBtn");
+            Open(UIDefine.Name.Wallet);
+        }
 }
 }
