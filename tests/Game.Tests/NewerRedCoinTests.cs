@@ -210,6 +210,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheWalletsHigherTiersQueueOnceTheirLevelIsReached()
+        {
+            if (Isolated.Enter(this)) return;
+            StartPastTheGuide();
+            Model.playerInfo.intData.paperMoneyLevel = 2;
+            OpenWallet();
+            Assert.Equal("提现1元", TextIn(WalletTiers, 1, "CashBtn/Text"));
+            TapIn(WalletTiers, 1, "CashBtn");
+            Assert.True(Startup.Prompted("提现人数较多，排队申请中"));
+            TapIn(WalletTiers, 2, "CashBtn");
+            Assert.True(Startup.Prompted("未达到提现条件"));
+            Assert.DoesNotContain("juniorWeixinCash", Start.Boot.Server.Received.Select(r => r.Type));
+        }
+
+        [Fact]
         public void AWorkRunsItsCountdownAndIsClaimedThroughGetPaperCoin()
         {
             if (Isolated.Enter(this)) return;
