@@ -20,7 +20,7 @@ namespace Server
 
         /// <summary>Every request the server got, in order: its type (the path or the red-packet action) and its body.</summary>
         public readonly ConcurrentQueue<(string Type, string Body)> Received = new ConcurrentQueue<(string, string)>();
-        /// <summary>Whether the marquee is on, as guangbo.json tells the game.</summary>
+        /// <summary>Whether the marquee is on: the game shows it when guangbo.json can be downloaded (404 when off).</summary>
         public bool IsGuangBoShow { get; set; } = true;
         public string Url { get; }
 
@@ -70,7 +70,7 @@ namespace Server
             lock (m_Lock)
             {
                 if (path == "redPack.htm") reply = RedPackReply(type, JObject.Parse(body));
-                else if (path == "guangbo.json") reply = new JObject { ["IsGuangBoShow"] = IsGuangBoShow };
+                else if (path == "guangbo.json") reply = IsGuangBoShow ? new JObject { ["IsGuangBoShow"] = true } : null;
                 else if (path == "affiche.json") reply = new JObject();
                 else if (path == "uploadLog") reply = new JObject { ["errorCode"] = 0 };
                 else reply = GameReply(type, string.IsNullOrEmpty(body) ? new JObject() : JObject.Parse(body));

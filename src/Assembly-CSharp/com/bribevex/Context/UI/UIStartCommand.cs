@@ -2,6 +2,7 @@ using com.bribevex.Common;
 using com.bribevex.Context.Game.Ball;
 using com.bribevex.Context.Game.NewerRedCoin;
 using com.bribevex.SDK;
+using com.bribevex.SDK.UI;
 using strange.extensions.command.impl;
 using strange.extensions.context.api;
 using UnityEngine;
@@ -75,6 +76,8 @@ namespace com.bribevex.Context.UI
                 UIModel.UIBlockRaycast = TransformHelper.GetComponentByName<Transform>(UIModel.Canvases[SortingLayerType.UITop.ToString()].transform, "UIBlockRaycast").gameObject;
                 UIModel.WaitServerResponse = TransformHelper.GetComponentByName<Transform>(UIModel.Canvases[SortingLayerType.UITop.ToString()].transform, "WaitServerResponse").gameObject;
                 UIModel.UIPrefabRoot = TransformHelper.GetComponentByName<Transform>(uiCanvases.transform, "UIPrefabRoot");
+                RInstancePrefabLoader.Load(PathUtils.CombinePath(PathUtils.PrefabsUIsResourcePath, "Chat/GuangBoColumn"), true, UIModel.Canvases[SortingLayerType.UITop.ToString()].transform, (ok, go) => UIModel.GuangBoColumn = go as GameObject);
+                RInstancePrefabLoader.Load(PathUtils.TopNoticeResourcePath, true, UIModel.Canvases[SortingLayerType.UITop.ToString()].transform, (ok, go) => UIModel.TopNotice = AutoInjectUI.TouchAutoInjectUI<TopNoticeElementView>(go as GameObject));
 
                 RInstancePrefabLoader.Load(PathUtils.IdiomRedEnvelopeElementViewResourcePath,
                     true, 

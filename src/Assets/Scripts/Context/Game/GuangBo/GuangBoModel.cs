@@ -60,6 +60,7 @@ namespace com.bribevex.Context.Game.GuangBo
 
 		public void OnLoadData ()
 		{
+			TableTemplateClientGuangbo.InitData ();
 		}
 
 		public void OnHumanLoginBefore ()
@@ -139,10 +140,12 @@ namespace com.bribevex.Context.Game.GuangBo
 				if (DefaultChannelGuangBoInfos.Count == _defaultGuangBoInfoIndex)
 					_defaultGuangBoInfoIndex = 0;
 				_currentPlayingGuangBoInfo = DefaultChannelGuangBoInfos [_defaultGuangBoInfoIndex];
+				int nStartIndex = _defaultGuangBoInfoIndex;
 				while (!Singleton<LoginModel>.Instance.IsGuangBoShow && _currentPlayingGuangBoInfo.IsClientGuangBo && _currentPlayingGuangBoInfo.IsCanControl) {
 					_defaultGuangBoInfoIndex++;
 					if (DefaultChannelGuangBoInfos.Count == _defaultGuangBoInfoIndex)
 						_defaultGuangBoInfoIndex = 0;
+					if (_defaultGuangBoInfoIndex == nStartIndex) { _currentPlayingGuangBoInfo = null; return; } //全部被关闭
 					_currentPlayingGuangBoInfo = DefaultChannelGuangBoInfos [_defaultGuangBoInfoIndex];
 				}
 				nStrContent = _currentPlayingGuangBoInfo.Content;

@@ -23,7 +23,7 @@ namespace com.bribevex.Context.Game.GuangBo
         {
             if (null != UIModel.GuangBoColumn)
             {
-                Tween tween = UIModel.GuangBoColumn.GetComponentInChildren<Tween>();
+                Tween tween = UIModel.GuangBoColumn.GetComponentInChildren<Tween>(true);
                 if (tween == null)
                 {
                     LogManager.LogError("tween == null");
@@ -31,7 +31,7 @@ namespace com.bribevex.Context.Game.GuangBo
                 }
 
 
-                Text text = UIModel.GuangBoColumn.GetComponentInChildren<Text>();
+                Text text = UIModel.GuangBoColumn.GetComponentInChildren<Text>(true);
                 if (null == text)
                 {
                     LogManager.LogError("null == text");
@@ -47,6 +47,7 @@ namespace com.bribevex.Context.Game.GuangBo
             
                 tween.PerformActing();
 
+                tween.OnStop.RemoveAllListeners();
                 tween.OnStop.AddListener(delegate
                 {
                     GameObjectHelper.SetActiveSilent(UIModel.GuangBoColumn, false);

@@ -13,6 +13,7 @@ namespace com.bribevex.Context.Game.GuangBo
     {
         #region Overrides of CommandBase
 
+        [Inject]
         public string Content { get; set; }
         public int time=0;
         private Tween tween;
@@ -21,6 +22,7 @@ namespace com.bribevex.Context.Game.GuangBo
             TopNoticeObject topNoticeObject = new TopNoticeObject();
             topNoticeObject._content = Content;
             Model._topNoticeObject.Enqueue(topNoticeObject);
+            if (null != UIModel.TopNotice && UIModel.TopNotice.gameObject.activeSelf) return; //正在显示，排队等候
             refTopNoticeInfo(Model._topNoticeObject.Count);
         }
 
@@ -30,13 +32,13 @@ namespace com.bribevex.Context.Game.GuangBo
             {
                 Singleton<CountDownTimeManager>.Instance.RemoveFromTimeCalc(
                    "TopNoticeCommand");
-                tween = UIModel.TopNotice.GetComponentInChildren<Tween>();
+                tween = UIModel.TopNotice.GetComponentInChildren<Tween>(true);
                 if (tween == null)
                 {
                     LogManager.LogError("tween == null");
                     return;
                 }
-                TopNoticeObject _topNoticeObject =Model._topNoticeObject.Peek();
+                TopNoticeObject _topNoticeObject =Model._topNoticeObject.FirstOrDefault();
                 if (_topNoticeObject == null) return;
                 UIModel.TopNotice.InitUiInfo(_topNoticeObject._content);
 
