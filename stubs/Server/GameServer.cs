@@ -20,6 +20,8 @@ namespace Server
 
         /// <summary>Every request the server got, in order: its type (the path or the red-packet action) and its body.</summary>
         public readonly ConcurrentQueue<(string Type, string Body)> Received = new ConcurrentQueue<(string, string)>();
+        /// <summary>Every log file posted to uploadLog: its name (the File-Name header) and its bytes.</summary>
+        public readonly ConcurrentQueue<(string Name, byte[] Data)> UploadedLogs = new ConcurrentQueue<(string, byte[])>();
         /// <summary>Whether the marquee is on: the game shows it when guangbo.json can be downloaded (404 when off).</summary>
         public bool IsGuangBoShow { get; set; } = true;
         public string Url { get; }
@@ -61,8 +63,9 @@ namespace Server
         void Answer(HttpListenerContext ctx)
         {
             var path = ctx.Request.Url.AbsolutePath.Trim('/');
-            string body;
-            using (var reader = new StreamReader(ctx.Request.InputStream, Encoding.UTF8)) body = reader.ReadToEnd();
+            var raw = new MemoryStream();
+            ctx.Request.InputStream.CopyTo(raw);
+            var body = Encoding.UTF8.GetString(raw.ToArray());
             var type = path == "redPack.htm" ? ctx.Request.QueryString["action"] : path;
             Received.Enqueue((type, body));
 
@@ -72,7 +75,7 @@ namespace Server
                 if (path == "redPack.htm") reply = RedPackReply(type, JObject.Parse(body));
                 else if (path == "guangbo.json") reply = IsGuangBoShow ? new JObject { ["IsGuangBoShow"] = true } : null;
                 else if (path == "affiche.json") reply = new JObject();
-                else if (path == "uploadLog") reply = new JObject { ["errorCode"] = 0 };
+                else if (path == "uploadLog") { UploadedLogs.Enqueue((ctx.Request.Headers["File-Name"], raw.ToArray())); reply = new JObject { ["errorCode"] = 0 }; }
                 else reply = GameReply(type, string.IsNullOrEmpty(body) ? new JObject() : JObject.Parse(body));
             }
             if (reply == null)

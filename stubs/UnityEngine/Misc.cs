@@ -1,4 +1,4 @@
-// Stand-in for the rest of the non-UI engine that the game names: SystemInfo (this machine's values), ColorUtility, the immediate-mode GUI of the debug panel (GUI, GUILayout, GUIStyle, GUISkin, Event: draws nothing, no button is ever pressed), Space, and the namespaces UnityEngine.Video, Profiling, SocialPlatforms and Scripting that files import.
+// Stand-in for the rest of the non-UI engine that the game names: SystemInfo (this machine's values), ColorUtility, the immediate-mode GUI of the debug panel (GUI, GUILayout, GUIStyle, GUISkin, Event: draws nothing; OnGUI runs once a frame, and a button is pressed only when the host taps its text), Space, and the namespaces UnityEngine.Video, Profiling, SocialPlatforms and Scripting that files import.
 using System;
 using System.IO;
 using System.Runtime.InteropServices;
@@ -77,6 +77,20 @@ namespace UnityEngine
         public delegate void WindowFunction(int id);
         public static GUISkin skin { get; set; } = new GUISkin();
         public static Color backgroundColor { get; set; } = Color.white;
+
+        static string s_Tapped;
+
+        /// <summary>The host's tap on the button (or grid cell) that shows this text: the next frame's GUI pass sees it pressed.</summary>
+        public static void Tap(string text) => s_Tapped = text;
+
+        internal static bool Pressed(string text)
+        {
+            if (s_Tapped == null || s_Tapped != text) return false;
+            s_Tapped = null;
+            return true;
+        }
+
+        internal static void EndPass() => s_Tapped = null;
     }
 
     public sealed class GUILayoutOption
@@ -84,7 +98,7 @@ namespace UnityEngine
         internal GUILayoutOption() { }
     }
 
-    /// <summary>Lays nothing out and draws nothing. Nobody clicks, types or drags: buttons return false and every control returns the value it was given. A window's function is called, as Unity does on each pass.</summary>
+    /// <summary>Lays nothing out and draws nothing. A button returns true when the host tapped its text (GUI.Tap); nobody types or drags: every other control returns the value it was given. A window's function is called, as Unity does on each pass.</summary>
     public static class GUILayout
     {
         public static GUILayoutOption Width(float width) => new GUILayoutOption();
@@ -100,10 +114,10 @@ namespace UnityEngine
         public static void FlexibleSpace() { }
 
         public static void Label(string text, params GUILayoutOption[] options) { }
-        public static bool Button(string text, params GUILayoutOption[] options) => false;
+        public static bool Button(string text, params GUILayoutOption[] options) => GUI.Pressed(text);
         public static string TextField(string text, params GUILayoutOption[] options) => text;
         public static float HorizontalSlider(float value, float leftValue, float rightValue, params GUILayoutOption[] options) => value;
-        public static int SelectionGrid(int selected, string[] texts, int xCount, params GUILayoutOption[] options) => selected;
+        public static int SelectionGrid(int selected, string[] texts, int xCount, params GUILayoutOption[] options) => Array.Find(texts, GUI.Pressed) is string tapped ? Array.IndexOf(texts, tapped) : selected;
 
         public static Rect Window(int id, Rect screenRect, GUI.WindowFunction func, string text, params GUILayoutOption[] options)
         {

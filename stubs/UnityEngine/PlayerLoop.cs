@@ -38,7 +38,7 @@ namespace UnityEngine
 
         static IEnumerable<Component> Running() => s_Components.ToArray().Where(c => c.Runs);
 
-        /// <summary>Runs one frame: Start, FixedUpdate, Update, Invoke, coroutines, LateUpdate, end of frame, destroys.</summary>
+        /// <summary>Runs one frame: Start, FixedUpdate, Update, Invoke, coroutines, LateUpdate, OnGUI, end of frame, destroys.</summary>
         public static void Frame()
         {
             Time.Advance();
@@ -69,6 +69,8 @@ namespace UnityEngine
             StepCoroutines(co => !co.IsWaitingFor(typeof(WaitForEndOfFrame)) && !co.IsWaitingFor(typeof(WaitForFixedUpdate)) && co.Ready());
 
             foreach (var c in Running()) if (c is MonoBehaviour && c.m_Started) Callbacks.Call(c, "LateUpdate");
+            foreach (var c in Running()) if (c is MonoBehaviour && c.m_Started) Callbacks.Call(c, "OnGUI");
+            GUI.EndPass();
 
             StepCoroutines(co => co.IsWaitingFor(typeof(WaitForEndOfFrame)));
 

@@ -783,7 +783,7 @@ namespace com.bribevex.Common
                         FileMove(
                             _logFilePath[(int)type],
                             Path.ChangeExtension(string.Format("{0}_{1}",
-                            Path.ChangeExtension(_logFilePath[(int)type], ""),
+                            Path.ChangeExtension(_logFilePath[(int)type], null),
                             _logFileCount[(int)type]++),
                             "log"));
                     }
@@ -831,7 +831,19 @@ namespace com.bribevex.Common
         /// <returns>合并后的文件路径</returns>
         private string MergeAllLogFileIntoOne(string filePath)
         {
-            return string.Empty;
+            if (!Directory.Exists(filePath))
+            {
+                return string.Empty;
+            }
+            using (var singleFile = GetTempFile())
+            {
+                foreach (var logFile in Directory.GetFiles(filePath))
+                {
+                    var content = Encoding.UTF8.GetBytes(string.Format("===== {0} =====\n{1}", Path.GetFileName(logFile), File.ReadAllText(logFile)));
+                    singleFile.Write(content, 0, content.Length);
+                }
+                return singleFile.Name;
+            }
         }
 
         #region file opration
