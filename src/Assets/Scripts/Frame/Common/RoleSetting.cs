@@ -287,6 +287,8 @@ namespace com.bribevex.Common
             RedPacketPlunderRobbedDictionary = new RedPacketPlunderCollectionSerializableDictionary();
             LastRedPacketPlunderRobbedDictionary = new RedPacketPlunderCollectionSerializableDictionary();
             RedPacketPlunderRecordDictionary = new RedPacketPlunderCollectionSerializableDictionary();
+            TodayRobbedTimesList = new List<string>();
+            LastTimeRobbedTimesList = new List<string>();
         }
 
     }

@@ -27,6 +27,10 @@ namespace com.bribevex.Context.Game.RedPacketPlunder
                 this.curRobbedData.Add(Singleton<RedPacketPlunderModel>.Instance.RedPacketPlunderRobbedDictionary[i]);
             }
             this.curRobbedData.Sort((x, y) => - x.Time.CompareTo(y.Time));
+            if (this.curRobbedData.Count == 0)
+            {
+                return;
+            }
             RedPacketPlunderData data = this.curRobbedData[0];
             LanguageManager.SetText(this.Txt_Info, ManagerMediator.TextDict.GetString(TextDictType.HongBaoQiangDuoNoticInfo, ManagerMediator.TextDict.GetString(TextDictType.HongBaoQiangDuoName, data.PlayerID), ((float) data.ChangeMoneyNum) / 100f));
         }

@@ -98,6 +98,7 @@ namespace com.bribevex.Context.Game.MainGame
             if (!ConfigManager.AppInfoConfig.IsNextVersion())
             {
                 RefreshHongBaoRedPointState();
+                SetHongBaoEnemyData();
             }
 
             Init();

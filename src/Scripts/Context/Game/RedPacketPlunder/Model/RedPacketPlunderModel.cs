@@ -141,6 +141,11 @@ namespace com.bribevex.Context.Game.RedPacketPlunder
             LastTimeRedPacketPlunder = roleSetting.LastTimeRedPacketPlunder;
             RemainTimesRedPacketPlunder = roleSetting.RemainTimesRedPacketPlunder;
             RecoverRedPacketPlunderAddTimesEndTime = roleSetting.RecoverRedPacketPlunderAddTimesEndTime;
+            if (!roleSetting.IsSetPlayerID)
+            {
+                roleSetting.PlayerID = RandomPlayerID();
+                roleSetting.IsSetPlayerID = true;
+            }
             InitHongBaoQiangDuoTimes();
         }
 
@@ -154,7 +159,11 @@ namespace com.bribevex.Context.Game.RedPacketPlunder
             {
                 RemainTimesRedPacketPlunder = 3;
                 RandomHongBaoEnemyData();
+                RandomTodayTimeList();
+                RandomRobbedData(UnitySDKManager.Instance.GameRecord.Role.LastLoginTime);
+                UnitySDKManager.Instance.GameRecord.Role.LastLoginTime = UnitySDKManager.Instance.GameRecord.Role.LastLoginServerTime = ManagerMediator.SystemTimeManager.GetTimeStamp();
                 UnitySDKManager.Instance.GameRecord.Role.IsRandomCurDayNums =false;
+                UnitySDKManager.Instance.GameRecord.Save();
             }
             else
             {
