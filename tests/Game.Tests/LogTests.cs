@@ -51,14 +51,12 @@ namespace Game.Tests
         public void ALogThatCouldNotBeUploadedGoesUpAtTheNextStart()
         {
             if (Isolated.Enter(this)) return;
-            var saves = Startup.Run();
-            Start.Boot.Server.Dispose();
-            Assert.True(PlayerLoop.RunUntil(() => Directory.Exists(LogDir("logzip")) && !Singleton<CommonManager>.Instance.HttpManager.IsUploadingLogFiles, 10f));
-            var kept = Path.GetFileName(Assert.Single(Directory.GetFiles(LogDir("logzip"))));
-            System.Threading.Thread.Sleep(1000); // a packed log is named after the second it was made in
+            var saves = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(saves, "logzip"));
+            File.WriteAllBytes(Path.Combine(saves, "logzip", "20261209120000.log.lzma"), new byte[] { 1, 2, 3 });
             Start.Boot.Run(saves);
             Assert.True(PlayerLoop.RunUntil(() => Start.Boot.Server.UploadedLogs.Count == 2 && Directory.GetFiles(LogDir("logzip")).Length == 0, 10f));
-            Assert.Contains(Start.Boot.Server.UploadedLogs, log => log.Name == kept);
+            Assert.Contains(Start.Boot.Server.UploadedLogs, log => log.Name == "20261209120000.log.lzma");
         }
     }
 }

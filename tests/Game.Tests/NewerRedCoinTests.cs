@@ -25,14 +25,9 @@ namespace Game.Tests
         static string TextIn(string list, int index, string path) => Element(list, index, path).GetComponent<UnityEngine.UI.Text>().text;
         static void TapIn(string list, int index, string path) { UnityEngine.EventSystems.EventSystem.Tap(Element(list, index, path).gameObject); PlayerLoop.Frame(); }
 
-        /// <summary>A player who has been through the new-player guide starts the game: the saved player logs in to MainGame.</summary>
         static void StartPastTheGuide()
         {
-            var saves = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
-            Application.persistentDataPath = saves;
-            PlayerPrefs.SetString("playerID", "100777");
-            PlayerPrefs.SetInt("curGroupIndex", 2);
-            Start.Boot.Run(saves);
+            Startup.AsReturningPlayer();
             Open(UIDefine.Name.MainGame);
         }
 

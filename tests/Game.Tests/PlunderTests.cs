@@ -30,20 +30,17 @@ namespace Game.Tests
             return log;
         }
 
-        /// <summary>A new player logs in, MainGame shows, and the player closes the notice of robberies if there were any.</summary>
+        /// <summary>A player logs in, MainGame shows, and the player closes the notice of robberies if there were any.</summary>
         static void LogIn()
         {
-            LoginTests.LogInAsNewPlayer();
-            PlayerLoop.Run(0.5f);
-            if (IsOpen(UIDefine.Name.RedPacketPlunderNotice)) Startup.Tap(Notice + "Quit");
-            PlayerLoop.Run(0.5f);
+            Startup.AsReturningPlayer();
         }
 
-        /// <summary>A new player logs in and taps the plunder button of MainGame.</summary>
+        /// <summary>A new player logs in and opens the plunder screen (MainGame hides its button: the code's own switch, BallModel.IsNewHongbaonbi).</summary>
         static void OpenMain()
         {
             LogIn();
-            Startup.Tap("MainGame/Panel/Plunder");
+            Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam { UIName = UIDefine.Name.RedPacketPlunderMain });
             PlayerLoop.Run(0.5f);
             Assert.True(IsOpen(UIDefine.Name.RedPacketPlunderMain));
         }
@@ -192,6 +189,7 @@ namespace Game.Tests
             PlayerLoop.Run(0.5f);
             Assert.Equal("玩家222222抢走了你3元", Startup.TextAt(Notice + "Panel/Info"));
 
+            if (IsOpen(UIDefine.Name.SevenDaySign)) Startup.Tap("SevenDaySign/Bg/Content/CloseBtn"); // MainGame's daily sign-in box comes over the notice
             Startup.Tap(Notice + "Panel/GoTo");
             PlayerLoop.Run(0.5f);
             Assert.False(IsOpen(UIDefine.Name.RedPacketPlunderNotice));

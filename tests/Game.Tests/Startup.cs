@@ -36,6 +36,21 @@ namespace Game.Tests
         /// <summary>Whether a floating prompt shows the text.</summary>
         public static bool Prompted(string text) => System.Array.Exists(UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>(), t => t.text == text && t.transform.parent?.parent?.name == "Prompt");
 
+        /// <summary>A returning player who has been through the new-player guide starts the game: the saved player logs in to MainGame.</summary>
+        public static void AsReturningPlayer()
+        {
+            var saves = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+            Application.persistentDataPath = saves;
+            PlayerPrefs.SetString("playerID", "100777");
+            PlayerPrefs.SetInt("curGroupIndex", 2);
+            Start.Boot.Run(saves);
+            Assert.True(PlayerLoop.RunUntil(() => com.bribevex.Common.Singleton<com.bribevex.Context.UI.UIModel>.Instance.IsUIActive(com.bribevex.Context.UI.UIDefine.Name.MainGame), 10f));
+            PlayerLoop.Run(0.5f);
+            // the notice of the robberies since the last start, if any, is closed as the player would
+            if (GameObject.Find("RedPacketPlunderNotice/Quit") != null) Tap("RedPacketPlunderNotice/Quit");
+            PlayerLoop.Run(0.5f);
+        }
+
         /// <summary>Taps the active object at the path and runs a frame, as the start's click line does.</summary>
         public static void Tap(string path)
         {
