@@ -22,6 +22,17 @@ namespace Start
             Application.persistentDataPath = persistentDataPath;
             StartServer();
             BuildBootScene();
+            RegisterScenes();
+        }
+
+        /// <summary>The game scenes' root objects, as the scenes hold them.</summary>
+        static void RegisterScenes()
+        {
+            UnityEngine.SceneManagement.SceneManager.RegisterScene("BrickBattle", () =>
+            {
+                new GameObject("EventSystem", typeof(EventSystem));
+                new GameObject("BrickManager", typeof(com.bribevex.Context.Game.Brick.BrickManager));
+            });
         }
 
         static void StartServer()

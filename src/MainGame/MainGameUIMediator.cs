@@ -181,8 +181,8 @@ namespace com.bribevex.Context.Game.MainGame
         {
             //修正相机
             UnitySDKManager.SceneCamera = Camera.main;
-            MonoSingleton<BrickManager>.Instance.Init();
             MonoSingleton<BrickManager>.Instance.SetAfterInitCallback(LoadSceneSuccess);
+            MonoSingleton<BrickManager>.Instance.Init();
             SceneManager.sceneLoaded -= HideMainGameViewByBrick;
         }
 

@@ -96,7 +96,7 @@ namespace UnityEngine
         public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation();
     }
 
-    /// <summary>Reads the plain prefab files: one line an object, its path under the root ('.' for the root), a colon, the simple names of its components.</summary>
+    /// <summary>Reads the plain prefab files: one line an object, its path under the root ('.' for the root), a colon, the simple names of its components (and tag=NAME for its tag).</summary>
     internal static class Prefab
     {
         static Dictionary<string, Type> s_Types;
@@ -156,6 +156,7 @@ namespace UnityEngine
                 if (inactive) go.m_ActiveSelf = false;
                 foreach (var c in comps)
                 {
+                    if (c.StartsWith("tag=")) { go.tag = c.Substring(4); continue; }
                     if (c == "RectTransform" || c == "Transform") continue;
                     var type = FindType(c) ?? throw new InvalidDataException(file + ": no component named " + c);
                     if (go.GetComponent(type) == null) go.AddComponent(type);

@@ -20,7 +20,7 @@ namespace com.bribevex.Context.Game.Brick
 		{
 			if(other.tag == "Cube" && other.transform.parent.GetComponent<BrickCube>()!=null)
 			{
-				MonoSingleton<BrickManager>.Instance.CubeDesyroy(other.gameObject, true);
+				MonoSingleton<BrickManager>.Instance.CubeDesyroy(other.transform.parent.gameObject, true);
 			}
 		}
 	}

@@ -95,6 +95,7 @@ namespace com.bribevex.Context.Game.Brick
 				return;
 			}
 
+			if (Model.HaveTableIcon.Count >= TableIconView.ElementCount()) return;
 			Model.AddItem(1, -value, -1);
 			var newIndex = Random.Range(1, 6);
 			while (Model.HaveTableIcon.Contains(newIndex)) newIndex = Random.Range(1, 6);
@@ -191,7 +192,7 @@ namespace com.bribevex.Context.Game.Brick
 
 		private void SetTableIconCoin()
 		{
-			if (Model.HaveTable.Count > Model.UnlockBallCostGold.Count)
+			if (Model.HaveTableIcon.Count > Model.UnlockBallCostGold.Count)
 			{
 				TableIconCoinValue.text = Model.UnlockBallCostGold.Last();
 				TableCoinButton.SetEventEnabled(false);

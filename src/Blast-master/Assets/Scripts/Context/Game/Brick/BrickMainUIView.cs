@@ -445,6 +445,7 @@ namespace com.bribevex.Context.Game.Brick
         }
         public void CommboGold()
         {
+            CommboGoldAnimate.SetActive(true);
             StartCoroutine(HideCommboGold());
         }
         private IEnumerator HideCommboGold()

@@ -1065,7 +1065,7 @@ namespace com.bribevex.Context.Game.Brick
 
             upgradeCube.Find("Box").DOScale(Vector3.one * 1.6f, 1);
 
-            lockedCube.Prefab.transform.Find("LockedCube(Clone)").gameObject.SetActive(false);
+            lockedCube.Prefab.transform.Find("LockedCube").gameObject.SetActive(false);
 
             upgradeCube.DOMove(lockedCube.Prefab.transform.position, 1).OnComplete(() =>
             {

@@ -1,0 +1,330 @@
+using System.IO;
+using System.Linq;
+using com.bribevex.Common;
+using com.bribevex.Context.Game.Ball;
+using com.bribevex.Context.Game.Brick;
+using com.bribevex.Context.UI;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The Brick game (scene BrickBattle): entered from MainGame's SquareEnter, played by touches and the engine's trigger callbacks.</summary>
+    public class BrickTests
+    {
+        const string Main = "BrickMain/Panel/NoScale/";
+
+        static bool IsOpen(UIDefine.Name name) => Singleton<UIModel>.Instance.IsUIActive(name);
+        static BrickCube[] Cubes => Object.FindObjectsOfType<BrickCube>();
+        static BrickCube[] Free => Cubes.Where(c => c.freedom).ToArray();
+        static BrickCube Ready => Cubes.Single(c => !c.freedom && c.transform.Find("LockedCube") == null);
+        static string Saved => PlayerPrefs.GetString("2");
+
+        /// <summary>A Brick record (PlayerPrefs key "2") past the guide, with the fields given and cubes saved as (number, x, y) in hundredths.</summary>
+        static string Record(string fields, params int[] cubes) =>
+            "{\"First\":false," + fields + "\"BallDatas\":[" + string.Join(",", cubes.Select((v, i) => i % 3 == 2 ? v + ",0,0,0,0" : v.ToString())) + "]}";
+
+        /// <summary>From MainGame (a new player, or a saved one with this Brick record) through SquareEnter into play.</summary>
+        static void Enter(string record = null)
+        {
+            if (record == null) LoginTests.LogInAsNewPlayer();
+            else
+            {
+                var saves = Path.Combine(Path.GetTempPath(), "game-tests", System.Guid.NewGuid().ToString("N"));
+                Application.persistentDataPath = saves;
+                PlayerPrefs.SetString("playerID", "100777");
+                PlayerPrefs.SetString("2", record);
+                Start.Boot.Run(saves);
+                Assert.True(PlayerLoop.RunUntil(() => IsOpen(UIDefine.Name.MainGame), 10f));
+            }
+            PlayerLoop.Run(1f);
+            Startup.Tap("MainGame/Panel/SquareEnter");
+            Assert.True(PlayerLoop.RunUntil(() => IsOpen(UIDefine.Name.BrickMain), 5f), "BrickMain did not open");
+            PlayerLoop.Run(1.5f);
+        }
+
+        static void Touch(TouchPhase phase, float x)
+        {
+            Input.SetTouches(new Touch { phase = phase, position = new Vector2(x, 900) });
+            PlayerLoop.Frame();
+        }
+
+        /// <summary>A finger puts the ready cube down where it is and lifts.</summary>
+        static BrickCube Drop()
+        {
+            var cube = Ready;
+            Touch(TouchPhase.Began, 540);
+            Input.SetTouches();
+            PlayerLoop.Run(0.3f);
+            return cube;
+        }
+
+        /// <summary>The engine's call while the second cube's Box stays in the first cube's trigger.</summary>
+        static void Stay(BrickCube cube, BrickCube other) => cube.SendMessage("OnTriggerStay", other.Box.GetComponent<Collider>());
+
+        [Fact]
+        public void TypedLinesGoFromMainGameIntoTheBrickGameAndBack()
+        {
+            if (Isolated.Enter(this)) return;
+            var lines = "type RealNameAuthentication/Panel/NameInputField 张三\ntype RealNameAuthentication/Panel/IDNumberInputField " + LoginTests.AdultId +
+                "\nclick RealNameAuthentication/Panel/Sure\nwait 1\nclick Login/WeiXinLogin\nwait 3\nclick MainGame/Panel/SquareEnter\nwait 3\nshow\n" +
+                "click BrickMain/Panel/NoScale/Back\nwait 2\nshow\nquit\n";
+            var output = new StringWriter();
+            var (input, console) = (System.Console.In, System.Console.Out);
+            System.Console.SetIn(new StringReader(lines));
+            System.Console.SetOut(output);
+            try { Start.Program.Main(new[] { "--saves", Path.Combine(Path.GetTempPath(), "game-tests", System.Guid.NewGuid().ToString("N")) }); }
+            finally { System.Console.SetIn(input); System.Console.SetOut(console); }
+            var shows = output.ToString().Split("\nUIRoot\n  Default\n");
+            Assert.Equal(3, shows.Length);
+            Assert.Contains("\n    BrickMain\n", shows[1]);
+            Assert.Contains("\nBrickManager\n  BrickCamera\n  BrickContain\n", shows[1]);
+            Assert.Contains("\n    MainGame\n", shows[2]);
+            Assert.DoesNotContain("BrickMain", shows[2]);
+            Assert.DoesNotContain("BrickManager", shows[2]);
+        }
+
+        [Fact]
+        public void PlayStartsWithTheContainerTheLockedCubeTheGuideCubeAndAReadyCube()
+        {
+            if (Isolated.Enter(this)) return;
+            Enter();
+            Assert.False(IsOpen(UIDefine.Name.MainGame));
+            Assert.NotNull(GameObject.Find("BrickManager/BrickContain/skin0/BoxWithoutChannel"));
+            Assert.Same(Camera.main, com.bribevex.SDK.UnitySDKManager.SceneCamera);
+            var locked = Cubes.Single(c => c.transform.Find("LockedCube") != null);
+            Assert.Equal((4, 8), (locked.level, locked.number));
+            Assert.Equal(new Vector3(0, -6.29f, 0), Free.Single().transform.localPosition);
+            Assert.Equal((1, "2"), (Ready.number, Ready.GetComponentInChildren<TMPro.TextMeshPro>().text));
+            Assert.Equal(new Vector3(0, 5.5f, 0), Ready.transform.position);
+        }
+
+        [Fact]
+        public void ASavedGameIsRestoredAtItsStage()
+        {
+            if (Isolated.Enter(this)) return;
+            Enter(Record("\"Stage\":6,\"HighScore\":40,", 9, 150, -500));
+            var cube = Free.Single();
+            Assert.Equal((7, 9), (cube.level, cube.number));
+            Assert.Equal(new Vector3(1.5f, -5f, 0), cube.transform.localPosition);
+            Assert.Equal(13, Cubes.Single(c => c.transform.Find("LockedCube") != null).number);
+            Assert.Equal("40", Startup.TextAt(Main + "HighScore/Value"));
+        }
+
+        [Fact]
+        public void TouchShowsTheAimLineDragsTheReadyCubeAndReleaseDropsIt()
+        {
+            if (Isolated.Enter(this)) return;
+            Enter();
+            var cube = Ready;
+            Touch(TouchPhase.Began, 540);
+            Assert.NotNull(GameObject.Find("BrickContain/Line"));
+            Touch(TouchPhase.Moved, 1080);
+            Assert.Equal(4f, cube.transform.position.x);
+            Touch(TouchPhase.Moved, 0);
+            Assert.Equal(-4f, cube.transform.position.x);
+            Assert.Equal(-4f, GameObject.Find("BrickContain/Line").transform.localPosition.x);
+            Input.SetTouches();
+            PlayerLoop.Frame();
+            Assert.Null(GameObject.Find("BrickContain/Line"));
+            Assert.True(cube.freedom && !cube.GetComponent<Rigidbody>().isKinematic);
+            PlayerLoop.Run(0.3f);
+            Assert.NotSame(cube, Ready);
+            Assert.Contains("\"First\":false", Saved);
+            PlayerLoop.Run(5f);
+            Assert.Contains(",1,-400,550,", Saved);
+            Assert.Null(GameObject.Find(Main + "StartBeginnerGuid/Guid_1"));
+            PlayerLoop.Run(5f);
+            Assert.NotNull(GameObject.Find(Main + "StartBeginnerGuid/Guid_1"));
+        }
+
+        [Fact]
+        public void EqualCubesMergeIntoTheNextNumberAndScore()
+        {
+            if (Isolated.Enter(this)) return;
+            Enter(Record("\"Stage\":1,", 2, 0, -600, 2, 100, -600, 3, -100, -600));
+            var (four, four2, eight) = (Free[0], Free[1], Free[2]);
+            Stay(eight, four);
+            Stay(four, four2);
+            PlayerLoop.Run(0.5f);
+            Assert.Equal(new[] { 3, 3 }, Free.Select(c => c.number));
+            Assert.True(four2 == null);
+            Assert.Equal("8", four.GetComponentInChildren<TMPro.TextMeshPro>().text);
+            Assert.Equal("1", Startup.TextAt(Main + "CurrentScore/Value"));
+            Assert.Equal(0.01f, GameObject.Find(Main + "LevelScore/Level/Fill").GetComponent<Image>().fillAmount);
+            Assert.Contains("\"Progress\":1,", Saved);
+        }
+
+        [Fact]
+        public void ThreeMergesWithinHalfASecondShowTheComboAndGiveFiveGold()
+        {
+            if (Isolated.Enter(this)) return;
+            Enter(Record("\"Stage\":1,", 1, 0, -600, 1, 0, -600, 2, 0, -600, 2, 0, -600, 3, 0, -600, 3, 0, -600));
+            var gold = Singleton<BallModel>.Instance.Gold;
+            var cubes = Free;
+            for (int i = 0; i < 6; i += 2) Stay(cubes[i], cubes[i + 1]);
+            PlayerLoop.Run(0.45f);
+            Assert.Equal("连击x3", GameObject.Find("BrickContain/CubeCombo/Text").GetComponent<TMPro.TextMeshPro>().text);
+            Assert.NotNull(GameObject.Find(Main + "Gold/GoldAnimation"));
+            PlayerLoop.Run(1.5f);
+            Assert.Null(GameObject.Find(Main + "Gold/GoldAnimation"));
+            Assert.Equal((gold + 5).ToString(), Startup.TextAt(Main + "Gold/Value"));
+        }
+
+        [Fact]
+        public void TheColourBallMergesWithACubeOfAnyNumber()
+        {
+            if (Isolated.Enter(this)) return;
+            Enter(Record("\"Stage\":1,", 5, 0, -600));
+            Startup.Tap(Main + "ColorBall");
+            PlayerLoop.Run(0.5f);
+            Assert.Contains(Start.Boot.Server.Received, r => r.Type == "USE_WELFARE");
+            var colour = Drop();
+            Assert.True(colour.isColorfull);
+            var five = Free.First(c => c != colour);
+            Stay(colour, five);
+            PlayerLoop.Run(0.5f);
+            Assert.Equal(6, Free.Single().number);
+        }
+
+        [Fact]
+        public void TheHammerCubeBreaksItselfOnACubeAndIsNeverKept()
+        {
+            if (Isolated.Enter(this)) return;
+            Enter(Record("\"Stage\":1,", 5, 0, -600));
+            Startup.Tap(Main + "Boom");
+            PlayerLoop.Run(0.5f);
+            Assert.Contains(Start.Boot.Server.Received, r => r.Type == "USE_WELFARE");
+            var hammer = Drop();
+            Assert.True(hammer.isHammer);
+            Stay(hammer, Free.First(c => c != hammer));
+            PlayerLoop.Frame();
+            Assert.True(hammer == null);
+            Assert.Equal(5, Free.Single().number);
+            Assert.DoesNotContain(",0,550,", Saved);
+        }
+
+        [Fact]
+        public void ARedPacketCubeComesWhenTheTimedRedPacketIsThereAndMergingItShowsTheRedPacket()
+        {
+            if (Isolated.Enter(this)) return;
+            Enter(Record("\"Stage\":1,", 5, 0, -600));
+            PlayerLoop.Run(61f);
+            Drop();
+            var red = Ready;
+            Assert.True(red.isRedPacketCube);
+            Drop();
+            Stay(red, Free.First(c => c != red));
+            PlayerLoop.Run(1f);
+            Assert.Equal(6, Free.Single().number);
+            Assert.Contains(Start.Boot.Server.Received, r => r.Type == "redPackGain");
+        }
+
+        [Fact]
+        public void ReachingTheStageMaximumOpensTheDoorAndMovesOnToTheNextContainer()
+        {
+            if (Isolated.Enter(this)) return;
+            Enter(Record("\"Stage\":1,", 7, 0, -600, 7, 100, -600));
+            Stay(Free[0], Free[1]);
+            PlayerLoop.Run(1f);
+            Assert.Contains(Start.Boot.Server.Received, r => r.Type == "UPGRADE");
+            Assert.Contains("\"Stage\":2,", Saved);
+            PlayerLoop.Run(6f);
+            var contain = Object.FindObjectsOfType<BrickContain>().Single().transform.parent;
+            Assert.Equal(-29f, contain.position.y);
+            Assert.Equal(contain.position, Camera.main.transform.position);
+            Assert.Equal(9, Cubes.Single(c => c.transform.Find("LockedCube") != null).number);
+            Assert.Equal(new Vector3(0, -23.5f, 0), Ready.transform.position);
+        }
+
+        [Fact]
+        public void ProgressAtTheLevelExpOpensBrickLevelUpWhoseGiftsAndContinueWork()
+        {
+            if (Isolated.Enter(this)) return;
+            Enter(Record("\"Stage\":1,\"Level\":2,\"Progress\":99,", 1, 0, -600, 1, 100, -600));
+            Stay(Free[0], Free[1]);
+            Assert.True(PlayerLoop.RunUntil(() => IsOpen(UIDefine.Name.BrickLevelUp), 3f), "BrickLevelUp did not open");
+            PlayerLoop.Run(0.5f);
+            Assert.Equal("3", Startup.TextAt("BrickLevelUp/Panel/LevelInfo/Text/Level/Value"));
+            Assert.Contains("\"Level\":3,\"Stage\":1,\"Progress\":0,", Saved);
+            var gold = Singleton<BallModel>.Instance.Gold;
+            Startup.Tap("BrickLevelUp/Panel/GiftInfo/Gift0");
+            Assert.True(PlayerLoop.RunUntil(() => IsOpen(UIDefine.Name.BallGetSomethingSuccess), 2f));
+            Assert.Equal(gold + 20, Singleton<BallModel>.Instance.Gold);
+            Assert.False(IsOpen(UIDefine.Name.BrickLevelUp));
+        }
+
+        [Fact]
+        public void ContinueAfterALevelThatUnlocksATableOpensBrickTable()
+        {
+            if (Isolated.Enter(this)) return;
+            Enter(Record("\"Stage\":1,\"Level\":2,\"Progress\":99,", 1, 0, -600, 1, 100, -600));
+            Stay(Free[0], Free[1]);
+            Assert.True(PlayerLoop.RunUntil(() => IsOpen(UIDefine.Name.BrickLevelUp), 3f));
+            PlayerLoop.Run(0.5f);
+            Startup.Tap("BrickLevelUp/Panel/ContinueGame");
+            Assert.True(PlayerLoop.RunUntil(() => IsOpen(UIDefine.Name.BrickTable), 2f), "BrickTable did not open");
+            PlayerLoop.Run(0.5f);
+            Assert.Equal("星空", Startup.TextAt("BrickTable/Panel/Title"));
+            Assert.Null(GameObject.Find(Main + "Back"));
+        }
+
+        [Fact]
+        public void ACubeInTheDeadLineForMoreThanTwoSecondsEndsTheGameAndAVideoRevives()
+        {
+            if (Isolated.Enter(this)) return;
+            Enter(Record("\"Stage\":1,", 1, 0, 400, 6, 100, -600));
+            var (top, six) = (Free[0], Free[1]);
+            var line = Object.FindObjectOfType<BrickContain>();
+            line.SendMessage("OnTriggerEnter", top.Box.GetComponent<Collider>());
+            PlayerLoop.Run(1.5f);
+            line.SendMessage("OnTriggerStay", top.Box.GetComponent<Collider>());
+            line.SendMessage("OnTriggerExit", top.Box.GetComponent<Collider>());
+            line.SendMessage("OnTriggerEnter", top.Box.GetComponent<Collider>());
+            PlayerLoop.Run(1.5f);
+            line.SendMessage("OnTriggerStay", top.Box.GetComponent<Collider>());
+            Assert.False(IsOpen(UIDefine.Name.BrickEnd));
+            PlayerLoop.Run(0.6f);
+            line.SendMessage("OnTriggerStay", top.Box.GetComponent<Collider>());
+            Assert.True(PlayerLoop.RunUntil(() => IsOpen(UIDefine.Name.BrickEnd), 2f), "BrickEnd did not open");
+            PlayerLoop.Run(0.5f);
+            Startup.Tap("BrickEnd/Panel/RestartVideo");
+            PlayerLoop.Run(0.5f);
+            Assert.False(IsOpen(UIDefine.Name.BrickEnd));
+            Assert.True(top == null);
+            Assert.Equal(6, Free.Single().number);
+            Drop();
+            Assert.Equal(2, Free.Length);
+        }
+
+        [Fact]
+        public void RestartInBrickEndStartsAFreshGame()
+        {
+            if (Isolated.Enter(this)) return;
+            Enter(Record("\"Stage\":3,\"CurrentScore\":30,", 6, 100, -600));
+            Object.FindObjectOfType<BrickManager>().GameOver();
+            Assert.True(PlayerLoop.RunUntil(() => IsOpen(UIDefine.Name.BrickEnd), 2f));
+            PlayerLoop.Run(0.5f);
+            Startup.Tap("BrickEnd/Panel/Restart");
+            PlayerLoop.Run(0.5f);
+            Assert.False(IsOpen(UIDefine.Name.BrickEnd));
+            Assert.Empty(Free);
+            Assert.Equal(8, Cubes.Single(c => c.transform.Find("LockedCube") != null).number);
+            Assert.Equal("0", Startup.TextAt(Main + "CurrentScore/Value"));
+            Assert.Contains("\"Stage\":1,", Saved);
+        }
+
+        [Fact]
+        public void ACubeThatFallsOutOfTheContainerIsRemoved()
+        {
+            if (Isolated.Enter(this)) return;
+            Enter(Record("\"Stage\":1,", 3, 0, -600, 4, 100, -600));
+            var cube = Free[0];
+            Object.FindObjectOfType<BrickDestroy>().SendMessage("OnTriggerExit", cube.Box.GetComponent<Collider>());
+            PlayerLoop.Frame();
+            Assert.True(cube == null);
+            Assert.Equal(4, Free.Single().number);
+        }
+    }
+}
