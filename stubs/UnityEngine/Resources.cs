@@ -159,7 +159,7 @@ namespace UnityEngine
                     if (c.StartsWith("tag=")) { go.tag = c.Substring(4); continue; }
                     if (c == "RectTransform" || c == "Transform") continue;
                     var type = FindType(c) ?? throw new InvalidDataException(file + ": no component named " + c);
-                    if (go.GetComponent(type) == null) go.AddComponent(type);
+                    if (go.GetComponent(type) == null) Curves(go.AddComponent(type));
                 }
             }
             root = root ?? new GameObject(name, true);
@@ -184,6 +184,13 @@ namespace UnityEngine
             var array = Array.CreateInstance(type, values.Length);
             for (int i = 0; i < values.Length; i++) array.SetValue(values[i], i);
             field.SetValue(component, array);
+        }
+
+        /// <summary>As Unity's serializer: a loaded component's serialized AnimationCurve fields are never null (an empty curve when the editor set none).</summary>
+        static void Curves(Component c)
+        {
+            foreach (var f in c.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public))
+                if (f.FieldType == typeof(AnimationCurve) && f.GetValue(c) == null) f.SetValue(c, new AnimationCurve());
         }
 
         static GameObject At(GameObject root, string path, string file) =>

@@ -26,7 +26,7 @@ namespace Game.Tests
             "{\"First\":false," + fields + "\"BallDatas\":[" + string.Join(",", cubes.Select((v, i) => i % 3 == 2 ? v + ",0,0,0,0" : v.ToString())) + "]}";
 
         /// <summary>From MainGame (a new player, or a saved one with this Brick record) through SquareEnter into play.</summary>
-        static void Enter(string record = null)
+        static void Enter(string record = null, bool redPackets = false)
         {
             if (record == null) LoginTests.LogInAsNewPlayer();
             else
@@ -38,6 +38,7 @@ namespace Game.Tests
                 Start.Boot.Run(saves);
                 Assert.True(PlayerLoop.RunUntil(() => IsOpen(UIDefine.Name.MainGame), 10f));
             }
+            Singleton<BallModel>.Instance.IsNewHongbaonbi = !redPackets;
             PlayerLoop.Run(1f);
             Startup.Tap("MainGame/Panel/SquareEnter");
             Assert.True(PlayerLoop.RunUntil(() => IsOpen(UIDefine.Name.BrickMain), 5f), "BrickMain did not open");
@@ -206,19 +207,24 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ARedPacketCubeComesWhenTheTimedRedPacketIsThereAndMergingItShowsTheRedPacket()
+        public void ARedPacketCubeMergesWithAnyCubeAndClosesTheMenuScreensForTheRedPacket()
         {
             if (Isolated.Enter(this)) return;
             Enter(Record("\"Stage\":1,", 5, 0, -600));
-            PlayerLoop.Run(61f);
+            Object.FindObjectOfType<BrickManager>().CreateRedPacketCube();
             Drop();
             var red = Ready;
             Assert.True(red.isRedPacketCube);
+            Assert.NotNull(red.transform.Find("RedPacketCube"));
             Drop();
-            Stay(red, Free.First(c => c != red));
-            PlayerLoop.Run(1f);
-            Assert.Equal(6, Free.Single().number);
-            Assert.Contains(Start.Boot.Server.Received, r => r.Type == "redPackGain");
+            Startup.Tap(Main + "MenuList/Menu");
+            Startup.Tap(Main + "MenuList/GeXingHua");
+            Assert.True(PlayerLoop.RunUntil(() => IsOpen(UIDefine.Name.BrickGeXingHua), 2f));
+            Stay(red, Free.First(c => c.number == 5));
+            PlayerLoop.Run(0.5f);
+            Assert.NotNull(GameObject.Find("BrickManager/RedPacketTogether"));
+            Assert.Contains(6, Free.Select(c => c.number));
+            Assert.True(PlayerLoop.RunUntil(() => !IsOpen(UIDefine.Name.BrickGeXingHua), 2f));
         }
 
         [Fact]
@@ -239,7 +245,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ProgressAtTheLevelExpOpensBrickLevelUpWhoseGiftsAndContinueWork()
+        public void ProgressAtTheLevelExpOpensBrickLevelUpAndContinueOpensTheTableItUnlocks()
         {
             if (Isolated.Enter(this)) return;
             Enter(Record("\"Stage\":1,\"Level\":2,\"Progress\":99,", 1, 0, -600, 1, 100, -600));
@@ -248,26 +254,33 @@ namespace Game.Tests
             PlayerLoop.Run(0.5f);
             Assert.Equal("3", Startup.TextAt("BrickLevelUp/Panel/LevelInfo/Text/Level/Value"));
             Assert.Contains("\"Level\":3,\"Stage\":1,\"Progress\":0,", Saved);
-            var gold = Singleton<BallModel>.Instance.Gold;
-            Startup.Tap("BrickLevelUp/Panel/GiftInfo/Gift0");
-            Assert.True(PlayerLoop.RunUntil(() => IsOpen(UIDefine.Name.BallGetSomethingSuccess), 2f));
-            Assert.Equal(gold + 20, Singleton<BallModel>.Instance.Gold);
-            Assert.False(IsOpen(UIDefine.Name.BrickLevelUp));
-        }
-
-        [Fact]
-        public void ContinueAfterALevelThatUnlocksATableOpensBrickTable()
-        {
-            if (Isolated.Enter(this)) return;
-            Enter(Record("\"Stage\":1,\"Level\":2,\"Progress\":99,", 1, 0, -600, 1, 100, -600));
-            Stay(Free[0], Free[1]);
-            Assert.True(PlayerLoop.RunUntil(() => IsOpen(UIDefine.Name.BrickLevelUp), 3f));
-            PlayerLoop.Run(0.5f);
+            Assert.Null(GameObject.Find("BrickLevelUp/Panel/GiftInfo"));
             Startup.Tap("BrickLevelUp/Panel/ContinueGame");
             Assert.True(PlayerLoop.RunUntil(() => IsOpen(UIDefine.Name.BrickTable), 2f), "BrickTable did not open");
             PlayerLoop.Run(0.5f);
             Assert.Equal("星空", Startup.TextAt("BrickTable/Panel/Title"));
             Assert.Null(GameObject.Find(Main + "Back"));
+        }
+
+        [Fact]
+        public void WithRedPacketsShownTheLevelUpGiftsGiveTwentyGoldOrGoldByVideo()
+        {
+            if (Isolated.Enter(this)) return;
+            Enter(Record("\"Stage\":1,\"Level\":1,\"Progress\":99,", 1, 0, -600, 1, 100, -600), redPackets: true);
+            Stay(Free[0], Free[1]);
+            Assert.True(PlayerLoop.RunUntil(() => IsOpen(UIDefine.Name.BrickLevelUp), 3f), "BrickLevelUp did not open");
+            PlayerLoop.Run(0.5f);
+            var gold = Singleton<BallModel>.Instance.Gold;
+            Startup.Tap("BrickLevelUp/Panel/GiftInfo/Gift0");
+            Assert.True(PlayerLoop.RunUntil(() => IsOpen(UIDefine.Name.BallGetSomethingSuccess), 2f));
+            PlayerLoop.Run(0.5f);
+            Assert.Equal(gold + 20, Singleton<BallModel>.Instance.Gold);
+            Assert.False(IsOpen(UIDefine.Name.BrickLevelUp));
+            Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam { UIName = UIDefine.Name.BrickLevelUp });
+            PlayerLoop.Run(1f);
+            Startup.Tap("BrickLevelUp/Panel/GiftInfo/Gift1");
+            PlayerLoop.Run(0.5f);
+            Assert.InRange(Singleton<BallModel>.Instance.Gold, gold + 170, gold + 220);
         }
 
         [Fact]
@@ -325,6 +338,210 @@ namespace Game.Tests
             PlayerLoop.Frame();
             Assert.True(cube == null);
             Assert.Equal(4, Free.Single().number);
+        }
+    
+        [Fact]
+        public void TheMenuOpensRestartTablesPersonalisationAndSettings()
+        {
+            if (Isolated.Enter(this)) return;
+            Enter();
+            Assert.Null(GameObject.Find(Main + "MenuList/Restart"));
+            Startup.Tap(Main + "MenuList/Menu");
+            Assert.NotNull(GameObject.Find(Main + "MenuList/Restart"));
+            foreach (var (button, screen) in new[] { ("Restart", UIDefine.Name.BrickRestart), ("GeXingHua", UIDefine.Name.BrickGeXingHua), ("Setting", UIDefine.Name.Setting), ("ChangeTable", UIDefine.Name.BrickTable) })
+            {
+                Startup.Tap(Main + "MenuList/" + button);
+                Assert.True(PlayerLoop.RunUntil(() => IsOpen(screen), 2f), screen + " did not open");
+                PlayerLoop.Run(0.5f);
+                Singleton<UISignalManager>.Instance.CloseUISignal.Dispatch(screen);
+                PlayerLoop.Run(0.5f);
+            }
+        }
+
+        [Fact]
+        public void TheNewerRedCoinButtonsAskForTheirScreensAndTheTimedRedCoinComes()
+        {
+            if (Isolated.Enter(this)) return;
+            Enter();
+            var asked = new System.Collections.Generic.List<UIDefine.Name>();
+            Singleton<UISignalManager>.Instance.OpenUISignal.AddListener(p => asked.Add(p.UIName));
+            Startup.Tap(Main + "NewerRedCoin/VideoBtn");
+            Assert.True(Startup.Prompted("没有红包可领取"));
+            Assert.True(PlayerLoop.RunUntil(() => IsOpen(UIDefine.Name.GetRedCoin), 16f), "no timed red coin");
+            Assert.Equal("x1", GameObject.Find(Main + "NewerRedCoin/VideoBtn/Text").GetComponent<Text>().text);
+            foreach (var (button, screen) in new[] { ("FreeBtn", UIDefine.Name.GetRedCoin), ("SignBtn", UIDefine.Name.SevenDaySign), ("WalletBtn", UIDefine.Name.Wallet), ("CashBtn", UIDefine.Name.TiXian) })
+            {
+                PlayerLoop.Run(0.5f);
+                Singleton<UISignalManager>.Instance.CloseUISignal.Dispatch(asked.Last());
+                PlayerLoop.Run(0.5f);
+                Startup.Tap(Main + "NewerRedCoin/" + button);
+                Assert.Equal(screen, asked.Last());
+            }
+            PlayerLoop.Run(0.5f);
+            Assert.Contains(Start.Boot.Server.Received, r => r.Type == "LEGAL_MONEY");
+        }
+
+        [Fact]
+        public void WithRedPacketsShownTheirButtonsOpenTheirScreens()
+        {
+            if (Isolated.Enter(this)) return;
+            Enter(redPackets: true);
+            foreach (var (button, screen) in new[] { ("Turn", UIDefine.Name.Turntable), ("Phone", UIDefine.Name.ChipMain), ("Plunder", UIDefine.Name.RedPacketPlunderMain), ("SignIn", UIDefine.Name.SignIn), ("Money/Bg", UIDefine.Name.RedPacketTiXian) })
+            {
+                Startup.Tap(Main + button);
+                Assert.True(PlayerLoop.RunUntil(() => IsOpen(screen), 2f), screen + " did not open");
+                PlayerLoop.Run(0.5f);
+                Singleton<UISignalManager>.Instance.CloseUISignal.Dispatch(screen);
+                PlayerLoop.Run(0.5f);
+            }
+        }
+
+        [Fact]
+        public void BrickRestartStartsAFreshGameOrCloses()
+        {
+            if (Isolated.Enter(this)) return;
+            Enter(Record("\"Stage\":2,", 6, 100, -600));
+            Startup.Tap(Main + "MenuList/Menu");
+            Startup.Tap(Main + "MenuList/Restart");
+            Assert.True(PlayerLoop.RunUntil(() => IsOpen(UIDefine.Name.BrickRestart), 2f));
+            PlayerLoop.Run(0.5f);
+            Startup.Tap("BrickRestart/Panel/Close");
+            PlayerLoop.Run(0.5f);
+            Assert.False(IsOpen(UIDefine.Name.BrickRestart));
+            Assert.Single(Free);
+            Startup.Tap(Main + "MenuList/Restart");
+            PlayerLoop.Run(1f);
+            Startup.Tap("BrickRestart/Panel/Start");
+            PlayerLoop.Run(0.5f);
+            Assert.False(IsOpen(UIDefine.Name.BrickRestart));
+            Assert.Empty(Free);
+            Assert.Contains("\"Stage\":1,", Saved);
+        }
+
+        [Fact]
+        public void BrickTableBrowsesTheTablesUnlocksAndStartsTheChosenOne()
+        {
+            if (Isolated.Enter(this)) return;
+            Enter(Record("\"Stage\":1,\"Level\":4,"));
+            Startup.Tap(Main + "MenuList/Menu");
+            Startup.Tap(Main + "MenuList/ChangeTable");
+            Assert.True(PlayerLoop.RunUntil(() => IsOpen(UIDefine.Name.BrickTable), 2f));
+            PlayerLoop.Run(0.5f);
+            Assert.Equal("经典", Startup.TextAt("BrickTable/Panel/Title"));
+            Startup.Tap("BrickTable/Panel/Left");
+            Assert.Equal("宫廷", Startup.TextAt("BrickTable/Panel/Title"));
+            Assert.Equal("20级解锁", Startup.TextAt("BrickTable/Panel/UnOpen/Title"));
+            Startup.Tap("BrickTable/Panel/Right");
+            Startup.Tap("BrickTable/Panel/Right");
+            Startup.Tap("BrickTable/Panel/Right");
+            Assert.Equal("星空", Startup.TextAt("BrickTable/Panel/Title"));
+            Assert.NotNull(GameObject.Find("BrickContain/skin2"));
+            Startup.Tap("BrickTable/Panel/Open/UnLock");
+            Startup.Tap("BrickTable/Panel/Opened/Start");
+            PlayerLoop.Run(0.5f);
+            Assert.False(IsOpen(UIDefine.Name.BrickTable));
+            Assert.NotNull(GameObject.Find(Main + "Back"));
+            Assert.Contains("\"HaveTable\":[0,2],\"SelectTable\":2,", Saved);
+        }
+
+        [Fact]
+        public void BrickGeXingHuaSellsBallSkinsAndTableIconsForGoldAndGivesGoldForAVideo()
+        {
+            if (Isolated.Enter(this)) return;
+            Enter();
+            Startup.Tap(Main + "MenuList/Menu");
+            Startup.Tap(Main + "MenuList/GeXingHua");
+            Assert.True(PlayerLoop.RunUntil(() => IsOpen(UIDefine.Name.BrickGeXingHua), 2f));
+            PlayerLoop.Run(0.5f);
+            var gold = Singleton<BallModel>.Instance.Gold;
+            Startup.Tap("BrickGeXingHua/Panel/VideoButton");
+            PlayerLoop.Run(0.5f);
+            Assert.Equal(gold + 150, Singleton<BallModel>.Instance.Gold);
+            Startup.Tap("BrickGeXingHua/Panel/VideoButton");
+            PlayerLoop.Run(0.5f);
+            Startup.Tap("BrickGeXingHua/Panel/BallPanel/CoinButton");
+            Assert.Equal(gold + 100, Singleton<BallModel>.Instance.Gold);
+            Assert.Contains("\"HaveBall\":[0,1],", Saved);
+            Assert.Contains("\"SelectBall\":1,", Saved);
+            Assert.Equal(1, Object.FindObjectOfType<BrickManager>().CurrentSkinID);
+            Startup.Tap("BrickGeXingHua/Panel/Right");
+            Startup.Tap("BrickGeXingHua/Panel/TablePanel/CoinButton");
+            Assert.True(Startup.Prompted("金币不足"));
+            Startup.Tap("BrickGeXingHua/Panel/VideoButton");
+            PlayerLoop.Run(0.5f);
+            Startup.Tap("BrickGeXingHua/Panel/TablePanel/CoinButton");
+            Assert.Equal(gold + 50, Singleton<BallModel>.Instance.Gold);
+            Assert.Equal(2, Singleton<BrickModel>.Instance.HaveTableIcon.Count);
+            Startup.Tap("BrickGeXingHua/Panel/TablePanel/CoinButton");
+            Assert.Equal(gold + 50, Singleton<BallModel>.Instance.Gold);
+        }
+
+        [Fact]
+        public void BrickSettingSwitchesVibrationAndMusicRestartsAndOpensTheUrls()
+        {
+            if (Isolated.Enter(this)) return;
+            Enter(Record("\"Stage\":2,", 6, 100, -600));
+            Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam { UIName = UIDefine.Name.BrickSetting });
+            Assert.True(PlayerLoop.RunUntil(() => IsOpen(UIDefine.Name.BrickSetting), 2f));
+            PlayerLoop.Run(0.5f);
+            var shake = com.bribevex.ManagerMediator.BrickGameRecord.System.IsShakeEffectOn;
+            Startup.Tap("BrickSetting/Panel/ZhenDong");
+            Assert.Equal(!shake, com.bribevex.ManagerMediator.BrickGameRecord.System.IsShakeEffectOn);
+            Assert.Equal(shake, GameObject.Find("BrickSetting/Panel/ZhenDong/Close") != null);
+            var music = com.bribevex.ManagerMediator.BrickGameRecord.System.IsSoundEffectOn;
+            Startup.Tap("BrickSetting/Panel/Music");
+            Assert.Equal(!music, com.bribevex.ManagerMediator.BrickGameRecord.System.IsSoundEffectOn);
+            var output = new StringWriter();
+            var console = System.Console.Out;
+            System.Console.SetOut(output);
+            try { Startup.Tap("BrickSetting/Panel/Line/Private"); }
+            finally { System.Console.SetOut(console); }
+            Assert.Contains("[OpenURL] http://cdn.example/notice/notice.html", output.ToString());
+            Startup.Tap("BrickSetting/Panel/Restart");
+            PlayerLoop.Run(0.5f);
+            Assert.False(IsOpen(UIDefine.Name.BrickSetting));
+            Assert.Empty(Free);
+        }
+
+        [Fact]
+        public void BrickTurntableSpinsOverSquareZhuanPanAndBrickGetSomethingSuccessGivesThePrize()
+        {
+            if (Isolated.Enter(this)) return;
+            Enter();
+            Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam { UIName = UIDefine.Name.BrickTurntable });
+            Assert.True(PlayerLoop.RunUntil(() => IsOpen(UIDefine.Name.BrickTurntable), 2f));
+            PlayerLoop.Run(0.5f);
+            Assert.Equal("100", Startup.TextAt("BrickTurntable/Panel/Matters/MatterIconView0/Name"));
+            var ball = Singleton<BallModel>.Instance;
+            var before = ball.Gold + ball.ColorBall + ball.Boom;
+            Startup.Tap("BrickTurntable/Panel/StartTurn");
+            Assert.True(PlayerLoop.RunUntil(() => IsOpen(UIDefine.Name.BrickGetSomethingSuccess), 5f), "no prize");
+            PlayerLoop.Run(0.5f);
+            Startup.Tap("BrickGetSomethingSuccess/Panel/Ok");
+            PlayerLoop.Run(0.5f);
+            Assert.False(IsOpen(UIDefine.Name.BrickGetSomethingSuccess));
+            Assert.True(ball.Gold + ball.ColorBall + ball.Boom > before);
+            Assert.Equal(ball.Gold.ToString(), Startup.TextAt("BrickTurntable/Panel/Gold/Value"));
+            Assert.Equal("再转4次可开宝箱", Startup.TextAt("BrickTurntable/Panel/LeiJi/Progress/Tip"));
+        }
+
+        [Fact]
+        public void BrickUpdateVersionConfirmOpensTheDownloadUrl()
+        {
+            if (Isolated.Enter(this)) return;
+            Enter();
+            Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam { UIName = UIDefine.Name.BrickUpdateVersion });
+            Assert.True(PlayerLoop.RunUntil(() => IsOpen(UIDefine.Name.BrickUpdateVersion), 2f));
+            PlayerLoop.Run(0.5f);
+            Assert.Equal("发现新版本，请更新", Startup.TextAt("BrickUpdateVersion/Panel/Content"));
+            var output = new StringWriter();
+            var console = System.Console.Out;
+            System.Console.SetOut(output);
+            try { Startup.Tap("BrickUpdateVersion/Panel/Confirm"); }
+            finally { System.Console.SetOut(console); }
+            Assert.Contains("[OpenURL] http://127.0.0.1:18080/download", output.ToString());
+            PlayerLoop.Run(0.5f);
+            Assert.False(IsOpen(UIDefine.Name.BrickUpdateVersion));
         }
     }
 }
