@@ -25,8 +25,8 @@ namespace Game.Tests
         static string Record(string fields, params int[] cubes) =>
             "{\"First\":false," + fields + "\"BallDatas\":[" + string.Join(",", cubes.Select((v, i) => i % 3 == 2 ? v + ",0,0,0,0" : v.ToString())) + "]}";
 
-        /// <summary>From MainGame (a new player, or a saved one with this Brick record) through SquareEnter into play.</summary>
-        static void Enter(string record = null, bool redPackets = false)
+        /// <summary>From MainGame (a new player, or a saved one with this Brick record and Ball record, key "1") through SquareEnter into play; redPackets: the version that shows them.</summary>
+        static void Enter(string record = null, bool redPackets = false, string ball = "{}")
         {
             if (record == null) LoginTests.LogInAsNewPlayer();
             else
@@ -35,6 +35,7 @@ namespace Game.Tests
                 Application.persistentDataPath = saves;
                 PlayerPrefs.SetString("playerID", "100777");
                 PlayerPrefs.SetString("2", record);
+                PlayerPrefs.SetString("1", ball);
                 Start.Boot.Run(saves);
                 Assert.True(PlayerLoop.RunUntil(() => IsOpen(UIDefine.Name.MainGame), 10f));
             }
@@ -61,6 +62,25 @@ namespace Game.Tests
             return cube;
         }
 
+        /// <summary>What the program prints while the action runs.</summary>
+        static string Printed(System.Action action)
+        {
+            var (output, console) = (new StringWriter(), System.Console.Out);
+            System.Console.SetOut(output);
+            try { action(); }
+            finally { System.Console.SetOut(console); }
+            return output.ToString();
+        }
+
+        /// <summary>The dead line's trigger (BrickContain) as the engine calls it while the cube's Box stays in it for the seconds given.</summary>
+        static void InDeadLine(BrickCube cube, float seconds)
+        {
+            var line = Object.FindObjectOfType<BrickContain>();
+            line.SendMessage("OnTriggerEnter", cube.Box.GetComponent<Collider>());
+            PlayerLoop.Run(seconds);
+            line.SendMessage("OnTriggerStay", cube.Box.GetComponent<Collider>());
+        }
+
         /// <summary>The engine's call while the second cube's Box stays in the first cube's trigger.</summary>
         static void Stay(BrickCube cube, BrickCube other) => cube.SendMessage("OnTriggerStay", other.Box.GetComponent<Collider>());
 
@@ -71,13 +91,12 @@ namespace Game.Tests
             var lines = "type RealNameAuthentication/Panel/NameInputField 张三\ntype RealNameAuthentication/Panel/IDNumberInputField " + LoginTests.AdultId +
                 "\nclick RealNameAuthentication/Panel/Sure\nwait 1\nclick Login/WeiXinLogin\nwait 3\nclick MainGame/Panel/SquareEnter\nwait 3\nshow\n" +
                 "click BrickMain/Panel/NoScale/Back\nwait 2\nshow\nquit\n";
-            var output = new StringWriter();
-            var (input, console) = (System.Console.In, System.Console.Out);
+            var input = System.Console.In;
             System.Console.SetIn(new StringReader(lines));
-            System.Console.SetOut(output);
-            try { Start.Program.Main(new[] { "--saves", Path.Combine(Path.GetTempPath(), "game-tests", System.Guid.NewGuid().ToString("N")) }); }
-            finally { System.Console.SetIn(input); System.Console.SetOut(console); }
-            var shows = output.ToString().Split("\nUIRoot\n  Default\n");
+            string printed;
+            try { printed = Printed(() => Start.Program.Main(new[] { "--saves", Path.Combine(Path.GetTempPath(), "game-tests", System.Guid.NewGuid().ToString("N")) })); }
+            finally { System.Console.SetIn(input); }
+            var shows = printed.Split("\nUIRoot\n  Default\n");
             Assert.Equal(3, shows.Length);
             Assert.Contains("\n    BrickMain\n", shows[1]);
             Assert.Contains("\nBrickManager\n  BrickCamera\n  BrickContain\n", shows[1]);
@@ -174,7 +193,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheColourBallMergesWithACubeOfAnyNumber()
+        public void TheColourBallByVideoMergesWithACubeOfAnyNumber()
         {
             if (Isolated.Enter(this)) return;
             Enter(Record("\"Stage\":1,", 5, 0, -600));
@@ -190,13 +209,15 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheHammerCubeBreaksItselfOnACubeAndIsNeverKept()
+        public void TheHammerCubeFromStockBreaksItselfOnACubeAndIsNeverKept()
         {
             if (Isolated.Enter(this)) return;
-            Enter(Record("\"Stage\":1,", 5, 0, -600));
+            Enter(Record("\"Stage\":1,", 5, 0, -600), ball: "{\"Boom\":1}");
+            Assert.Equal("1", Startup.TextAt(Main + "Boom/Num/Value"));
             Startup.Tap(Main + "Boom");
             PlayerLoop.Run(0.5f);
             Assert.Contains(Start.Boot.Server.Received, r => r.Type == "USE_WELFARE");
+            Assert.NotNull(GameObject.Find(Main + "Boom/LuXiang"));
             var hammer = Drop();
             Assert.True(hammer.isHammer);
             Stay(hammer, Free.First(c => c != hammer));
@@ -211,7 +232,7 @@ namespace Game.Tests
         {
             if (Isolated.Enter(this)) return;
             Enter(Record("\"Stage\":1,", 5, 0, -600));
-            Object.FindObjectOfType<BrickManager>().CreateRedPacketCube();
+            Object.FindObjectOfType<BrickManager>().CreateRedPacketCube(); // as the model's timed check does when a red packet is there
             Drop();
             var red = Ready;
             Assert.True(red.isRedPacketCube);
@@ -288,18 +309,13 @@ namespace Game.Tests
         {
             if (Isolated.Enter(this)) return;
             Enter(Record("\"Stage\":1,", 1, 0, 400, 6, 100, -600));
-            var (top, six) = (Free[0], Free[1]);
-            var line = Object.FindObjectOfType<BrickContain>();
-            line.SendMessage("OnTriggerEnter", top.Box.GetComponent<Collider>());
-            PlayerLoop.Run(1.5f);
-            line.SendMessage("OnTriggerStay", top.Box.GetComponent<Collider>());
-            line.SendMessage("OnTriggerExit", top.Box.GetComponent<Collider>());
-            line.SendMessage("OnTriggerEnter", top.Box.GetComponent<Collider>());
-            PlayerLoop.Run(1.5f);
-            line.SendMessage("OnTriggerStay", top.Box.GetComponent<Collider>());
+            var top = Free[0];
+            InDeadLine(top, 1.5f);
+            Object.FindObjectOfType<BrickContain>().SendMessage("OnTriggerExit", top.Box.GetComponent<Collider>());
+            InDeadLine(top, 1.9f);
+            PlayerLoop.Frame();
             Assert.False(IsOpen(UIDefine.Name.BrickEnd));
-            PlayerLoop.Run(0.6f);
-            line.SendMessage("OnTriggerStay", top.Box.GetComponent<Collider>());
+            InDeadLine(top, 2.1f);
             Assert.True(PlayerLoop.RunUntil(() => IsOpen(UIDefine.Name.BrickEnd), 2f), "BrickEnd did not open");
             PlayerLoop.Run(0.5f);
             Startup.Tap("BrickEnd/Panel/RestartVideo");
@@ -316,7 +332,7 @@ namespace Game.Tests
         {
             if (Isolated.Enter(this)) return;
             Enter(Record("\"Stage\":3,\"CurrentScore\":30,", 6, 100, -600));
-            Object.FindObjectOfType<BrickManager>().GameOver();
+            InDeadLine(Free[0], 2.1f);
             Assert.True(PlayerLoop.RunUntil(() => IsOpen(UIDefine.Name.BrickEnd), 2f));
             PlayerLoop.Run(0.5f);
             Startup.Tap("BrickEnd/Panel/Restart");
@@ -339,7 +355,7 @@ namespace Game.Tests
             Assert.True(cube == null);
             Assert.Equal(4, Free.Single().number);
         }
-    
+
         [Fact]
         public void TheMenuOpensRestartTablesPersonalisationAndSettings()
         {
@@ -491,12 +507,7 @@ namespace Game.Tests
             var music = com.bribevex.ManagerMediator.BrickGameRecord.System.IsSoundEffectOn;
             Startup.Tap("BrickSetting/Panel/Music");
             Assert.Equal(!music, com.bribevex.ManagerMediator.BrickGameRecord.System.IsSoundEffectOn);
-            var output = new StringWriter();
-            var console = System.Console.Out;
-            System.Console.SetOut(output);
-            try { Startup.Tap("BrickSetting/Panel/Line/Private"); }
-            finally { System.Console.SetOut(console); }
-            Assert.Contains("[OpenURL] http://cdn.example/notice/notice.html", output.ToString());
+            Assert.Contains("[OpenURL] http://cdn.example/notice/notice.html", Printed(() => Startup.Tap("BrickSetting/Panel/Line/Private")));
             Startup.Tap("BrickSetting/Panel/Restart");
             PlayerLoop.Run(0.5f);
             Assert.False(IsOpen(UIDefine.Name.BrickSetting));
@@ -534,12 +545,7 @@ namespace Game.Tests
             Assert.True(PlayerLoop.RunUntil(() => IsOpen(UIDefine.Name.BrickUpdateVersion), 2f));
             PlayerLoop.Run(0.5f);
             Assert.Equal("发现新版本，请更新", Startup.TextAt("BrickUpdateVersion/Panel/Content"));
-            var output = new StringWriter();
-            var console = System.Console.Out;
-            System.Console.SetOut(output);
-            try { Startup.Tap("BrickUpdateVersion/Panel/Confirm"); }
-            finally { System.Console.SetOut(console); }
-            Assert.Contains("[OpenURL] http://127.0.0.1:18080/download", output.ToString());
+            Assert.Contains("[OpenURL] http://127.0.0.1:18080/download", Printed(() => Startup.Tap("BrickUpdateVersion/Panel/Confirm")));
             PlayerLoop.Run(0.5f);
             Assert.False(IsOpen(UIDefine.Name.BrickUpdateVersion));
         }
