@@ -96,7 +96,7 @@ namespace UnityEngine
         public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation();
     }
 
-    /// <summary>Reads the plain prefab files: one line an object, its path under the root ('.' for the root), a colon, the simple names of its components.</summary>
+    /// <summary>Reads the plain prefab files: one line an object, its path under the root ('.' for the root), a colon, the simple names of its components (and tag=NAME for its tag).</summary>
     internal static class Prefab
     {
         static Dictionary<string, Type> s_Types;
@@ -156,9 +156,10 @@ namespace UnityEngine
                 if (inactive) go.m_ActiveSelf = false;
                 foreach (var c in comps)
                 {
+                    if (c.StartsWith("tag=")) { go.tag = c.Substring(4); continue; }
                     if (c == "RectTransform" || c == "Transform") continue;
                     var type = FindType(c) ?? throw new InvalidDataException(file + ": no component named " + c);
-                    if (go.GetComponent(type) == null) go.AddComponent(type);
+                    if (go.GetComponent(type) == null) Curves(go.AddComponent(type));
                 }
             }
             root = root ?? new GameObject(name, true);
@@ -183,6 +184,13 @@ namespace UnityEngine
             var array = Array.CreateInstance(type, values.Length);
             for (int i = 0; i < values.Length; i++) array.SetValue(values[i], i);
             field.SetValue(component, array);
+        }
+
+        /// <summary>As Unity's serializer: a loaded component's serialized AnimationCurve fields are never null (an empty curve when the editor set none).</summary>
+        static void Curves(Component c)
+        {
+            foreach (var f in c.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public))
+                if (f.FieldType == typeof(AnimationCurve) && f.GetValue(c) == null) f.SetValue(c, new AnimationCurve());
         }
 
         static GameObject At(GameObject root, string path, string file) =>
