@@ -28,17 +28,8 @@ namespace Game.Tests
         /// <summary>From MainGame (a new player, or a saved one with this Brick record and Ball record, key "1") through SquareEnter into play; redPackets: the version that shows them.</summary>
         static void Enter(string record = null, bool redPackets = false, string ball = "{}")
         {
-            if (record == null) LoginTests.LogInAsNewPlayer();
-            else
-            {
-                var saves = Path.Combine(Path.GetTempPath(), "game-tests", System.Guid.NewGuid().ToString("N"));
-                Application.persistentDataPath = saves;
-                PlayerPrefs.SetString("playerID", "100777");
-                PlayerPrefs.SetString("2", record);
-                PlayerPrefs.SetString("1", ball);
-                Start.Boot.Run(saves);
-                Assert.True(PlayerLoop.RunUntil(() => IsOpen(UIDefine.Name.MainGame), 10f));
-            }
+            if (record == null) Startup.AsReturningPlayer();
+            else Startup.AsReturningPlayer(("2", record), ("1", ball));
             Singleton<BallModel>.Instance.IsNewHongbaonbi = !redPackets;
             PlayerLoop.Run(1f);
             Startup.Tap("MainGame/Panel/SquareEnter");
@@ -88,13 +79,17 @@ namespace Game.Tests
         public void TypedLinesGoFromMainGameIntoTheBrickGameAndBack()
         {
             if (Isolated.Enter(this)) return;
-            var lines = "type RealNameAuthentication/Panel/NameInputField 张三\ntype RealNameAuthentication/Panel/IDNumberInputField " + LoginTests.AdultId +
-                "\nclick RealNameAuthentication/Panel/Sure\nwait 1\nclick Login/WeiXinLogin\nwait 3\nclick MainGame/Panel/SquareEnter\nwait 3\nshow\n" +
+            // a returning player past the guide: typed lines close the boxes that come over MainGame, then go in and back
+            var saves = Path.Combine(Path.GetTempPath(), "game-tests", System.Guid.NewGuid().ToString("N"));
+            Application.persistentDataPath = saves;
+            PlayerPrefs.SetString("playerID", "100777");
+            PlayerPrefs.SetInt("curGroupIndex", 2);
+            var lines = "wait 3\nclick RedPacketPlunderNotice/Quit\nclick SevenDaySign/Bg/Content/CloseBtn\nwait 1\nclick MainGame/Panel/SquareEnter\nwait 3\nshow\n" +
                 "click BrickMain/Panel/NoScale/Back\nwait 2\nshow\nquit\n";
             var input = System.Console.In;
             System.Console.SetIn(new StringReader(lines));
             string printed;
-            try { printed = Printed(() => Start.Program.Main(new[] { "--saves", Path.Combine(Path.GetTempPath(), "game-tests", System.Guid.NewGuid().ToString("N")) })); }
+            try { printed = Printed(() => Start.Program.Main(new[] { "--saves", saves })); }
             finally { System.Console.SetIn(input); }
             var shows = printed.Split("\nUIRoot\n  Default\n");
             Assert.Equal(3, shows.Length);

@@ -405,7 +405,8 @@ namespace Game.Tests
             for (int step = 0; step < tips.Length; step++)
             {
                 Assert.True(PlayerLoop.RunUntil(() => Startup.TextAt("Guide/Tip/TipText") == tips[step], 3f), "no guide step " + (step + 1));
-                var below = Singleton<UIModel>.Instance.ActiveUIViews;
+                // the screen under the guide (a notice of robberies may also have come over MainGame)
+                var below = Singleton<UIModel>.Instance.ActiveUIViews.Where(v => v.UIName != UIDefine.Name.RedPacketPlunderNotice).ToList();
                 Assert.Equal(screens[step], below[below.Count - 2].UIName);
                 Assert.Equal(step + 1, PlayerPrefs.GetInt("curGroupStep"));
                 Startup.Tap("Guide/Click");

@@ -36,18 +36,19 @@ namespace Game.Tests
         /// <summary>Whether a floating prompt shows the text.</summary>
         public static bool Prompted(string text) => System.Array.Exists(UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>(), t => t.text == text && t.transform.parent?.parent?.name == "Prompt");
 
-        /// <summary>A returning player who has been through the new-player guide starts the game: the saved player logs in to MainGame.</summary>
-        public static void AsReturningPlayer()
+        /// <summary>A returning player who has been through the new-player guide starts the game, with these saved values too: the saved player logs in to MainGame, and the boxes that come over it (the robbery notice, the daily sign-in) are closed as the player would.</summary>
+        public static void AsReturningPlayer(params (string Key, string Value)[] saved)
         {
             var saves = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
             Application.persistentDataPath = saves;
             PlayerPrefs.SetString("playerID", "100777");
             PlayerPrefs.SetInt("curGroupIndex", 2);
+            foreach (var (key, value) in saved) PlayerPrefs.SetString(key, value);
             Start.Boot.Run(saves);
             Assert.True(PlayerLoop.RunUntil(() => com.bribevex.Common.Singleton<com.bribevex.Context.UI.UIModel>.Instance.IsUIActive(com.bribevex.Context.UI.UIDefine.Name.MainGame), 10f));
             PlayerLoop.Run(0.5f);
-            // the notice of the robberies since the last start, if any, is closed as the player would
             if (GameObject.Find("RedPacketPlunderNotice/Quit") != null) Tap("RedPacketPlunderNotice/Quit");
+            if (GameObject.Find("SevenDaySign/Bg/Content/CloseBtn") != null) Tap("SevenDaySign/Bg/Content/CloseBtn");
             PlayerLoop.Run(0.5f);
         }
 

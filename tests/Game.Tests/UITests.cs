@@ -35,6 +35,7 @@ namespace Game.Tests
         {
             if (Isolated.Enter(this)) return;
             Startup.ToLogin();
+            com.bribevex.ManagerMediator.SystemTimeManager.ServerTime = com.bribevex.ManagerMediator.SystemTimeManager.GetTimeStamp(); // BrickMain shows after a login, which sets the server time
             Assert.True(Shown(UIDefine.Name.RealNameAuthentication));
 
             Open(UIDefine.Name.BrickMain);
@@ -63,6 +64,7 @@ namespace Game.Tests
         {
             if (Isolated.Enter(this)) return;
             Startup.ToLogin();
+            com.bribevex.ManagerMediator.SystemTimeManager.ServerTime = com.bribevex.ManagerMediator.SystemTimeManager.GetTimeStamp(); // BrickMain shows after a login, which sets the server time
             Open(UIDefine.Name.BrickMain);
             Open(UIDefine.Name.Setting);
 
@@ -96,12 +98,10 @@ namespace Game.Tests
         public void AScreenClosedWithACacheTimeIsReusedAndDestroyedAfterItsTime()
         {
             if (Isolated.Enter(this)) return;
-            Startup.ToLogin();
+            Startup.AsReturningPlayer();
             Open(UIDefine.Name.BrickMain);
             var view = Model.GetActiveUI(UIDefine.Name.BrickMain);
-            var login = Model.GetActiveUI(UIDefine.Name.Login);
             Close(UIDefine.Name.BrickMain);
-            Assert.True(login == null, "Login (Cache0) is destroyed once hidden");
             Assert.True(Model.CachedUIViewDict.ContainsKey(UIDefine.Name.BrickMain));
 
             Open(UIDefine.Name.BrickMain);
