@@ -5,6 +5,7 @@ using System.Linq;
 using com.bribevex.Common;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;
 
@@ -18,6 +19,7 @@ namespace Start
             PlayerLoop.Reset();
             Application.persistentDataPath = persistentDataPath;
             BuildBootScene();
+            RegisterScenes();
         }
 
         /// <summary>The boot scene as the code looks it up: the UIRoot canvases, the cameras, the prefab root.</summary>
@@ -76,6 +78,45 @@ namespace Start
             var text = t.GetComponent<Text>()?.text ?? t.GetComponent<TMPro.TMP_Text>()?.text ?? t.GetComponent<InputField>()?.text;
             output.WriteLine(new string(' ', depth * 2) + t.name + (string.IsNullOrEmpty(text) ? "" : ": \"" + text.Replace("\n", "\\n") + "\""));
             foreach (Transform child in t) Print(child, depth + 1, output);
+        }
+
+        /// <summary>The game scenes' root objects, as the scenes hold them: the hub's camera, and the billiards table with its controls, containers, effects and camera.</summary>
+        static void RegisterScenes()
+        {
+            SceneManager.RegisterScene("MainGameScene", () => MainCamera(new Vector3(0, 1, -10), Vector3.zero));
+            SceneManager.RegisterScene("Game3D", () =>
+            {
+                MainCamera(new Vector3(0, 16, -10), new Vector3(62, 0, 0));
+                var game = new GameObject("Game3D").AddComponent<Game3DControl>();
+                GameObject Part(string name, GameObject parent = null, params Type[] components) => Child(parent ?? game.gameObject, name, components);
+                game.tableObject = Part("Table");
+                Part("TableSide", game.tableObject, typeof(Collider)).tag = "TableSide";
+                Part("CubeBreak", game.tableObject, typeof(Collider));
+                game.tableContainer = Part("TableContainer", game.tableObject);
+                game.ballContainer = Part("BallContainer");
+                game.shadowContainer = Part("ShadowContainer");
+                game.paticalContainer = Part("ParticleContainer");
+                game.coverObject = Part("Cover", null, typeof(Collider), typeof(CoverControl));
+                game.destParticalObject = Part("DestParticle", null, typeof(ParticleSystem));
+                game.bombParticalObject = Part("BombParticle", null, typeof(ParticleSystem));
+                game.particalRed = Part("ParticleRed", null, typeof(ParticleSystem));
+                game.particalStar = Part("ParticleStar", null, typeof(ParticleSystem));
+                game.BGobiect = Part("BG", null, typeof(MeshRenderer));
+                var arrow = new GameObject("Arrow");
+                arrow.transform.position = new Vector3(0, 0.5f, -4.5f);
+                var control = arrow.AddComponent<ArrowControl>();
+                control.ballContainer = game.ballContainer;
+                control.arrowObject = Child(arrow, "ArrowObject");
+                control.handObj = Child(arrow, "Hand");
+                control.fingerObj = Child(control.handObj, "Finger");
+            });
+        }
+
+        static void MainCamera(Vector3 position, Vector3 euler)
+        {
+            var camera = new GameObject("Main Camera", typeof(Camera)) { tag = Tag.MainCamera.ToString() };
+            camera.transform.position = position;
+            camera.transform.rotation = Quaternion.Euler(euler);
         }
     }
 }

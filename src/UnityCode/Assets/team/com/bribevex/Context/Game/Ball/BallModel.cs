@@ -233,7 +233,7 @@ namespace com.bribevex.Context.Game.Ball
                 ShowRedPacket();
                 Progress = progress - GetLevelBallExp();
                 Level++;
-                Singleton<NResponder>.Instance.dispatchEvent("levelRedPackRefresh",null);
+                Singleton<NResponder>.Instance.dispatchEvent("BilliardLevelRedPackRefresh",null);
                 AllSDKManager.DataReport("level", Level.ToString());
             }
             UnitySingletonPersistent<UnitySDKManager>.Instance.GameRecord.Role.Progress = Progress;
