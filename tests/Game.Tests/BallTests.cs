@@ -39,6 +39,19 @@ namespace Game.Tests
             PlayerLoop.Frame();
         }
 
+        static void Open(UIDefine.Name name, params object[] show)
+        {
+            Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam { UIName = name, ShowParams = show });
+            Opens(name);
+        }
+
+        /// <summary>The screen opens (and is shown) within the seconds.</summary>
+        static void Opens(UIDefine.Name name, float seconds = 3f)
+        {
+            Assert.True(PlayerLoop.RunUntil(() => IsOpen(name), seconds), name + " did not open");
+            PlayerLoop.Run(0.5f);
+        }
+
         static string Text(string path) => GameObject.Find(path).GetComponent<Text>().text;
 
         [Fact]
@@ -117,8 +130,7 @@ namespace Game.Tests
             var balls = TableBalls();
             Collide(balls[0], balls[1]);
 
-            Assert.True(PlayerLoop.RunUntil(() => IsOpen(UIDefine.Name.BallLevelUp), 3f));
-            PlayerLoop.Run(0.5f);
+            Opens(UIDefine.Name.BallLevelUp);
 
             Assert.Equal(2, Model.Level);
             Assert.Equal(0, Model.Progress);
@@ -134,8 +146,314 @@ namespace Game.Tests
             Play(Enumerable.Repeat(1, 29).ToArray());
             Assert.Equal("x1", GameObject.Find("BallMain/Panel/NoScale/BallNum").GetComponent<TMPro.TextMeshProUGUI>().text);
             Singleton<NResponder>.Instance.dispatchEvent("castball", new ArrayList { Vector3.forward });
-            Assert.True(PlayerLoop.RunUntil(() => IsOpen(UIDefine.Name.BallEnd), 2f));
+            Opens(UIDefine.Name.BallEnd, 2f);
             Assert.True(Model.IsEnd);
+        }
+
+        static void Throw()
+        {
+            Singleton<NResponder>.Instance.dispatchEvent("castball", new ArrayList { Vector3.forward });
+            PlayerLoop.Frame();
+        }
+
+        [Fact]
+        public void ABombFromStockBlowsUpTheSmallBallsAroundIt()
+        {
+            if (Isolated.Enter(this)) return;
+            Play(1, 1, 5);
+            Model.AddItem(4, 1);
+            Assert.Equal("1", Text("BallMain/Panel/NoScale/Boom/Num/Value"));
+            Startup.Tap("BallMain/Panel/NoScale/Boom");
+            Assert.Equal(0, Model.Boom);
+            Assert.NotNull(GameObject.Find("BallMain/Panel/NoScale/Boom/LuXiang"));
+            var bomb = Locator.waitBall.GetComponent<BallControl>();
+            Assert.Equal(BallType.bomb, bomb.ballType);
+
+            Throw();
+            bomb.transform.position = new Vector3(-2.5f, 0.6f, -2f);
+            Collide(bomb, TableBalls()[0]);
+            PlayerLoop.Run(0.2f);
+            Assert.Equal(new[] { 5 }, TableBalls().Select(b => b.value));
+        }
+
+        [Fact]
+        public void WithNoColourBallLeftAVideoGivesOneThatMergesWithAnyNumber()
+        {
+            if (Isolated.Enter(this)) return;
+            Play(3);
+            Assert.Equal(0, Model.ColorBall);
+            Startup.Tap("BallMain/Panel/NoScale/ColorBall");
+            var colour = Locator.waitBall.GetComponent<BallControl>();
+            Assert.Equal(BallType.color, colour.ballType);
+            Assert.Equal(1, Singleton<com.bribevex.Activity.ImportedActivityModel>.Instance.gameDetailData.TotalAdsWatched);
+
+            Throw();
+            Collide(colour, TableBalls()[0]);
+            PlayerLoop.Run(0.2f);
+            Assert.Equal(new[] { 4 }, TableBalls().Select(b => b.value));
+        }
+
+        [Fact]
+        public void ThreeMergesInOneThrowPutAStarOnABallThatGivesGoldWhenMerged()
+        {
+            if (Isolated.Enter(this)) return;
+            Play(1, 1, 1, 1, 1, 1);
+            var balls = TableBalls();
+            Collide(balls[0], balls[1]);
+            Collide(balls[2], balls[3]);
+            Assert.DoesNotContain(TableBalls(), b => b.buffType == BallBuffType.star);
+            Collide(balls[4], balls[5]);
+            Assert.Equal(BallBuffType.star, balls[0].buffType);
+
+            int gold = Model.Gold;
+            Collide(balls[0], balls[2]);
+            Assert.Equal(gold + 20, Model.Gold);
+            Assert.DoesNotContain(TableBalls(), b => b.buffType == BallBuffType.star);
+
+            // red-packet balls belong to the red-packet version: this one hides them
+            Singleton<NResponder>.Instance.dispatchEvent("addbuff", new ArrayList { BallBuffType.red });
+            Assert.DoesNotContain(TableBalls(), b => b.buffType == BallBuffType.red);
+        }
+
+        [Fact]
+        public void TheMenuOpensSettingRestartSkinsAndTables()
+        {
+            if (Isolated.Enter(this)) return;
+            Play();
+            Startup.Tap("BallMain/Panel/NoScale/MenuList/Menu");
+            foreach (var (button, screen, close) in new[] { ("Setting", UIDefine.Name.Setting, "Setting/Close"), ("Restart", UIDefine.Name.BallRestart, "BallRestart/Panel/Close"),
+                ("GeXingHua", UIDefine.Name.BallGeXingHua, "BallGeXingHua/Panel/Close"), ("ChangeTable", UIDefine.Name.BallTable, "BallTable/Panel/Back") })
+            {
+                Startup.Tap("BallMain/Panel/NoScale/MenuList/" + button);
+                Opens(screen);
+                Startup.Tap(close);
+                PlayerLoop.Run(0.5f);
+                Assert.False(IsOpen(screen));
+            }
+            Startup.Tap("BallMain/Panel/NoScale/MenuList/Menu");
+            Assert.Null(GameObject.Find("BallMain/Panel/NoScale/MenuList/Restart"));
+        }
+
+        [Fact]
+        public void BackLeavesTheTableForMainGame()
+        {
+            if (Isolated.Enter(this)) return;
+            Play(2);
+            Startup.Tap("BallMain/Panel/NoScale/Back");
+            Opens(UIDefine.Name.MainGame);
+            Assert.Equal("MainGameScene", SceneManager.GetActiveScene().name);
+            Assert.False(IsOpen(UIDefine.Name.BallMain));
+            Assert.Null(Object.FindObjectOfType<Game3DControl>());
+            Assert.NotNull(GameObject.Find("MainGame/Panel/BilliardEnter"));
+            Assert.Equal(2, Model.BallDatas.Single().Num);
+        }
+
+        [Fact]
+        public void BallEndRevivesByVideoOrRestartsAfresh()
+        {
+            if (Isolated.Enter(this)) return;
+            Play(Enumerable.Repeat(1, 29).ToArray());
+            Throw();
+            Opens(UIDefine.Name.BallEnd, 2f);
+            Assert.Null(GameObject.Find("BallEnd/Panel/Restart"));
+            Startup.Tap("BallEnd/Panel/RestartVideo");
+            PlayerLoop.Run(0.5f);
+            Assert.False(IsOpen(UIDefine.Name.BallEnd));
+            Assert.Empty(TableBalls());
+            Assert.False(Model.IsEnd);
+
+            Model.SaveScore(5);
+            Open(UIDefine.Name.BallEnd);
+            Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("BallEnd/Panel/Restart") != null, 3f));
+            Startup.Tap("BallEnd/Panel/Restart");
+            PlayerLoop.Run(0.5f);
+            Assert.False(IsOpen(UIDefine.Name.BallEnd));
+            Assert.Equal(0, Model.CurrentScore);
+            Assert.Equal(6, Model.CurrentNum);
+            Assert.NotNull(Locator.waitBall);
+        }
+
+        [Fact]
+        public void BallRestartClearsTheTableAfterItsVideo()
+        {
+            if (Isolated.Enter(this)) return;
+            Play(1, 2, 3);
+            Startup.Tap("BallMain/Panel/NoScale/MenuList/Menu");
+            Startup.Tap("BallMain/Panel/NoScale/MenuList/Restart");
+            Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("BallRestart/Panel/Start") != null, 3f));
+            Startup.Tap("BallRestart/Panel/Start");
+            PlayerLoop.Run(0.5f);
+            Assert.False(IsOpen(UIDefine.Name.BallRestart));
+            Assert.Empty(TableBalls());
+            Assert.NotNull(Locator.waitBall);
+        }
+
+        [Fact]
+        public void ALevelThatUnlocksATableShowsItAfterBallLevelUp()
+        {
+            if (Isolated.Enter(this)) return;
+            Play(2, 2);
+            Model.Level = 2;
+            Model.Progress = ManagerMediator.ConfigManager.IdiomConstantsConfig.BallLevelEXPBase - 1;
+            Collide(TableBalls()[0], TableBalls()[1]);
+            Opens(UIDefine.Name.BallLevelUp);
+            Startup.Tap("BallLevelUp/Panel/ContinueGame");
+            Opens(UIDefine.Name.BallTable, 2f);
+            Assert.Equal("星空", Text("BallTable/Panel/Title"));
+            Assert.NotNull(GameObject.Find("BallTable/Panel/Open/UnLock"));
+        }
+
+        [Fact]
+        public void BallTableBrowsesUnlocksByLevelAndStartsOnTheChosenTable()
+        {
+            if (Isolated.Enter(this)) return;
+            Play();
+            Open(UIDefine.Name.BallTable);
+            Assert.Equal("经典", Text("BallTable/Panel/Title"));
+            Assert.NotNull(GameObject.Find("BallTable/Panel/Opened/Start"));
+            Startup.Tap("BallTable/Panel/Left");
+            Assert.Equal("霓虹", Text("BallTable/Panel/Title"));
+            Assert.Equal("25级解锁", Text("BallTable/Panel/UnOpen/Title"));
+
+            Startup.Tap("BallTable/Panel/Right");
+            Startup.Tap("BallTable/Panel/Right");
+            Assert.Equal("木纹", Text("BallTable/Panel/Title"));
+            Assert.NotNull(GameObject.Find("Game3D/Table/TableContainer/TableModel2(Clone)"));
+            Startup.Tap("BallTable/Panel/Open/UnLock");
+            Assert.Contains(1, Model.HaveTable);
+            Startup.Tap("BallTable/Panel/Opened/Start");
+            PlayerLoop.Run(0.5f);
+            Assert.False(IsOpen(UIDefine.Name.BallTable));
+            Assert.Equal(1, ManagerMediator.GameRecord.Role.SelectTable);
+            Assert.NotNull(GameObject.Find("Game3D/Table/TableContainer/TableModel2(Clone)"));
+        }
+
+        [Fact]
+        public void GeXingHuaBuysARandomSkinWithGoldEarnsGoldByVideoAndSelectsAnOwnedSkin()
+        {
+            if (Isolated.Enter(this)) return;
+            Play(2);
+            Open(UIDefine.Name.BallGeXingHua);
+            Assert.Equal("200", Text("BallGeXingHua/Panel/BallPanel/CoinButton/Value"));
+            Startup.Tap("BallGeXingHua/Panel/BallPanel/CoinButton");
+            Assert.Equal(1, Model.HaveBall.Count);
+
+            Startup.Tap("BallGeXingHua/Panel/VideoButton");
+            Startup.Tap("BallGeXingHua/Panel/VideoButton");
+            Assert.Equal(300, Model.Gold);
+            Startup.Tap("BallGeXingHua/Panel/BallPanel/CoinButton");
+            Assert.Equal(100, Model.Gold);
+            int skin = Model.HaveBall[1];
+            Assert.Equal(skin, Model.SelectBall);
+            Assert.Equal(skin, Locator.currentBallSkin.Id);
+            Assert.Equal("Ball(Clone)", TableBalls().Single().name);
+
+            var elements = GameObject.Find("BallGeXingHua/Panel/BallPanel/ScrollView/Content").transform;
+            Assert.Equal(6, elements.childCount);
+            UnityEngine.EventSystems.EventSystem.Tap(elements.GetChild(0).gameObject);
+            Assert.Equal(0, Model.SelectBall);
+            Assert.Equal("Sphere(Clone)", TableBalls().Single().name);
+        }
+
+        [Fact]
+        public void TheTurntableSpinsFreeThenByVideoAndGivesTheRowsItem()
+        {
+            if (Isolated.Enter(this)) return;
+            Play();
+            Open(UIDefine.Name.Turntable);
+            Assert.Equal("100", Text("Turntable/Panel/Matters/MatterIconView0/Name"));
+            Assert.Equal("再转5次可开宝箱", Text("Turntable/Panel/LeiJi/Progress/Tip"));
+            for (int spin = 1; spin <= 2; spin++)
+            {
+                int before = Model.Gold + Model.ColorBall * 1000 + Model.Boom * 100000;
+                Startup.Tap("Turntable/Panel/StartTurn");
+                Assert.Equal(spin, Model.TurntableTimes);
+                Opens(UIDefine.Name.BallGetSomethingSuccess, 5f);
+                PlayerLoop.Run(0.5f);
+                Assert.NotEqual(before, Model.Gold + Model.ColorBall * 1000 + Model.Boom * 100000);
+                Startup.Tap("BallGetSomethingSuccess/Panel/Ok");
+                PlayerLoop.Run(0.5f);
+                Assert.NotNull(GameObject.Find("Turntable/Panel/StartTurn/Video"));
+            }
+        }
+
+        [Fact]
+        public void EveryFifthSpinTheTurntableBoxGivesGold()
+        {
+            if (Isolated.Enter(this)) return;
+            Play();
+            Model.TurntableTimes = 5;
+            Open(UIDefine.Name.Turntable);
+            Assert.Null(GameObject.Find("Turntable/Panel/LeiJi/Progress/Tip"));
+            int gold = Model.Gold;
+            Startup.Tap("Turntable/Panel/LeiJi/Button/LingQu");
+            Opens(UIDefine.Name.BallGetSomethingSuccess, 2f);
+            Assert.Equal(gold + 100, Model.Gold);
+            Assert.Equal(1, Model.TurntableRewardTimes);
+            Startup.Tap("BallGetSomethingSuccess/Panel/Ok");
+            PlayerLoop.Run(0.5f);
+            Startup.Tap("Turntable/Panel/LeiJi/Button/LingQu");
+            Assert.Equal(gold + 100, Model.Gold);
+        }
+
+        [Fact]
+        public void TheTurntableDrawsOnlyRowsWithWeight()
+        {
+            if (Isolated.Enter(this)) return;
+            Startup.Run();
+            Assert.True(PlayerLoop.RunUntil(() => TableTemplateZhuanPan.WeightTotle > 0, 5f));
+            var drawn = Enumerable.Range(0, 300).Select(_ => Model.GetTurntableIndex()).ToList();
+            Assert.Equal(new[] { 0, 2, 3, 4 }, drawn.Distinct().OrderBy(i => i));
+        }
+
+        [Fact]
+        public void BallGetSomethingSuccessAddsTheItemItShows()
+        {
+            if (Isolated.Enter(this)) return;
+            Play();
+            Open(UIDefine.Name.BallGetSomethingSuccess, 3, 2f);
+            Assert.Equal(2, Model.ColorBall);
+            Assert.Equal("x2", Text("BallGetSomethingSuccess/Panel/Value"));
+            Assert.Equal("2", Text("BallMain/Panel/NoScale/ColorBall/Num/Value"));
+            Startup.Tap("BallGetSomethingSuccess/Panel/Ok");
+            PlayerLoop.Run(0.5f);
+            Assert.False(IsOpen(UIDefine.Name.BallGetSomethingSuccess));
+        }
+
+        [Fact]
+        public void SignInGivesTheDaysGoldOnceADay()
+        {
+            if (Isolated.Enter(this)) return;
+            Play();
+            Open(UIDefine.Name.SignIn);
+            Assert.Equal("签到", Text("SignIn/QianDao/text"));
+            Startup.Tap("SignIn/QianDao");
+            Opens(UIDefine.Name.BallGetSomethingSuccess, 2f);
+            Assert.Equal(300, Model.Gold);
+            Assert.Equal(1, Model.GetSignNum());
+            Assert.Equal("已签到", Text("SignIn/QianDao/text"));
+            Assert.NotNull(GameObject.Find("SignIn/Panel/Items/IdiomQianDaoElementView (0)/imgSigned"));
+            Assert.False(Model.InitSignData(System.DateTime.Now));
+            Assert.True(Model.InitSignData(System.DateTime.Now.AddDays(1)));
+        }
+
+        [Fact]
+        public void SettingTurnsTheSoundOffForTheAudioManagerAndTheShakeOff()
+        {
+            if (Isolated.Enter(this)) return;
+            Play();
+            Open(UIDefine.Name.Setting);
+            Startup.Tap("Setting/Panel/Music/On");
+            Startup.Tap("Setting/Panel/Shake/On");
+            Assert.False(ManagerMediator.GameRecord.System.IsSoundEffectOn);
+            Assert.False(ManagerMediator.GameRecord.System.IsShakeEffectOn);
+            Assert.NotNull(GameObject.Find("Setting/Panel/Music/Off"));
+            ManagerMediator.AudioManager.PlayAudio(AudioId.Win);
+            Assert.Null(GameObject.Find("AudioManager/Win"));
+
+            Startup.Tap("Setting/Panel/Music/Off");
+            ManagerMediator.AudioManager.PlayAudio(AudioId.Win);
+            Assert.True(GameObject.Find("AudioManager/Win").GetComponent<AudioSource>().isPlaying);
         }
     }
 }
