@@ -19,10 +19,12 @@ namespace Game.Tests
         static Game3DModelLocator Locator => Singleton<Game3DModelLocator>.Instance;
         static bool IsOpen(UIDefine.Name name) => Singleton<UIModel>.Instance.IsUIActive(name);
 
-        /// <summary>From MainGame into the billiards game, with the balls of a saved table (their numbers).</summary>
-        static void Play(params int[] saved)
+        /// <summary>From MainGame into the billiards game, with the balls of a saved table (their numbers) and what else the record holds.</summary>
+        static void Play(params int[] saved) => Play(null, saved);
+        static void Play(System.Action<BallModel> record, params int[] saved)
         {
             Startup.ToMainGame();
+            record?.Invoke(Model);
             Model.BallDatas.AddRange(saved.Select((n, i) => new BallData(n, -3f + i % 8 * 0.85f, 0.6f, -2f + i / 8 * 1.3f)));
             Startup.Tap("MainGame/Panel/BilliardEnter");
             Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("BallMain/Panel/NoScale/Back") != null, 5f), "BallMain did not open");
@@ -60,6 +62,7 @@ namespace Game.Tests
             if (Isolated.Enter(this)) return;
             Play();
             var ball = Locator.waitBall;
+            Model.BallNums = 9;
             var arrow = Object.FindObjectOfType<ArrowControl>();
             var at = Camera.main.WorldToScreenPoint(arrow.transform.position);
             Input.SetMouse(new Vector3(at.x, at.y - 200, 0), true);
@@ -77,7 +80,7 @@ namespace Game.Tests
             Assert.False(cast.isNewBall);
             Assert.False(ball.GetComponent<Rigidbody>().isKinematic);
             Assert.Null(Locator.waitBall);
-            Assert.Equal(1, Model.BallNums);
+            Assert.Equal(0, Model.BallNums); // the tenth throw checks for a red packet and counts anew
             PlayerLoop.Run(0.5f);
             Assert.NotNull(Locator.waitBall);
             Assert.NotSame(ball, Locator.waitBall);
@@ -93,6 +96,7 @@ namespace Game.Tests
             PlayerLoop.Run(0.5f);
 
             Assert.Equal(new[] { 4, 1 }, TableBalls().Select(b => b.value));
+            Assert.Equal("8", TableBalls()[0].textObject.GetComponent<TMPro.TextMeshPro>().text);
             Assert.Equal(2, Model.CurrentScore);
             Assert.Equal(1, Model.Progress);
             Assert.Contains(ManagerMediator.GameRecord.Role.BallDatas, d => d.Num == 4);
@@ -120,6 +124,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void PastLevelElevenTheSmallestNumbersLeaveTheTable()
+        {
+            if (Isolated.Enter(this)) return;
+            Play(m => m.CurrentNum = 12, 1, 11);
+            Assert.Equal((2, 6), (Locator.numberFrom, Locator.numberTo));
+            Assert.Equal(new[] { 2, 11 }, TableBalls().Select(b => b.value));
+            Assert.Equal("1K", TableBalls()[1].textObject.GetComponent<TMPro.TextMeshPro>().text);
+            Assert.InRange(Locator.waitBall.GetComponent<BallControl>().value, 2, 6);
+        }
+
+        [Fact]
         public void EnoughMergesRaiseThePlayerLevelAndOpenBallLevelUp()
         {
             if (Isolated.Enter(this)) return;
@@ -137,6 +152,10 @@ namespace Game.Tests
             Assert.True(refreshed);
             Assert.Equal("2", Text("BallLevelUp/Panel/LevelInfo/Text/Level/Value"));
             Assert.Equal(2, ManagerMediator.GameRecord.Role.Level);
+            Startup.Tap("BallLevelUp/Panel/ContinueGame");
+            PlayerLoop.Run(0.5f);
+            Assert.False(IsOpen(UIDefine.Name.BallLevelUp));
+            Assert.False(IsOpen(UIDefine.Name.BallTable));
         }
 
         [Fact]
@@ -239,13 +258,19 @@ namespace Game.Tests
         {
             if (Isolated.Enter(this)) return;
             Play(2);
+            var signs = Singleton<com.bribevex.Context.Game.NewerRedCoin.NewerRedCoinModel>.Instance.playerInfo.intData;
+            signs.cashSignStatus = signs.redPackCoinSignStatus = 1; // signed today: MainGame opens without the seven-day sign
             Startup.Tap("BallMain/Panel/NoScale/Back");
             Opens(UIDefine.Name.MainGame);
             Assert.Equal("MainGameScene", SceneManager.GetActiveScene().name);
             Assert.False(IsOpen(UIDefine.Name.BallMain));
             Assert.Null(Object.FindObjectOfType<Game3DControl>());
-            Assert.NotNull(GameObject.Find("MainGame/Panel/BilliardEnter"));
             Assert.Equal(2, Model.BallDatas.Single().Num);
+
+            Startup.Tap("MainGame/Panel/BilliardEnter");
+            Opens(UIDefine.Name.BallMain);
+            Assert.Equal(new[] { 2 }, TableBalls().Select(b => b.value));
+            Assert.NotNull(Locator.waitBall);
         }
 
         [Fact]
@@ -336,6 +361,7 @@ namespace Game.Tests
             Open(UIDefine.Name.BallGeXingHua);
             Assert.Equal("200", Text("BallGeXingHua/Panel/BallPanel/CoinButton/Value"));
             Startup.Tap("BallGeXingHua/Panel/BallPanel/CoinButton");
+            Assert.True(MainGameTests.Prompted("金币不足"));
             Assert.Equal(1, Model.HaveBall.Count);
 
             Startup.Tap("BallGeXingHua/Panel/VideoButton");

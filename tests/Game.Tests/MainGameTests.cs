@@ -14,7 +14,7 @@ namespace Game.Tests
     public class MainGameTests
     {
         static bool IsOpen(UIDefine.Name name) => Singleton<UIModel>.Instance.IsUIActive(name);
-        static bool Prompted(string text) => Array.Exists(UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>(), t => t.text == text && t.transform.parent?.parent?.name == "Prompt");
+        internal static bool Prompted(string text) => Array.Exists(UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>(), t => t.text == text && t.transform.parent?.parent?.name == "Prompt");
 
         [Fact]
         public void BilliardEnterLoadsTheTableBehindTheLoadingScreenAndOpensBallMain()

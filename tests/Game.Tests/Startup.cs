@@ -32,6 +32,15 @@ namespace Game.Tests
             PlayerLoop.Run(1f);
         }
 
+        /// <summary>Taps the active object at the path and runs a frame, as the start's click line does.</summary>
+        public static void Tap(string path)
+        {
+            var go = GameObject.Find(path);
+            Assert.True(go != null, "no active object at " + path);
+            EventSystem.Tap(go);
+            PlayerLoop.Frame();
+        }
+
         /// <summary>Starts the program and goes on from the Login screen to the MainGame screen, as the login does (LoginModel.GotoLogin).</summary>
         public static void ToMainGame()
         {
@@ -46,15 +55,6 @@ namespace Game.Tests
             Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam { UIName = UIDefine.Name.MainGame });
             Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("MainGame/Panel/BilliardEnter") != null, 5f), "the MainGame screen did not open");
             PlayerLoop.Run(0.5f);
-        }
-
-        /// <summary>Taps the active object at the path and runs a frame, as the start's click line does.</summary>
-        public static void Tap(string path)
-        {
-            var go = GameObject.Find(path);
-            Assert.True(go != null, "no active object at " + path);
-            EventSystem.Tap(go);
-            PlayerLoop.Frame();
         }
     }
 }
