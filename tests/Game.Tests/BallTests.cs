@@ -119,7 +119,7 @@ namespace Game.Tests
             Assert.False(Locator.isSuccess);
             Assert.Equal(7, Locator.level);
             Assert.Equal(7, ManagerMediator.GameRecord.Role.CurrentNum);
-            Assert.Empty(TableBalls().Where(b => b.value == 6));
+            Assert.DoesNotContain(TableBalls(), b => b.value == 6);
             Assert.NotNull(Locator.waitBall);
         }
 
@@ -163,7 +163,7 @@ namespace Game.Tests
         {
             if (Isolated.Enter(this)) return;
             Play(Enumerable.Repeat(1, 29).ToArray());
-            Assert.Equal("x1", GameObject.Find("BallMain/Panel/NoScale/BallNum").GetComponent<TMPro.TextMeshProUGUI>().text);
+            Assert.Equal(ManagerMediator.TextDict.GetString(TextDictType.Multiply, 1), GameObject.Find("BallMain/Panel/NoScale/BallNum").GetComponent<TMPro.TextMeshProUGUI>().text);
             Singleton<NResponder>.Instance.dispatchEvent("castball", new ArrayList { Vector3.forward });
             Opens(UIDefine.Name.BallEnd, 2f);
             Assert.True(Model.IsEnd);
@@ -362,7 +362,7 @@ namespace Game.Tests
             Assert.Equal("200", Text("BallGeXingHua/Panel/BallPanel/CoinButton/Value"));
             Startup.Tap("BallGeXingHua/Panel/BallPanel/CoinButton");
             Assert.True(MainGameTests.Prompted("金币不足"));
-            Assert.Equal(1, Model.HaveBall.Count);
+            Assert.Single(Model.HaveBall);
 
             Startup.Tap("BallGeXingHua/Panel/VideoButton");
             Startup.Tap("BallGeXingHua/Panel/VideoButton");
@@ -439,7 +439,7 @@ namespace Game.Tests
             Play();
             Open(UIDefine.Name.BallGetSomethingSuccess, 3, 2f);
             Assert.Equal(2, Model.ColorBall);
-            Assert.Equal("x2", Text("BallGetSomethingSuccess/Panel/Value"));
+            Assert.Equal(ManagerMediator.TextDict.GetString(TextDictType.Multiply, 2f), Text("BallGetSomethingSuccess/Panel/Value"));
             Assert.Equal("2", Text("BallMain/Panel/NoScale/ColorBall/Num/Value"));
             Startup.Tap("BallGetSomethingSuccess/Panel/Ok");
             PlayerLoop.Run(0.5f);

@@ -55,6 +55,7 @@ namespace Game.Tests
             Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam { UIName = UIDefine.Name.MainGame });
             Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("MainGame/Panel/BilliardEnter") != null, 5f), "the MainGame screen did not open");
             PlayerLoop.Run(0.5f);
+            if (GameObject.Find("RedPacketPlunderNotice/Quit") != null) { Tap("RedPacketPlunderNotice/Quit"); PlayerLoop.Run(0.5f); } // the player closes the plunder notice when it shows
         }
     }
 }
