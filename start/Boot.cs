@@ -5,6 +5,7 @@ using System.Linq;
 using com.bribevex.Common;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;
 
@@ -22,6 +23,7 @@ namespace Start
             Application.persistentDataPath = persistentDataPath;
             StartServer();
             BuildBootScene();
+            SceneManager.RegisterScene("BattleBattle", BuildBattleScene);
         }
 
         static void StartServer()
@@ -51,6 +53,17 @@ namespace Start
             Child(uiRoot, "UIPrefabRoot");
             new GameObject("EventSystem", typeof(EventSystem));
             new GameObject("GameRoot", typeof(com.bribevex.Context.Game.GameRoot));
+        }
+
+        /// <summary>The Battle game's scene: the BattleManager with its NumberCamera (rendering to its texture) and the number's TextMeshPro, and the event system.</summary>
+        static void BuildBattleScene()
+        {
+            var manager = new GameObject("BattleManager");
+            var numberCamera = Child(manager, "NumberCamera", typeof(Camera));
+            numberCamera.GetComponent<Camera>().targetTexture = new RenderTexture();
+            Child(numberCamera, "Number", typeof(TMPro.TextMeshPro));
+            manager.AddComponent<com.bribevex.Context.Game.Battle.BattleManager>();
+            new GameObject("EventSystem", typeof(EventSystem));
         }
 
         static GameObject Child(GameObject parent, string name, params Type[] components)

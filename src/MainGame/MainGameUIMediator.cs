@@ -190,8 +190,8 @@ namespace com.bribevex.Context.Game.MainGame
         {
             //修正相机
             UnitySDKManager.SceneCamera = Camera.main;
-            MonoSingleton<BattleManager>.Instance.Init();
             MonoSingleton<BattleManager>.Instance.SetAfterInitCallback(LoadSceneSuccess);
+            MonoSingleton<BattleManager>.Instance.Init();
             SceneManager.sceneLoaded -= HideMainGameViewByBattle;
         }
 

@@ -157,6 +157,7 @@ namespace UnityEngine
                 foreach (var c in comps)
                 {
                     if (c == "RectTransform" || c == "Transform") continue;
+                    if (c.StartsWith("tag=")) { go.tag = c.Substring(4); continue; }
                     var type = FindType(c) ?? throw new InvalidDataException(file + ": no component named " + c);
                     if (go.GetComponent(type) == null) go.AddComponent(type);
                 }
@@ -166,7 +167,7 @@ namespace UnityEngine
             return root;
         }
 
-        /// <summary>A reference the editor would have stored: "path Component.field = target/path[, target/path…]" (paths under the root, '.' the root itself).</summary>
+        /// <summary>A reference the editor would have stored: "path Component.field = target/path[, target/path…]" (paths under the root, '.' the root itself), or the value of a field of a plain type (a number, true/false).</summary>
         static void Bind(GameObject root, string line, string file)
         {
             var eq = line.IndexOf('=');
@@ -177,6 +178,7 @@ namespace UnityEngine
             var component = owner.GetComponent(FindType(left[1].Substring(0, dot))) ?? throw new InvalidDataException(file + ": no " + left[1] + " on " + left[0]);
             var field = component.GetType().GetField(left[1].Substring(dot + 1), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)
                 ?? throw new InvalidDataException(file + ": no field " + left[1]);
+            if (field.FieldType.IsPrimitive) { field.SetValue(component, Convert.ChangeType(targets[0], field.FieldType, System.Globalization.CultureInfo.InvariantCulture)); return; }
             var type = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType;
             var values = targets.Select(t => Reference(At(root, t, file), type, file)).ToArray();
             if (!field.FieldType.IsArray) { field.SetValue(component, values[0]); return; }

@@ -779,7 +779,7 @@ namespace com.bribevex.Context.Game.Battle
             upgradeCube.Find("Box").DOScale(Vector3.one * 1.6f, 1);
             DOTween.To(()=> upgradeCube.Find("Box").localScale.x, value => upgradeCube.Find("Box").GetComponent<TrailRenderer>().startWidth = value, 1.6f, 1);
             DOTween.To(()=> upgradeCube.Find("Box").localScale.x, value => upgradeCube.Find("Box").GetComponent<TrailRenderer>().endWidth = value, 1.6f, 1);
-            lockedCube.Prefab.transform.Find("LockedCube(Clone)").gameObject.SetActive(false);
+            lockedCube.Prefab.transform.Find("LockedCube").gameObject.SetActive(false);
             upgradeCube.DOMove(lockedCube.Prefab.transform.position, 1f).OnComplete(() =>
             {
                 lockedCube.Prefab.transform.GetComponent<BattleCube>().SetCube(this, 4, GamePoint.NumberMax, GamePoint.NumberMin, true);

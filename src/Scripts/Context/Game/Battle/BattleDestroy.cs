@@ -18,7 +18,7 @@ namespace com.bribevex.Context.Game.Battle
         {
             if (other.tag == "Cube" && other.transform.parent.GetComponent<BattleCube>() != null)
             {
-                MonoSingleton<BattleManager>.Instance.CubeDesyroy(other.gameObject, true);
+                MonoSingleton<BattleManager>.Instance.CubeDesyroy(other.transform.parent.gameObject, true);
             }
         }
     }

@@ -97,7 +97,7 @@ namespace com.bribevex.Context.Game.Battle
             {
                 Model.AddItem(1,-cost);
                 var num = UnityEngine.Random.Range(1, 6); 
-                while (Model.HaveTableIcon.Contains(num))
+                while (Model.HaveTableIcon.Contains(num) && Model.HaveTableIcon.Count < 6)
                 {
                     num = UnityEngine.Random.Range(1, 6); 
                 }
@@ -208,7 +208,7 @@ namespace com.bribevex.Context.Game.Battle
         
         private void SetTableIconCoin()
         {
-            if (Model.HaveTable.Count > Model.UnlockBallCostGold.Count)
+            if (Model.HaveTableIcon.Count > Model.UnlockBallCostGold.Count)
             {
                 TableIconCoinValue.text = ContainerUtils.Last(Model.UnlockBallCostGold);
                 UIUtils.SetEventEnabled(TableCoinButton,false,null,"#D1D1D1");

@@ -1,0 +1,122 @@
+using System.Linq;
+using com.bribevex;
+using com.bribevex.Common;
+using com.bribevex.Context.UI;
+using com.bribevex.Context.Game.Battle;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class BattleTests
+    {
+        static bool IsOpen(UIDefine.Name name) => Singleton<UIModel>.Instance.IsUIActive(name);
+        static void Open(UIDefine.Name name, params object[] args) => Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam { UIName = name, ShowParams = args });
+        static BattleModel Model => Singleton<BattleModel>.Instance;
+        static BattleManager Manager => BattleManager.Instance;
+        static BattleCube[] Cubes => Object.FindObjectsOfType<BattleCube>().Where(c => c.transform.Find("LockedCube") == null).OrderBy(c => c.transform.position.x).ToArray();
+        static BattleCube Ready => Cubes.SingleOrDefault(c => !c.freedom && c.GetComponent<Rigidbody>().isKinematic);
+        static Touch Finger(float x, TouchPhase phase) => new Touch { position = new Vector2(x, 960), phase = phase };
+        static Collider Box(BattleCube cube) => cube.Box.GetComponent<Collider>();
+        static BattleRoleSetting Saved => JsonUtility.FromJson<BattleRoleSetting>(Singleton<PlayerPrefsSystem>.Instance.GetString("3", ""));
+
+        /// <summary>From MainGame into the Battle game, as BallEnter does, until the ready cube waits; a player who has played before has the given cubes saved (number, x, y each).</summary>
+        static void Enter(params int[] saved)
+        {
+            LoginTests.LogInAsNewPlayer();
+            if (saved.Length > 0)
+            {
+                var record = ManagerMediator.BattleGameRecord;
+                record.RoleId = 3;
+                record.Role.First = false;
+                for (int i = 0; i < saved.Length; i += 3) record.Role.BallDatas.AddRange(new[] { saved[i], saved[i + 1] * 100, saved[i + 2] * 100, 0, 0, 0, 0 });
+                record.Save();
+            }
+            PlayerLoop.Run(1f);
+            Startup.Tap("MainGame/Panel/BallEnter");
+            Assert.True(PlayerLoop.RunUntil(() => IsOpen(UIDefine.Name.BattleMain) && Ready != null, 5f), "the Battle game did not start");
+        }
+
+        /// <summary>A finger down, dragged to x (screen pixels) and lifted: the ready cube drops there.</summary>
+        static BattleCube Drop(float x)
+        {
+            var cube = Ready;
+            Input.SetTouches(Finger(540, TouchPhase.Began)); PlayerLoop.Frame();
+            Input.SetTouches(Finger(x, TouchPhase.Moved)); PlayerLoop.Frame();
+            Input.SetTouches(); PlayerLoop.Run(0.3f);
+            return cube;
+        }
+
+        /// <summary>Two cubes touch: the engine calls OnTriggerStay on each with the other's box.</summary>
+        static void Touching(BattleCube a, BattleCube b)
+        {
+            a.SendMessage("OnTriggerStay", Box(b));
+            b.SendMessage("OnTriggerStay", Box(a));
+        }
+
+        [Fact]
+        public void BallEnterStartsTheBattleGameAndBackReturnsToMainGame()
+        {
+            if (Isolated.Enter(this)) return;
+            Enter();
+            Assert.False(IsOpen(UIDefine.Name.MainGame));
+            Assert.NotNull(GameObject.Find("BattleManager/BrickContain/skin0/BoxWithoutChannel"));
+            Assert.NotNull(GameObject.Find("BattleManager/BrickCube/LockedCube"));
+            Assert.Equal(new[] { 1, 1 }, Cubes.Select(c => c.level));  // the first game's saved cube and the ready one
+            Assert.Null(GameObject.Find("BattleMain/Panel/NoScale/Turn"));  // the red-packet version's buttons are hidden
+            Startup.Tap("BattleMain/Panel/NoScale/Back");
+            Assert.True(PlayerLoop.RunUntil(() => IsOpen(UIDefine.Name.MainGame) && !IsOpen(UIDefine.Name.BattleMain), 3f));
+            Assert.Null(GameObject.Find("BattleManager"));
+        }
+
+        [Fact]
+        public void ATouchAimsDragsAndDropsTheReadyCubeAndMakesTheNextOne()
+        {
+            if (Isolated.Enter(this)) return;
+            Enter();
+            var cube = Ready;
+            Input.SetTouches(Finger(540, TouchPhase.Began)); PlayerLoop.Frame();
+            Assert.NotNull(GameObject.Find("BattleManager/BrickContain/Line"));
+            Input.SetTouches(Finger(1080, TouchPhase.Moved)); PlayerLoop.Frame();
+            Assert.Equal(Camera.main.ScreenToWorldPoint(new Vector3(1080, 960, 0)).x, cube.transform.position.x, 3);
+            Input.SetTouches(); PlayerLoop.Frame();
+            Assert.Null(GameObject.Find("BattleManager/BrickContain/Line"));
+            Assert.True(cube.freedom && !cube.GetComponent<Rigidbody>().isKinematic);
+            PlayerLoop.Run(0.3f);
+            Assert.NotEqual(cube, Ready);
+            Assert.False(Model.First);
+        }
+
+        [Fact]
+        public void TheCubesAreSavedEveryFiveSecondsAndRestoredOnTheNextEntry()
+        {
+            if (Isolated.Enter(this)) return;
+            Enter();
+            Drop(1080);
+            PlayerLoop.Run(5f);
+            Assert.Equal(14, Saved.BallDatas.Count);
+            Startup.Tap("BattleMain/Panel/NoScale/Back");
+            PlayerLoop.Run(1f);
+            Startup.Tap("MainGame/Panel/BallEnter");
+            Assert.True(PlayerLoop.RunUntil(() => Ready != null, 5f));
+            Assert.Equal(new[] { 0f, 2.81f }, Cubes.Where(c => c.freedom).Select(c => c.transform.position.x));
+        }
+
+        [Fact]
+        public void EqualCubesMergeIntoTheNextNumberAndThreeQuickMergesPayFiveGold()
+        {
+            if (Isolated.Enter(this)) return;
+            Enter(1, -3, -5, 1, -2, -5, 2, 0, -5, 2, 1, -5, 3, 2, -5, 3, 3, -5);
+            var c = Cubes.Where(x => x.freedom).ToArray();
+            Touching(c[0], c[1]); Touching(c[2], c[3]); Touching(c[4], c[5]);
+            PlayerLoop.Run(0.5f);
+            Assert.Equal(new[] { 2, 3, 4 }, Cubes.Where(x => x.freedom).Select(x => x.number).OrderBy(n => n));
+            Assert.Equal(0 + 1 + 2, Model.CurrentScore);
+            Assert.Equal(3, Model.Progress);
+            Assert.Equal("连击x3", GameObject.Find("BattleManager/BrickContain/CubeCombo/Text").GetComponent<TMPro.TextMeshPro>().text);
+            PlayerLoop.Run(2f);
+            Assert.Equal(5, Model.Gold);
+            Assert.Equal("5", Startup.TextAt("BattleMain/Panel/NoScale/Gold/Value"));
+        }
+    }
+}
