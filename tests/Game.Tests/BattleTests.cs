@@ -12,6 +12,7 @@ namespace Game.Tests
     {
         static bool IsOpen(UIDefine.Name name) => Singleton<UIModel>.Instance.IsUIActive(name);
         static void Open(UIDefine.Name name, params object[] args) => Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam { UIName = name, ShowParams = args });
+        static void Opens(UIDefine.Name name) { Assert.True(PlayerLoop.RunUntil(() => IsOpen(name), 3f), name + " did not open"); PlayerLoop.Run(0.5f); }
         static BattleModel Model => Singleton<BattleModel>.Instance;
         static BattleManager Manager => BattleManager.Instance;
         static BattleCube[] Cubes => Object.FindObjectsOfType<BattleCube>().Where(c => c.transform.Find("LockedCube") == null).OrderBy(c => c.transform.position.x).ToArray();
@@ -117,6 +118,106 @@ namespace Game.Tests
             PlayerLoop.Run(2f);
             Assert.Equal(5, Model.Gold);
             Assert.Equal("5", Startup.TextAt("BattleMain/Panel/NoScale/Gold/Value"));
+        }
+
+        [Fact]
+        public void TheHammerFromStockBlowsUpAndTheRainbowByVideoMergesWithAnyCube()
+        {
+            if (Isolated.Enter(this)) return;
+            Enter(3, -2, -5, 5, 2, -5);
+            Model.AddItem(4, 1);
+            Startup.Tap("BattleMain/Panel/NoScale/Boom");
+            Assert.Equal(0, Model.Boom);
+            var hammer = Drop(540);
+            Assert.True(hammer.isHammer);
+            hammer.SendMessage("OnTriggerStay", Box(Cubes.First()));
+            PlayerLoop.Frame();
+            Assert.True(hammer == null);
+            Startup.Tap("BattleMain/Panel/NoScale/ColorBall");
+            var rainbow = Drop(1080);
+            Assert.True(rainbow.isColorfull);
+            Touching(rainbow, Cubes.Last(c => c != rainbow));
+            PlayerLoop.Run(0.5f);
+            Assert.Equal(new[] { 3, 6 }, Cubes.Where(c => c.freedom).Select(c => c.number));
+            Assert.Equal(2, Start.Boot.Server.Received.Count(r => r.Type == "USE_WELFARE"));
+        }
+
+        [Fact]
+        public void ARedPacketCubeComesNextWhenAPacketIsDueAndMergesWithRedPacketSparks()
+        {
+            if (Isolated.Enter(this)) return;
+            Enter(2, -3, -5);
+            Manager.CreateRedPacketCube();
+            Drop(540);
+            var cube = Ready;
+            Assert.True(cube.isRedPacketCube);
+            Assert.NotNull(cube.transform.Find("RedPacketCube"));
+            Drop(1080);
+            Assert.False(Ready.isRedPacketCube);
+            var two = Cubes.First();
+            Touching(cube, two);
+            PlayerLoop.Run(0.3f);
+            Assert.NotNull(GameObject.Find("BattleManager/RedPacketTogether"));
+            Assert.True(cube == null);
+            Assert.Equal(3, two.number);
+        }
+
+        [Fact]
+        public void MergingIntoTheStagesTopNumberOpensTheDoorToTheNextStage()
+        {
+            if (Isolated.Enter(this)) return;
+            Enter(7, -2, -5, 7, 2, -5);
+            Touching(Cubes[0], Cubes[2]);
+            PlayerLoop.Run(1f);
+            Assert.Equal(2, Model.Stage);
+            Assert.Equal(2, Saved.Stage);
+            Assert.True(PlayerLoop.RunUntil(() => Start.Boot.Server.Received.Any(r => r.Type == "UPGRADE"), 2f));
+            Assert.True(PlayerLoop.RunUntil(() => Object.FindObjectsOfType<BattleContain>().Length == 1 && GameObject.Find("BattleManager/BrickContain").transform.position.y < -25, 8f), "the next stage's container did not take over");
+            PlayerLoop.Run(0.5f);
+            Assert.Equal(-19.6f, Ready.transform.position.y, 3);
+            Assert.Equal(9, Manager.GamePoint.NumberMax);
+        }
+
+        [Fact]
+        public void ThePlayerLevelsUpWhenTheProgressReachesTheLevelsExperience()
+        {
+            if (Isolated.Enter(this)) return;
+            Enter(1, -2, -5, 1, 2, -5);
+            Model.SavePrgress(99);
+            Touching(Cubes[0], Cubes[2]);
+            PlayerLoop.Run(0.5f);
+            Assert.Equal(2, Model.Level);
+            Assert.Equal((2, 0), (Saved.Level, Saved.Progress));
+            Assert.False(IsOpen(UIDefine.Name.BattleLevelUp));  // the level-up gifts are red-packet rewards, hidden in this version
+        }
+
+        [Fact]
+        public void ACubeInTheDeadLineForTwoSecondsEndsTheGameWhichAVideoRevivesOrRestartStartsAnew()
+        {
+            if (Isolated.Enter(this)) return;
+            Enter(1, -2, -5, 5, 2, -5, 3, 0, -15);
+            var deadLine = GameObject.Find("BattleManager/BrickContain/DeadLine");
+            deadLine.SendMessage("OnTriggerEnter", Box(Cubes.Last()));
+            PlayerLoop.Run(1f);
+            deadLine.SendMessage("OnTriggerStay", Box(Cubes.Last()));
+            Assert.False(IsOpen(UIDefine.Name.BattleEnd));
+            PlayerLoop.Run(1.1f);
+            deadLine.SendMessage("OnTriggerStay", Box(Cubes.Last()));
+            Opens(UIDefine.Name.BattleEnd);
+            Startup.Tap("BattleEnd/Panel/RestartVideo");
+            PlayerLoop.Run(0.5f);
+            Assert.False(IsOpen(UIDefine.Name.BattleEnd));
+            Assert.Equal(new[] { 5 }, Cubes.Where(c => c.freedom).Select(c => c.number));  // the cubes a drop can make are cleared
+            var bottom = GameObject.Find("BattleManager/BrickContain/Bottom");
+            bottom.SendMessage("OnTriggerExit", Box(Cubes.Single(c => c.freedom)));  // it fell out
+            PlayerLoop.Frame();
+            Assert.Empty(Cubes.Where(c => c.freedom));
+            Manager.GameOver();
+            Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("BattleEnd/Panel/Restart") != null, 2f));
+            Startup.Tap("BattleEnd/Panel/Restart");
+            PlayerLoop.Run(0.5f);
+            Assert.False(IsOpen(UIDefine.Name.BattleEnd));
+            Assert.Equal((1, 0), (Model.Stage, Model.CurrentScore));
         }
     }
 }
