@@ -1,4 +1,4 @@
-// Stand-in for Unity's Instantiate: copies a GameObject tree with Unity's field rules (public and [SerializeField] fields), references inside the tree pointing at the copies.
+// Stand-in for Unity's Instantiate: copies a GameObject tree with Unity's field rules (public and [SerializeField] fields; a null one of a serializable class comes out new), references inside the tree pointing at the copies.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -49,8 +49,12 @@ namespace UnityEngine
         {
             for (var t = src.GetType(); t != null && t != typeof(Object); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (Serialized(f)) f.SetValue(dst, Copy(f.GetValue(src), map));
+                    if (Serialized(f)) f.SetValue(dst, Copy(f.GetValue(src), map) ?? Blank(f.FieldType));
         }
+
+        /// <summary>What Unity's serializer gives a null field of a serializable class: a new one (null for the rest).</summary>
+        static object Blank(Type t) =>
+            t.IsClass && !t.IsAbstract && !typeof(Object).IsAssignableFrom(t) && t.IsDefined(typeof(SerializableAttribute), false) && t.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(t) : null;
 
         internal static bool Serialized(FieldInfo f) =>
             !f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), false));

@@ -24,6 +24,7 @@ namespace Game.Tests
         /// <summary>From MainGame into the Battle game, as BallEnter does, until the ready cube waits; a player who has played before has the given cubes saved (number, x, y each).</summary>
         static void Enter(params int[] saved)
         {
+            System.Console.SetOut(new System.IO.StreamWriter("/tmp/tbattle/log.txt", true) { AutoFlush = true }); //DEBUG
             LoginTests.LogInAsNewPlayer();
             if (saved.Length > 0)
             {
@@ -218,6 +219,138 @@ namespace Game.Tests
             PlayerLoop.Run(0.5f);
             Assert.False(IsOpen(UIDefine.Name.BattleEnd));
             Assert.Equal((1, 0), (Model.Stage, Model.CurrentScore));
+        }
+
+        [Fact]
+        public void TheMenuOpensRestartTableGeXingHuaAndTheBallSetting()
+        {
+            if (Isolated.Enter(this)) return;
+            Enter(2, -2, -5);
+            Startup.Tap("BattleMain/Panel/NoScale/MenuList/Menu");
+            Startup.Tap("BattleMain/Panel/NoScale/MenuList/Setting");
+            Opens(UIDefine.Name.Setting);
+            Startup.Tap("Setting/Close");
+            Startup.Tap("BattleMain/Panel/NoScale/MenuList/GeXingHua");
+            Opens(UIDefine.Name.BattleGeXingHua);
+            Startup.Tap("BattleGeXingHua/Panel/Close");
+            Startup.Tap("BattleMain/Panel/NoScale/MenuList/ChangeTable");
+            Opens(UIDefine.Name.BattleTable);
+            Startup.Tap("BattleTable/Panel/Back");
+            Startup.Tap("BattleMain/Panel/NoScale/MenuList/Restart");
+            Opens(UIDefine.Name.BattleRestart);
+            Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("BattleRestart/Panel/Start") != null, 2f));
+            Startup.Tap("BattleRestart/Panel/Start");
+            PlayerLoop.Run(0.5f);
+            Assert.False(IsOpen(UIDefine.Name.BattleRestart));
+            Assert.Empty(Cubes.Where(c => c.freedom));
+        }
+
+        [Fact]
+        public void TheTableScreenBrowsesTheTablesAndStartSavesTheChosenOne()
+        {
+            if (Isolated.Enter(this)) return;
+            Enter();
+            Open(UIDefine.Name.BattleTable);
+            Opens(UIDefine.Name.BattleTable);
+            Assert.Equal("经典", Startup.TextAt("BattleTable/Panel/Title"));
+            Startup.Tap("BattleTable/Panel/Left");
+            Assert.Equal(("黄金", "35级解锁"), (Startup.TextAt("BattleTable/Panel/Title"), Startup.TextAt("BattleTable/Panel/UnOpen/Title")));
+            Assert.NotNull(GameObject.Find("BattleManager/BrickContain/skin10"));
+            Startup.Tap("BattleTable/Panel/Right");
+            Startup.Tap("BattleTable/Panel/Right");
+            Assert.Equal("木纹", Startup.TextAt("BattleTable/Panel/Title"));
+            Startup.Tap("BattleTable/Panel/Opened/Start");
+            PlayerLoop.Run(0.5f);
+            Assert.False(IsOpen(UIDefine.Name.BattleTable));
+            Assert.Equal(1, Saved.SelectTable);
+            Assert.NotNull(GameObject.Find("BattleManager/BrickContain/skin1"));
+        }
+
+        [Fact]
+        public void GeXingHuaSellsBallSkinsAndTableIconsForGoldThatVideosEarn()
+        {
+            if (Isolated.Enter(this)) return;
+            Enter();
+            Open(UIDefine.Name.BattleGeXingHua);
+            Opens(UIDefine.Name.BattleGeXingHua);
+            Startup.Tap("BattleGeXingHua/Panel/VideoButton");
+            PlayerLoop.Run(0.2f);
+            Assert.Equal(150, Model.Gold);
+            Startup.Tap("BattleGeXingHua/Panel/BallPanel/CoinButton");
+            Assert.True(Startup.Prompted("金币不足"));
+            Startup.Tap("BattleGeXingHua/Panel/VideoButton");
+            PlayerLoop.Run(0.2f);
+            Startup.Tap("BattleGeXingHua/Panel/BallPanel/CoinButton");
+            Assert.Equal((100, 1), (Model.Gold, Saved.SelectBall));
+            Assert.Equal(new[] { 0, 1 }, Saved.HaveBall);
+            Startup.Tap("BattleGeXingHua/Panel/Right");
+            Startup.Tap("BattleGeXingHua/Panel/VideoButton");
+            PlayerLoop.Run(0.2f);
+            Startup.Tap("BattleGeXingHua/Panel/TablePanel/CoinButton");
+            Assert.Equal(50, Model.Gold);
+            Assert.Equal(2, Saved.HaveTableIcon.Count);
+            Startup.Tap("BattleGeXingHua/Panel/TablePanel/CoinButton");  // every price is paid: the button is off
+            Assert.Equal(2, Saved.HaveTableIcon.Count);
+        }
+
+        [Fact]
+        public void TheBattleSettingTogglesVibrationAndMusicAndRestarts()
+        {
+            if (Isolated.Enter(this)) return;
+            Enter(2, -2, -5);
+            Open(UIDefine.Name.BattleSetting);
+            Opens(UIDefine.Name.BattleSetting);
+            var shake = ManagerMediator.GameRecord.System.IsShakeEffectOn;
+            var sound = ManagerMediator.GameRecord.System.IsSoundEffectOn;
+            Startup.Tap("BattleSetting/Panel/ZhenDong");
+            Startup.Tap("BattleSetting/Panel/Music");
+            Assert.Equal((!shake, !sound), (ManagerMediator.GameRecord.System.IsShakeEffectOn, ManagerMediator.GameRecord.System.IsSoundEffectOn));
+            Assert.Equal(!sound, GameObject.Find("BattleSetting/Panel/Music/Open") != null);
+            Startup.Tap("BattleSetting/Panel/Restart");
+            PlayerLoop.Run(0.5f);
+            Assert.False(IsOpen(UIDefine.Name.BattleSetting));
+            Assert.Empty(Cubes.Where(c => c.freedom));
+        }
+
+        [Fact]
+        public void TheTurntableSpinsToAPrizeThatGetSomethingSuccessAdds()
+        {
+            if (Isolated.Enter(this)) return;
+            Enter();
+            Open(UIDefine.Name.BattleTurntable);
+            Opens(UIDefine.Name.BattleTurntable);
+            Startup.Tap("BattleTurntable/Panel/StartTurn");
+            Assert.True(PlayerLoop.RunUntil(() => IsOpen(UIDefine.Name.BattleGetSomethingSuccess), 5f), "no prize");
+            PlayerLoop.Run(0.5f);
+            Assert.Equal(1, Model.TurntableTimes);
+            Assert.True(Model.Gold + Model.ColorBall + Model.Boom > 0);
+            Startup.Tap("BattleGetSomethingSuccess/Panel/Ok");
+            PlayerLoop.Run(0.5f);
+            Assert.False(IsOpen(UIDefine.Name.BattleGetSomethingSuccess));
+            Open(UIDefine.Name.BattleGetSomethingSuccess, 4, 2f);
+            Opens(UIDefine.Name.BattleGetSomethingSuccess);
+            Assert.Equal("x2", Startup.TextAt("BattleGetSomethingSuccess/Panel/Value"));
+            Assert.True(Model.Boom >= 2);
+        }
+
+        [Fact]
+        public void LevelUpContinuesToTheTableItUnlocksAndUpdateVersionShowsItsText()
+        {
+            if (Isolated.Enter(this)) return;
+            Enter();
+            Open(UIDefine.Name.BattleLevelUp);
+            Opens(UIDefine.Name.BattleLevelUp);
+            Assert.Equal("1", Startup.TextAt("BattleLevelUp/Panel/LevelInfo/Text/Level/Value"));
+            Startup.Tap("BattleLevelUp/Panel/ContinueGame");
+            Opens(UIDefine.Name.BattleTable);
+            Assert.False(IsOpen(UIDefine.Name.BattleLevelUp));
+            Assert.Equal("木纹", Startup.TextAt("BattleTable/Panel/Title"));
+            Open(UIDefine.Name.BattleUpdateVersion);
+            Opens(UIDefine.Name.BattleUpdateVersion);
+            Assert.Equal("发现新版本，请更新", Startup.TextAt("BattleUpdateVersion/Panel/Content"));
+            Startup.Tap("BattleUpdateVersion/Panel/Confirm");
+            PlayerLoop.Run(0.5f);
+            Assert.False(IsOpen(UIDefine.Name.BattleUpdateVersion));
         }
     }
 }
