@@ -24,7 +24,6 @@ namespace Game.Tests
         /// <summary>From MainGame into the Battle game, as BallEnter does, until the ready cube waits; a player who has played before has the given cubes saved (number, x, y each).</summary>
         static void Enter(params int[] saved)
         {
-            System.Console.SetOut(new System.IO.StreamWriter("/tmp/tbattle/log.txt", true) { AutoFlush = true }); //DEBUG
             LoginTests.LogInAsNewPlayer();
             if (saved.Length > 0)
             {
@@ -212,7 +211,7 @@ namespace Game.Tests
             var bottom = GameObject.Find("BattleManager/BrickContain/Bottom");
             bottom.SendMessage("OnTriggerExit", Box(Cubes.Single(c => c.freedom)));  // it fell out
             PlayerLoop.Frame();
-            Assert.Empty(Cubes.Where(c => c.freedom));
+            Assert.DoesNotContain(Cubes, c => c.freedom);
             Manager.GameOver();
             Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("BattleEnd/Panel/Restart") != null, 2f));
             Startup.Tap("BattleEnd/Panel/Restart");
@@ -242,7 +241,7 @@ namespace Game.Tests
             Startup.Tap("BattleRestart/Panel/Start");
             PlayerLoop.Run(0.5f);
             Assert.False(IsOpen(UIDefine.Name.BattleRestart));
-            Assert.Empty(Cubes.Where(c => c.freedom));
+            Assert.DoesNotContain(Cubes, c => c.freedom);
         }
 
         [Fact]
@@ -309,7 +308,7 @@ namespace Game.Tests
             Startup.Tap("BattleSetting/Panel/Restart");
             PlayerLoop.Run(0.5f);
             Assert.False(IsOpen(UIDefine.Name.BattleSetting));
-            Assert.Empty(Cubes.Where(c => c.freedom));
+            Assert.DoesNotContain(Cubes, c => c.freedom);
         }
 
         [Fact]
@@ -351,6 +350,25 @@ namespace Game.Tests
             Startup.Tap("BattleUpdateVersion/Panel/Confirm");
             PlayerLoop.Run(0.5f);
             Assert.False(IsOpen(UIDefine.Name.BattleUpdateVersion));
+        }
+
+        [Fact]
+        public void TheNewerRedCoinButtonsOpenTheirScreensAndAVideoRedCoinComesEveryFifteenSeconds()
+        {
+            if (Isolated.Enter(this)) return;
+            Enter();
+            foreach (var (button, screen) in new[] { ("SignBtn", UIDefine.Name.SevenDaySign), ("WalletBtn", UIDefine.Name.Wallet), ("CashBtn", UIDefine.Name.TiXian), ("FreeBtn", UIDefine.Name.GetRedCoin) })
+            {
+                Startup.Tap("BattleMain/Panel/NoScale/NewerRedCoin/" + button);
+                Opens(screen);
+                Singleton<UISignalManager>.Instance.CloseUISignal.Dispatch(screen);
+                PlayerLoop.Run(0.5f);
+            }
+            Assert.Contains(Start.Boot.Server.Received, r => r.Type == "LEGAL_MONEY");
+            Startup.Tap("BattleMain/Panel/NoScale/NewerRedCoin/VideoBtn");
+            Assert.True(Startup.Prompted("没有红包可领取"));
+            Assert.True(PlayerLoop.RunUntil(() => IsOpen(UIDefine.Name.GetRedCoin), 16f), "no timed red coin");
+            Assert.Equal("x1", Startup.TextAt("BattleMain/Panel/NoScale/NewerRedCoin/VideoBtn/Text"));
         }
     }
 }
