@@ -26,8 +26,6 @@ namespace UnityEngine
         public Rect rect { get => m_NormalizedViewPortRect; set => m_NormalizedViewPortRect = value; }
         public float fieldOfView { get => m_FieldOfView; set => m_FieldOfView = value; }
         public RenderTexture targetTexture { get => m_TargetTexture; set => m_TargetTexture = value; }
-        public bool orthographic { get => m_Orthographic; set => m_Orthographic = value; }
-        public float orthographicSize { get => m_OrthographicSize; set => m_OrthographicSize = value; }
 
         Rect PixelRect => new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height);
         float TanHalfFov => (float)Math.Tan(m_FieldOfView * Mathf.Deg2Rad / 2f);

@@ -64,6 +64,9 @@ namespace Game.Tests
             Assert.NotNull(GameObject.Find("BattleManager/BrickContain/skin0/BoxWithoutChannel"));
             Assert.NotNull(GameObject.Find("BattleManager/BrickCube/LockedCube"));
             Assert.Equal(new[] { 1, 1 }, Cubes.Select(c => c.level));  // the first game's saved cube and the ready one
+            var face = Cubes[0].Box.Find("Number");
+            Assert.NotNull(face.GetComponent<MeshFilter>().mesh);
+            Assert.Same(Manager.NumberTexture2Ds[0], face.GetComponent<Renderer>().material.mainTexture);  // the face of "2"
             Assert.Null(GameObject.Find("BattleMain/Panel/NoScale/Turn"));  // the red-packet version's buttons are hidden
             Startup.Tap("BattleMain/Panel/NoScale/Back");
             Assert.True(PlayerLoop.RunUntil(() => IsOpen(UIDefine.Name.MainGame) && !IsOpen(UIDefine.Name.BattleMain), 3f));
@@ -282,6 +285,7 @@ namespace Game.Tests
             Startup.Tap("BattleGeXingHua/Panel/BallPanel/CoinButton");
             Assert.Equal((100, 1), (Model.Gold, Saved.SelectBall));
             Assert.Equal(new[] { 0, 1 }, Saved.HaveBall);
+            Assert.Equal(6, GameObject.Find("BattleGeXingHua/Panel/BallPanel/ScrollView/Content").transform.childCount);
             Startup.Tap("BattleGeXingHua/Panel/Right");
             Startup.Tap("BattleGeXingHua/Panel/VideoButton");
             PlayerLoop.Run(0.2f);
@@ -340,6 +344,7 @@ namespace Game.Tests
             Open(UIDefine.Name.BattleLevelUp);
             Opens(UIDefine.Name.BattleLevelUp);
             Assert.Equal("1", Startup.TextAt("BattleLevelUp/Panel/LevelInfo/Text/Level/Value"));
+            Assert.Null(GameObject.Find("BattleLevelUp/Panel/GiftInfo"));  // the gifts are red-packet rewards, hidden in this version
             Startup.Tap("BattleLevelUp/Panel/ContinueGame");
             Opens(UIDefine.Name.BattleTable);
             Assert.False(IsOpen(UIDefine.Name.BattleLevelUp));
