@@ -24,7 +24,7 @@ namespace Game.Tests
         /// <summary>From MainGame into the Battle game, as BallEnter does, until the ready cube waits; a player who has played before has the given cubes saved (number, x, y each).</summary>
         static void Enter(params int[] saved)
         {
-            LoginTests.LogInAsNewPlayer();
+            Startup.AsReturningPlayer();
             if (saved.Length > 0)
             {
                 var record = ManagerMediator.BattleGameRecord;
@@ -100,7 +100,7 @@ namespace Game.Tests
             PlayerLoop.Run(5f);
             Assert.Equal(14, Saved.BallDatas.Count);
             Startup.Tap("BattleMain/Panel/NoScale/Back");
-            PlayerLoop.Run(1f);
+            Startup.CloseBoxesOverMainGame();
             Startup.Tap("MainGame/Panel/BallEnter");
             Assert.True(PlayerLoop.RunUntil(() => Ready != null, 5f));
             Assert.Equal(new[] { 0f, 2.81f }, Cubes.Where(c => c.freedom).Select(c => c.transform.position.x));
@@ -332,7 +332,7 @@ namespace Game.Tests
             Assert.False(IsOpen(UIDefine.Name.BattleGetSomethingSuccess));
             Open(UIDefine.Name.BattleGetSomethingSuccess, 4, 2f);
             Opens(UIDefine.Name.BattleGetSomethingSuccess);
-            Assert.Equal("x2", Startup.TextAt("BattleGetSomethingSuccess/Panel/Value"));
+            Assert.Equal("×2", Startup.TextAt("BattleGetSomethingSuccess/Panel/Value"));
             Assert.True(Model.Boom >= 2);
         }
 

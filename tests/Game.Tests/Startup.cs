@@ -51,6 +51,12 @@ namespace Game.Tests
             foreach (var (key, value) in saved) PlayerPrefs.SetString(key, value);
             Start.Boot.Run(saves);
             Assert.True(PlayerLoop.RunUntil(() => com.bribevex.Common.Singleton<com.bribevex.Context.UI.UIModel>.Instance.IsUIActive(com.bribevex.Context.UI.UIDefine.Name.MainGame), 10f));
+            CloseBoxesOverMainGame();
+        }
+
+        /// <summary>Closes the boxes that come over MainGame when it shows (the robbery notice, the daily sign-in), as the player would.</summary>
+        public static void CloseBoxesOverMainGame()
+        {
             PlayerLoop.Run(0.5f);
             if (GameObject.Find("RedPacketPlunderNotice/Quit") != null) Tap("RedPacketPlunderNotice/Quit");
             if (GameObject.Find("SevenDaySign/Bg/Content/CloseBtn") != null) Tap("SevenDaySign/Bg/Content/CloseBtn");
