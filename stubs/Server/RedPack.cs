@@ -1,4 +1,4 @@
-// Stand-in for the game's server: the red-packet service (redPack.htm?action=…), one account per device id, amounts in fen.
+// Stand-in for the game's server: the red-packet service (redPack.htm?action=…), one account per device id, amounts in fen (a draw's amount in yuan); a gain takes the waiting packet, a check (redPackRand) puts a new one.
 using System;
 using Newtonsoft.Json.Linq;
 
@@ -21,11 +21,12 @@ namespace Server
                     reply["id"] = id; reply["redPackExist"] = pack.Exists; reply["redPackTotal"] = pack.Total;
                     return reply;
                 case "redPackRand":
+                    pack.Exists = true;
                     reply["redPackExist"] = pack.Exists;
                     return reply;
                 case "redPackGain":
                     long amount = pack.Exists ? RedPackMinFen + (Now / 7) % (RedPackMaxFen - RedPackMinFen + 1) : 0;
-                    pack.Total += amount;
+                    pack.Total += amount; pack.Exists = false;
                     reply["redPackExist"] = pack.Exists; reply["amount"] = amount; reply["redPackTotal"] = pack.Total;
                     return reply;
                 case "redPackDraw":

@@ -192,6 +192,7 @@ namespace com.bribevex.SDK.RedPacket
             };
             AddListener("redPackDraw", ReceiveSubResult);
             url = ConfigManager.AppInfoConfig.ServerBaseURL;
+            SendGetRedPackInfoMsg();
         }
 
         public void CheckRedPacket()
@@ -221,11 +222,14 @@ namespace com.bribevex.SDK.RedPacket
                 Debug.Log("is not HaveRedCash");
                 currRedTriggerTimer = DateTime.Now;
                 LastCashADTime = DateTime.Now;
+                RequestAD();
             }
         }
 
         public void OpenRedPacket()
         {
+            lastQequestRedTime = DateTime.Now;
+            new CGRedPackGain().SendMessage();
         }
 
         public bool CheckRedPacketUIActive()
@@ -300,6 +304,7 @@ namespace com.bribevex.SDK.RedPacket
                 playerMoney = _num;
                 PlayerPrefs.SetFloat(_id + "PlayerMoney", _num);
             }
+            serverPlayerMoney = playerMoney;
 
             Singleton<BallSignalManager>.Instance.ViewSignalManager.IdiomMainRedPacketMoneySignal.Dispatch(playerMoney);
         }
@@ -350,6 +355,7 @@ namespace com.bribevex.SDK.RedPacket
 
         private void SendGetRedPackInfoMsg()
         {
+            new CGRedPackInfo().SendMessage();
         }
 
         private void Update()
@@ -424,8 +430,19 @@ namespace com.bribevex.SDK.RedPacket
                     Singleton<UIModel>.Instance.IsShowWaitServerResponse = false;
                     Singleton<BrickSignalManager>.Instance.ViewSignalManager.BallTurnStartLotterySignal.Dispatch(_response.amount / 100f, _response.redPackTotal / 100f);
                 }
+                else if(Singleton<BrickModel>.Instance.IsLevelUpGetRed)
+                {
+                    Singleton<UIModel>.Instance.IsShowWaitServerResponse = false;
+                    Singleton<BrickSignalManager>.Instance.ViewSignalManager.BallLevelUpSignal.Dispatch(_response.amount / 100f, _response.redPackTotal / 100f);
+                }
+                else if(Singleton<BattleModel>.Instance.IsLevelUpGetRed)
+                {
+                    Singleton<UIModel>.Instance.IsShowWaitServerResponse = false;
+                    Singleton<BattleSignalManager>.Instance.ViewSignalManager.BallLevelUpSignal.Dispatch(_response.amount / 100f, _response.redPackTotal / 100f);
+                }
                 else
                 {
+                    Singleton<UIModel>.Instance.IsShowWaitServerResponse = false;
                     SetPlayerMoney(_response.redPackTotal / 100f);
                     ShowHaveOpen(_response.amount / 100f);
                     if (_response.amount != 0)
@@ -434,6 +451,8 @@ namespace com.bribevex.SDK.RedPacket
                     }
                 }
 
+                Singleton<BallModel>.Instance.IsTurnGetRed = Singleton<BrickModel>.Instance.IsTurnGetRed = Singleton<BattleModel>.Instance.IsTurnGetRed = false;
+                Singleton<BrickModel>.Instance.IsLevelUpGetRed = Singleton<BattleModel>.Instance.IsLevelUpGetRed = false;
                 var _buffArrayList = new ArrayList();
                 _buffArrayList.Add(BallBuffType.red);
                 Singleton<BrickSignalManager>.Instance.ViewSignalManager.BrickRedPackGainSignal.Dispatch();
@@ -550,6 +569,8 @@ namespace com.bribevex.SDK.RedPacket
         /// </summary>
         public void RequestCashRecord(bool isCashView = false)
         {
+            isDrawCashView = isCashView;
+            new CGRedPackDrawRecord().SendMessage();
         }
 
         private void AddListener(string msgPath, Action<GCBase> action)
@@ -786,7 +807,7 @@ namespace com.bribevex.SDK.RedPacket
 
         public void OpenCashTips(int cashLimit = 0)
         {
-            cashLimit = cashLimit == 0 ? canGetCashLimit : cashLimit;
+            cashLimit = getCashLimit = cashLimit == 0 ? canGetCashLimit : cashLimit;
             if (this.playerMoney >= cashLimit)
             {
                 ShowFillInfo();
@@ -906,6 +927,7 @@ namespace com.bribevex.SDK.RedPacket
             }
 
             isHaveSub = true;
+            new CGRedPackDraw(getCashLimit, acountInput.text, nameInput.text, phoneInput.text).SendMessage();
         }
 
         private void OpenCashRecord()

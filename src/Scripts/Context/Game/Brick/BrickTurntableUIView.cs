@@ -182,6 +182,7 @@ namespace com.bribevex.Context.Game.Brick
             {
                 UIModel.Instance.IsShowWaitServerResponse = true;
                 BrickModel.Instance.IsTurnGetRed = true;
+                RedPacketManager.Instance.OpenRedPacket();
             }
             else
             {

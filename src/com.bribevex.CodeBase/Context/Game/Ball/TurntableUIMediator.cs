@@ -254,6 +254,7 @@ namespace com.bribevex.Context.Game.Ball
             {
                 Singleton<UIModel>.Instance.IsShowWaitServerResponse = true;
                 Singleton<BallModel>.Instance.IsTurnGetRed = true;
+                RedPacketManager.Instance.OpenRedPacket();
             }
             else
             {

@@ -94,6 +94,7 @@ namespace com.bribevex.Context.Game.MainGame
         protected override void InitAfterShow()
         {
             base.InitAfterShow();
+            RedPacketButtonView.Init();
             ContextEntranceUtils.CanShellDestory = true;
             if (!ConfigManager.AppInfoConfig.IsNextVersion())
             {
