@@ -31,7 +31,7 @@ namespace Game.Tests
             if (Isolated.Enter(this)) return;
             LogInAsNewPlayer();
             Assert.False(IsOpen(UIDefine.Name.Login));
-            Assert.Equal(new[] { "juniorWeixinLogin", "LOGIN" }, Start.Boot.Server.Received.Select(r => r.Type).Where(t => t.All(char.IsLetter)).Take(2));
+            Assert.Equal(new[] { "juniorWeixinLogin", "LOGIN" }, Start.Boot.Server.Received.Select(r => r.Type).Where(t => t.All(char.IsLetter) && !t.StartsWith("redPack")).Take(2));
             Assert.NotEqual("", Singleton<com.bribevex.Context.Game.NewerRedCoin.NewerRedCoinModel>.Instance.GetPlayerID());
         }
 

@@ -34,6 +34,7 @@ namespace Game.Tests
             var before = M.playerMoney;
             Startup.Tap("RedEnvelope1/RedEnvelope/WaitOpen/Open");
             Assert.True(PlayerLoop.RunUntil(() => Startup.TextAt("RedEnvelope1/RedEnvelope/HaveOpen/CurrRedNum") != null, 3f), "no amount shown");
+            Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("RedEnvelope1/RedEnvelope/WaitOpen") == null, 1f));
             var amount = float.Parse(Startup.TextAt("RedEnvelope1/RedEnvelope/HaveOpen/CurrRedNum").TrimEnd('元'));
             Assert.InRange(amount, 0.1f, 1f);
             Assert.Equal(before + amount, M.playerMoney, 3);
@@ -132,30 +133,159 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void SignInsThirdDayOpensARedPacketAfterAVideo()
+        {
+            if (Isolated.Enter(this)) return;
+            LogIn(false);
+            com.bribevex.SDK.UnitySDKManager.Instance.GameRecord.Role.signNum = 2; // signed in on two days before
+            Open(UIDefine.Name.SignIn);
+            Startup.Tap("SignIn/QianDao");
+            Assert.True(PlayerLoop.RunUntil(() => Startup.TextAt("RedEnvelope1/RedEnvelope/HaveOpen/CurrRedNum") != null, 3f), "no amount shown");
+            Assert.False(Singleton<UIModel>.Instance.IsShowWaitServerResponse);
+            Assert.Equal(float.Parse(Startup.TextAt("RedEnvelope1/RedEnvelope/HaveOpen/CurrRedNum").TrimEnd('元')), M.playerMoney, 3);
+            Assert.Equal(3, Singleton<BallModel>.Instance.GetSignNum());
+        }
+
+        [Fact]
         public void ATurntablesRedPacketSpinGetsAmountAndTotalBySignal()
         {
             if (Isolated.Enter(this)) return;
             LogIn();
-            var got = new System.Collections.Generic.List<(float, float)>();
-            Singleton<BallSignalManager>.Instance.ViewSignalManager.BallTurnStartLotterySignal.AddListener((a, t) => got.Add((a, t)));
-            Singleton<BrickSignalManager>.Instance.ViewSignalManager.BallTurnStartLotterySignal.AddListener((a, t) => got.Add((a, t)));
-            Singleton<BattleSignalManager>.Instance.ViewSignalManager.BallTurnStartLotterySignal.AddListener((a, t) => got.Add((a, t)));
+            var got = new System.Collections.Generic.List<(string Game, float Amount, float Total)>();
+            Singleton<BallSignalManager>.Instance.ViewSignalManager.BallTurnStartLotterySignal.AddListener((a, t) => got.Add(("Ball", a, t)));
+            Singleton<BrickSignalManager>.Instance.ViewSignalManager.BallTurnStartLotterySignal.AddListener((a, t) => got.Add(("Brick", a, t)));
+            Singleton<BattleSignalManager>.Instance.ViewSignalManager.BallTurnStartLotterySignal.AddListener((a, t) => got.Add(("Battle", a, t)));
             Action[] thirdSpins = { () => Singleton<BallModel>.Instance.IsTurnGetRed = true, () => Singleton<BrickModel>.Instance.IsTurnGetRed = true, () => Singleton<BattleModel>.Instance.IsTurnGetRed = true };
-            foreach (var spin in thirdSpins)
+            foreach (var thirdSpin in thirdSpins)
             {
-                // as the turntables' third spin does
+                // what the turntables' third spin does
                 Singleton<UIModel>.Instance.IsShowWaitServerResponse = true;
-                spin();
+                thirdSpin();
                 M.OpenRedPacket();
                 Assert.True(PlayerLoop.RunUntil(() => !Singleton<UIModel>.Instance.IsShowWaitServerResponse, 3f));
-                Assert.InRange(got.Last().Item1, 0.1f, 1f);
                 Assert.Null(GameObject.Find("RedEnvelope1/RedEnvelope/HaveOpen"));
-                M.SetPlayerMoney(got.Last().Item2);
                 Singleton<BallModel>.Instance.CheckRedPackage();
                 Assert.True(PlayerLoop.RunUntil(() => M.isHaveRedCash, 3f));
             }
-            Assert.Equal(3, got.Count);
-            Assert.Equal(got[0].Item1 + got[1].Item1 + got[2].Item1, got[2].Item2, 3);
+            Assert.Equal(new[] { "Ball", "Brick", "Battle" }, got.Select(g => g.Game));
+            Assert.All(got, g => Assert.InRange(g.Amount, 0.1f, 1f));
+            Assert.Equal(got[0].Amount + got[1].Amount + got[2].Amount, got[2].Total, 3);
+        }
+
+        [Fact]
+        public void AWithdrawFromMoneyMainSendsTheFormAndSetsTheMoney()
+        {
+            if (Isolated.Enter(this)) return;
+            LogIn();
+            while (true)
+            {
+                Singleton<BallModel>.Instance.ShowRedPacketOnBall();
+                Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("RedEnvelope1/RedEnvelope/WaitOpen/Open") != null, 1f));
+                OpenTheWaitingPacket();
+                if (M.playerMoney >= 1) break;
+                CloseAndCheck();
+            }
+            var money = M.playerMoney;
+            Startup.Tap("RedEnvelope1/RedEnvelope/HaveOpen/GetCash");
+            Assert.True(PlayerLoop.RunUntil(() => IsOpen(UIDefine.Name.MoneyMain), 3f));
+            PlayerLoop.Run(0.5f);
+            Assert.Equal("当前余额：" + money + "元", Startup.TextAt("MoneyMain/Panel/CurMoney/Money"));
+            Startup.Tap("MoneyMain/Panel/TiXianPanel/Moneys/Money0");
+            Startup.Tap("MoneyMain/Panel/TiXianPanel/TiXianBtn");
+            PlayerLoop.Run(0.6f);
+            Startup.Tap("RedEnvelope1/FillInfo/Submit");
+            Assert.True(Startup.Prompted("请输入姓名"));
+            Startup.Type("RedEnvelope1/FillInfo/Name", "张三");
+            Startup.Type("RedEnvelope1/FillInfo/Account", "zhangsan@example.com");
+            Startup.Type("RedEnvelope1/FillInfo/Phone", "1380013800");
+            Startup.Tap("RedEnvelope1/FillInfo/Submit");
+            Assert.True(Startup.Prompted("请输入正确的手机号"));
+            Assert.Empty(Sent("redPackDraw"));
+
+            Startup.Type("RedEnvelope1/FillInfo/Phone", "13800138000");
+            Startup.Tap("RedEnvelope1/FillInfo/Submit");
+            Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("RedEnvelope1/SubInfo") != null, 3f), "no order shown");
+            var draw = Sent("redPackDraw").Single();
+            foreach (var field in new[] { "\"amount\":1,", "\"alipayAccount\":\"zhangsan@example.com\"", "\"realName\":\"张三\"", "\"mobilePhone\":\"13800138000\"" })
+                Assert.Contains(field, draw);
+            Assert.Equal(money - 1, M.playerMoney, 3);
+            Assert.Equal("zhangsan@example.com（已绑定）", Startup.TextAt("RedEnvelope1/SubInfo/Account"));
+            Assert.Equal("当前余额：" + M.playerMoney + "元", Startup.TextAt("MoneyMain/Panel/CurMoney/Money"));
+
+            // the record of the draw
+            Startup.Tap("RedEnvelope1/SubInfo/Close");
+            Startup.Tap("MoneyMain/Panel/CurMoney/TiXian");
+            Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("RedEnvelope1/CashRecord") != null, 3f), "no record shown");
+            Assert.StartsWith("订单号:RP", Startup.TextAt("RedEnvelope1/CashRecord/Id"));
+        }
+
+        [Fact]
+        public void TooLittleMoneyRefusesAWithdrawAndNoRecordOpensTheEmptyRecords()
+        {
+            if (Isolated.Enter(this)) return;
+            LogIn();
+            Open(UIDefine.Name.RedPacketTiXian);
+            Startup.Tap("RedPacketTiXian/Panel/TiXianPanel/Moneys/Money1");
+            Startup.Tap("RedPacketTiXian/Panel/TiXianPanel/TiXianBtn");
+            PlayerLoop.Run(0.6f);
+            Assert.Equal("红包金额达到200.00元方可提现", Startup.TextAt("RedEnvelope1/CashTips/Panel/Limit3"));
+            Assert.Null(GameObject.Find("RedEnvelope1/FillInfo"));
+            Startup.Tap("RedEnvelope1/CashTips/Panel/Close");
+            PlayerLoop.Run(0.3f);
+            Assert.Null(GameObject.Find("RedEnvelope1/CashTips"));
+
+            Startup.Tap("RedPacketTiXian/Panel/CurMoney/TiXian");
+            Assert.True(PlayerLoop.RunUntil(() => IsOpen(UIDefine.Name.RedPacketTiXianJiLu), 3f));
+            Assert.Equal(2, Sent("redPackDrawRecord").Length);
+            Assert.Empty(Sent("redPackDraw"));
+        }
+
+        [Fact]
+        public void MoneyMainsSignInCountsOneDayAtATime()
+        {
+            if (Isolated.Enter(this)) return;
+            LogIn();
+            Open(UIDefine.Name.MoneyMain);
+            Assert.Equal("签到0/7天", Startup.TextAt("MoneyMain/Panel/ShuoMing/Tip"));
+            Startup.Tap("MoneyMain/Panel/TiXianPanel/TiXianBtn");
+            Assert.True(Startup.Prompted("累计签到7天"));
+            Startup.Tap("MoneyMain/Panel/ShuoMing/Button");
+            Assert.Equal("签到1/7天", Startup.TextAt("MoneyMain/Panel/ShuoMing/Tip"));
+            Assert.Equal("今日已签到", Startup.TextAt("MoneyMain/Panel/ShuoMing/Button/Text"));
+            Startup.Tap("MoneyMain/Panel/ShuoMing/Button");
+            Assert.True(Startup.Prompted("今日已签到"));
+            Assert.Equal(1, Singleton<ImportedActivityModel>.Instance.localActivityData.redPacketSignData.signCount);
+        }
+
+        [Fact]
+        public void TheOneDrawIsFreeOnceThenByVideoUpToThreeTimesAndGoldOpensItsReward()
+        {
+            if (Isolated.Enter(this)) return;
+            LogIn();
+            Singleton<ImportedActivityModel>.Instance.localActivityData.redPacketSignData.signCount = 7; // a player who has signed in seven days
+            Open(UIDefine.Name.MoneyMain);
+            Assert.Equal("幸运抽奖", Startup.TextAt("MoneyMain/Panel/ShuoMing/Button/Text"));
+            Startup.Tap("MoneyMain/Panel/ShuoMing/Button");
+            Assert.Equal("获得1元提现机会", Startup.TextAt("MoneyMain/OneDraw/Panel/ChouQu/Text"));
+            var picked = new System.Collections.Generic.List<string>();
+            for (int i = 0; i < 3; i++)
+            {
+                Startup.Tap(i == 0 ? "MoneyMain/OneDraw/Panel/ChouQu/Elements/ChouQuBtn" : "MoneyMain/OneDraw/Panel/ChouQu/Elements/Video");
+                // the animation events, as the engine calls them
+                GameObject.Find("MoneyMain/OneDraw/Panel/ChouQu").SendMessage("SetPai");
+                GameObject.Find("MoneyMain/OneDraw/Panel/ChouQu").SendMessage("PlayWenHao");
+                Startup.Tap("MoneyMain/OneDraw/Panel/ChouQu/Elements/Element2");
+                picked.Add(Startup.TextAt("MoneyMain/OneDraw/Panel/ChouQu/Elements/Element2/Show/Name/Text"));
+                GameObject.Find("MoneyMain/OneDraw/Panel/ChouQu/Elements/Element2").SendMessage("Open");
+                PlayerLoop.Run(0.5f);
+                Assert.Equal(picked[i] == "大量金币", IsOpen(UIDefine.Name.BallGetSomethingSuccess));
+                Singleton<UISignalManager>.Instance.CloseUISignal.Dispatch(UIDefine.Name.BallGetSomethingSuccess);
+                PlayerLoop.Run(0.5f);
+            }
+            Assert.Contains("大量金币", picked);
+            Assert.NotNull(GameObject.Find("MoneyMain/OneDraw/Panel/ChouQu/ShangXian"));
+            Assert.Null(GameObject.Find("MoneyMain/OneDraw/Panel/ChouQu/Elements/Video"));
+            Assert.Equal(3, Singleton<ImportedActivityModel>.Instance.localActivityData.redPacketSignData.signLuckCount);
         }
     }
 }
