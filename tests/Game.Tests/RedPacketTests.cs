@@ -147,29 +147,30 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ATurntablesRedPacketSpinGetsAmountAndTotalBySignal()
+        public void TheTurntablesThirdSpinGetsItsPacketsAmountAndTotalBySignal()
         {
             if (Isolated.Enter(this)) return;
             LogIn();
-            var got = new System.Collections.Generic.List<(string Game, float Amount, float Total)>();
-            Singleton<BallSignalManager>.Instance.ViewSignalManager.BallTurnStartLotterySignal.AddListener((a, t) => got.Add(("Ball", a, t)));
-            Singleton<BrickSignalManager>.Instance.ViewSignalManager.BallTurnStartLotterySignal.AddListener((a, t) => got.Add(("Brick", a, t)));
-            Singleton<BattleSignalManager>.Instance.ViewSignalManager.BallTurnStartLotterySignal.AddListener((a, t) => got.Add(("Battle", a, t)));
-            Action[] thirdSpins = { () => Singleton<BallModel>.Instance.IsTurnGetRed = true, () => Singleton<BrickModel>.Instance.IsTurnGetRed = true, () => Singleton<BattleModel>.Instance.IsTurnGetRed = true };
-            foreach (var thirdSpin in thirdSpins)
-            {
-                // what the turntables' third spin does
-                Singleton<UIModel>.Instance.IsShowWaitServerResponse = true;
-                thirdSpin();
-                M.OpenRedPacket();
-                Assert.True(PlayerLoop.RunUntil(() => !Singleton<UIModel>.Instance.IsShowWaitServerResponse, 3f));
-                Assert.Null(GameObject.Find("RedEnvelope1/RedEnvelope/HaveOpen"));
-                Singleton<BallModel>.Instance.CheckRedPackage();
-                Assert.True(PlayerLoop.RunUntil(() => M.isHaveRedCash, 3f));
-            }
-            Assert.Equal(new[] { "Ball", "Brick", "Battle" }, got.Select(g => g.Game));
-            Assert.All(got, g => Assert.InRange(g.Amount, 0.1f, 1f));
-            Assert.Equal(got[0].Amount + got[1].Amount + got[2].Amount, got[2].Total, 3);
+            var got = new System.Collections.Generic.List<(float Amount, float Total)>();
+            Singleton<BallSignalManager>.Instance.ViewSignalManager.BallTurnStartLotterySignal.AddListener((a, t) => got.Add((a, t)));
+            Singleton<BallModel>.Instance.TurntableTimes = 2; // two spins before
+            Open(UIDefine.Name.Turntable);
+            Startup.Tap("Turntable/Panel/StartTurn");
+            Assert.True(PlayerLoop.RunUntil(() => got.Count == 1, 3f), "no packet for the spin");
+            Assert.False(Singleton<UIModel>.Instance.IsShowWaitServerResponse);
+            Assert.InRange(got[0].Amount, 0.1f, 1f);
+            Assert.Equal(got[0].Amount, got[0].Total);
+            Assert.Null(GameObject.Find("RedEnvelope1/RedEnvelope/HaveOpen"));
+
+            // the next packet is the player's own again
+            Singleton<UISignalManager>.Instance.CloseUISignal.Dispatch(UIDefine.Name.Turntable);
+            Singleton<BallModel>.Instance.CheckRedPackage();
+            Assert.True(PlayerLoop.RunUntil(() => M.isHaveRedCash, 3f));
+            Singleton<BallModel>.Instance.ShowRedPacketOnBall();
+            Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("RedEnvelope1/RedEnvelope/WaitOpen/Open") != null, 1f));
+            Startup.Tap("RedEnvelope1/RedEnvelope/WaitOpen/Open");
+            Assert.True(PlayerLoop.RunUntil(() => Startup.TextAt("RedEnvelope1/RedEnvelope/HaveOpen/CurrRedNum") != null, 3f), "no amount shown");
+            Assert.Single(got);
         }
 
         [Fact]
@@ -274,6 +275,7 @@ namespace Game.Tests
                 // the animation events, as the engine calls them
                 GameObject.Find("MoneyMain/OneDraw/Panel/ChouQu").SendMessage("SetPai");
                 GameObject.Find("MoneyMain/OneDraw/Panel/ChouQu").SendMessage("PlayWenHao");
+                UnityEngine.Random.InitState(new[] { 0, 1, 4 }[i]); // draws that give gold, nothing and money
                 Startup.Tap("MoneyMain/OneDraw/Panel/ChouQu/Elements/Element2");
                 picked.Add(Startup.TextAt("MoneyMain/OneDraw/Panel/ChouQu/Elements/Element2/Show/Name/Text"));
                 GameObject.Find("MoneyMain/OneDraw/Panel/ChouQu/Elements/Element2").SendMessage("Open");
@@ -282,7 +284,7 @@ namespace Game.Tests
                 Singleton<UISignalManager>.Instance.CloseUISignal.Dispatch(UIDefine.Name.BallGetSomethingSuccess);
                 PlayerLoop.Run(0.5f);
             }
-            Assert.Contains("大量金币", picked);
+            Assert.Equal(new[] { "大量金币", "谢谢参与", "1元提现" }, picked);
             Assert.NotNull(GameObject.Find("MoneyMain/OneDraw/Panel/ChouQu/ShangXian"));
             Assert.Null(GameObject.Find("MoneyMain/OneDraw/Panel/ChouQu/Elements/Video"));
             Assert.Equal(3, Singleton<ImportedActivityModel>.Instance.localActivityData.redPacketSignData.signLuckCount);
