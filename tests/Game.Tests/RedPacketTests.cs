@@ -20,11 +20,11 @@ namespace Game.Tests
         static bool IsOpen(UIDefine.Name name) => Singleton<UIModel>.Instance.IsUIActive(name);
         static void Open(UIDefine.Name name) { Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam { UIName = name }); Assert.True(PlayerLoop.RunUntil(() => IsOpen(name), 3f)); PlayerLoop.Run(0.5f); }
 
-        /// <summary>A new player in MainGame with the red packets of the build without the activity switch (IsNewHongbaonbi hides them).</summary>
+        /// <summary>A player in MainGame with the red packets of the build without the activity switch (IsNewHongbaonbi hides them).</summary>
         static void LogIn(bool redPacketsShown = true)
         {
             Singleton<BallModel>.Instance.IsNewHongbaonbi = !redPacketsShown;
-            LoginTests.LogInAsNewPlayer();
+            Startup.AsReturningPlayer();
             Assert.True(PlayerLoop.RunUntil(() => RedPacketManager.IsInitSuccess, 3f));
         }
 
