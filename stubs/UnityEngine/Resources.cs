@@ -132,7 +132,7 @@ namespace UnityEngine
             {
                 var line = raw.Trim();
                 if (line.Length == 0 || line.StartsWith("#")) continue;
-                if (line.IndexOf(':') < 0 && line.IndexOf('=') > 0) { bindings.Add(line); continue; }
+                if (line.IndexOf('=') > 0 && (line.IndexOf(':') < 0 || line.IndexOf(':') > line.IndexOf('='))) { bindings.Add(line); continue; }
                 int colon = line.IndexOf(':');
                 var path = (colon < 0 ? line : line.Substring(0, colon)).Trim();
                 var comps = colon < 0 ? new string[0] : line.Substring(colon + 1).Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
@@ -166,7 +166,7 @@ namespace UnityEngine
             return root;
         }
 
-        /// <summary>A reference the editor would have stored: "path Component.field = target/path[, target/path…]" (paths under the root, '.' the root itself).</summary>
+        /// <summary>A reference the editor would have stored: "path Component.field = target/path[, target/path…]" (paths under the root, '.' the root itself), or a value: "path Component.field = {JSON}".</summary>
         static void Bind(GameObject root, string line, string file)
         {
             var eq = line.IndexOf('=');
@@ -177,6 +177,8 @@ namespace UnityEngine
             var component = owner.GetComponent(FindType(left[1].Substring(0, dot))) ?? throw new InvalidDataException(file + ": no " + left[1] + " on " + left[0]);
             var field = component.GetType().GetField(left[1].Substring(dot + 1), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)
                 ?? throw new InvalidDataException(file + ": no field " + left[1]);
+            // a value the editor stored (e.g. an AnimationCurve) is written as its JSON object
+            if (targets[0].StartsWith("{")) { field.SetValue(component, JsonUtility.FromJson(line.Substring(eq + 1).Trim(), field.FieldType)); return; }
             var type = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType;
             var values = targets.Select(t => Reference(At(root, t, file), type, file)).ToArray();
             if (!field.FieldType.IsArray) { field.SetValue(component, values[0]); return; }
