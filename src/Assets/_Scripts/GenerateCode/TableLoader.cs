@@ -46,6 +46,7 @@ namespace com.bribevex.Common
 			{"square_zhuan_pan", typeof(TableTemplateSquareZhuanPan)},
 			{"zhuan_pan", typeof(TableTemplateZhuanPan)},
 			{"my_red_packet_luck", typeof(TableTemplateMyRedPacketLuck)},
+			{"rank_list", typeof(TableTemplateRankList)},
 			{"piggy_bank_level", typeof(TableTemplatePiggyBankLevel)},
 			{"piggy_bank_task", typeof(TableTemplatePiggyBankTask)},
 			{"piggy_bank_work", typeof(TableTemplatePiggyBankWork)},

@@ -18,6 +18,10 @@ namespace com.bribevex.Context.Game.Activity
             BindUIView<NewerAwardUIView,NewerAwardUIMediator>();
             BindUIView<ServerGiftUIView, ServerGiftUIMediator>();
             BindUIView<MoneyMainUIView, MoneyMainUIMediator>();
+            BindUIView<DividendUIView, DividendUIMediator>();
+            BindUIView<DividendScrpUIView, DividendScrpUIMediator>();
+            BindUIView<AdScrpUIView, AdScrpUIMediator>();
+            BindUIView<GetXingScrpUIView, GetXingScrpUIMediator>();
         }
     }
 }

@@ -384,6 +384,7 @@ namespace com.bribevex.Common
                 }
                 Singleton<NewerRedCoinModel>.Instance.SetVideoRecRedNum(Singleton<NewerRedCoinModel>.Instance.playerInfo.data.clientData.videoRedCoinNum);
             }
+            Singleton<Context.Game.Activity.ActivityModel>.Instance.InitMessage();
             Singleton<Context.Game.Login.LoginModel>.Instance.GotoLogin();
         }
 

@@ -107,16 +107,19 @@ public class DividendUIView : ActivityBaseUIView
 	public void QuesDivEvent()
 	{
 		ManagerMediator.AudioManager.PlayAudio(AudioId.Button);
+		Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam { UIName = UIDefine.Name.DividendScrp });
 	}
 	
 	public void QuesAdEvent()
 	{
 		ManagerMediator.AudioManager.PlayAudio(AudioId.Button);
+		Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam { UIName = UIDefine.Name.AdScrp });
 	}
 	
 	public void GetXingScrpEvent()
 	{
 		ManagerMediator.AudioManager.PlayAudio(AudioId.Button);
+		Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam { UIName = UIDefine.Name.GetXingScrp });
 	}
 }
 //EncodeEnd

@@ -27,7 +27,7 @@ namespace com.bribevex.Context.Game.Activity
         
         public void Init()
         {
-            
+            LoadData();
         }
 
         public void LoadData()

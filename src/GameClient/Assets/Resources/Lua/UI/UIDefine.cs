@@ -84,6 +84,10 @@ namespace com.bribevex.Context.UI
             GetCoinReward, //获得宝箱界面
             Guide, //红包引导界面
             SignIn, //七日签到界面
+            Dividend, //分红界面
+            DividendScrp, //分红说明界面
+            AdScrp, //广告收益说明界面
+            GetXingScrp, //招募说明界面
             EditorBuilder, //预制体配置文件,不做实际使用
             None,
         }
@@ -182,6 +186,11 @@ namespace com.bribevex.Context.UI
             { Name.GetPaperCoin, new KeyValuePair<Type, GameObject>(typeof(Game.NewerRedCoin.GetPaperCoinUIView), null) },
             { Name.GetCoinReward, new KeyValuePair<Type, GameObject>(typeof(Game.NewerRedCoin.GetCoinRewardUIView), null) },
             { Name.Guide, new KeyValuePair<Type, GameObject>(typeof(Game.NewerRedCoin.GuideUIView), null) },
+            //分红
+            { Name.Dividend, new KeyValuePair<Type, GameObject>(typeof(DividendUIView), null) },
+            { Name.DividendScrp, new KeyValuePair<Type, GameObject>(typeof(DividendScrpUIView), null) },
+            { Name.AdScrp, new KeyValuePair<Type, GameObject>(typeof(AdScrpUIView), null) },
+            { Name.GetXingScrp, new KeyValuePair<Type, GameObject>(typeof(GetXingScrpUIView), null) },
         };
 
         //UI配置,通过UIType可以获取进行唯一标记的UI_Name
