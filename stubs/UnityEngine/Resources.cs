@@ -132,7 +132,7 @@ namespace UnityEngine
             {
                 var line = raw.Trim();
                 if (line.Length == 0 || line.StartsWith("#")) continue;
-                if (line.IndexOf(':') < 0 && line.IndexOf('=') > 0) { bindings.Add(line); continue; }
+                if (line.IndexOf('=') > 0 && (line.IndexOf(':') < 0 || line.IndexOf(':') > line.IndexOf('='))) { bindings.Add(line); continue; }
                 int colon = line.IndexOf(':');
                 var path = (colon < 0 ? line : line.Substring(0, colon)).Trim();
                 var comps = colon < 0 ? new string[0] : line.Substring(colon + 1).Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
@@ -167,7 +167,7 @@ namespace UnityEngine
             return root;
         }
 
-        /// <summary>A reference the editor would have stored: "path Component.field = target/path[, target/path…]" (paths under the root, '.' the root itself), or the value of a field of a plain type (a number, true/false).</summary>
+        /// <summary>A reference the editor would have stored: "path Component.field = target/path[, target/path…]" (paths under the root, '.' the root itself), or a value it stored: a number or true/false for a field of a plain type, "{JSON}" for an object (e.g. an AnimationCurve).</summary>
         static void Bind(GameObject root, string line, string file)
         {
             var eq = line.IndexOf('=');
@@ -179,6 +179,8 @@ namespace UnityEngine
             var field = component.GetType().GetField(left[1].Substring(dot + 1), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)
                 ?? throw new InvalidDataException(file + ": no field " + left[1]);
             if (field.FieldType.IsPrimitive) { field.SetValue(component, Convert.ChangeType(targets[0], field.FieldType, System.Globalization.CultureInfo.InvariantCulture)); return; }
+            // a value the editor stored (e.g. an AnimationCurve) is written as its JSON object
+            if (targets[0].StartsWith("{")) { field.SetValue(component, JsonUtility.FromJson(line.Substring(eq + 1).Trim(), field.FieldType)); return; }
             var type = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType;
             var values = targets.Select(t => Reference(At(root, t, file), type, file)).ToArray();
             if (!field.FieldType.IsArray) { field.SetValue(component, values[0]); return; }
