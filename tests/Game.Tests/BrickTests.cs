@@ -284,6 +284,8 @@ namespace Game.Tests
             if (Isolated.Enter(this)) return;
             Enter(Record("\"Stage\":1,\"Level\":1,\"Progress\":99,", 1, 0, -600, 1, 100, -600), redPackets: true);
             Stay(Free[0], Free[1]);
+            // a red packet waits first when the server has one; closing it goes on to the level-up
+            if (PlayerLoop.RunUntil(() => GameObject.Find("RedEnvelope1/RedEnvelope/WaitOpen/Close") != null, 1f)) Startup.Tap("RedEnvelope1/RedEnvelope/WaitOpen/Close");
             Assert.True(PlayerLoop.RunUntil(() => IsOpen(UIDefine.Name.BrickLevelUp), 3f), "BrickLevelUp did not open");
             PlayerLoop.Run(0.5f);
             var gold = Singleton<BallModel>.Instance.Gold;
@@ -292,6 +294,7 @@ namespace Game.Tests
             PlayerLoop.Run(0.5f);
             Assert.Equal(gold + 20, Singleton<BallModel>.Instance.Gold);
             Assert.False(IsOpen(UIDefine.Name.BrickLevelUp));
+            UnityEngine.Random.InitState(1); // with a red packet at the server, the screen shows one of its two video gifts at random: this one
             Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam { UIName = UIDefine.Name.BrickLevelUp });
             PlayerLoop.Run(1f);
             Startup.Tap("BrickLevelUp/Panel/GiftInfo/Gift1");

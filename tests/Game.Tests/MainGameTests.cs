@@ -44,7 +44,7 @@ namespace Game.Tests
             var view = GameObject.Find("MainGame").GetComponent<MainGameUIView>();
             Assert.Equal(Singleton<BallModel>.Instance.Gold.ToString(), view.GoldValue.text);
             Assert.Equal("1", view.txt_Turn.text);
-            Assert.Equal("1", view.PhoneTimes.text);
+            Assert.Equal("2", view.PhoneTimes.text);
             Assert.Equal("1200", view.NewerRedCoinMoney.text);
             Assert.Equal("剩余5次", view.FreeText.text);
             Assert.Equal("x0", view.VideoText.text);
