@@ -84,7 +84,7 @@ namespace Game.Tests
             Application.persistentDataPath = saves;
             PlayerPrefs.SetString("playerID", "100777");
             PlayerPrefs.SetInt("curGroupIndex", 2);
-            var lines = "wait 3\nclick RedPacketPlunderNotice/Quit\nclick SevenDaySign/Bg/Content/CloseBtn\nwait 1\nclick MainGame/Panel/SquareEnter\nwait 3\nshow\n" +
+            var lines = "wait 3\nclick SevenDaySign/Bg/Content/CloseBtn\nclick RedPacketPlunderNotice/Quit\nwait 1\nclick MainGame/Panel/SquareEnter\nwait 3\nshow\n" +
                 "click BrickMain/Panel/NoScale/Back\nwait 2\nshow\nquit\n";
             var input = System.Console.In;
             System.Console.SetIn(new StringReader(lines));

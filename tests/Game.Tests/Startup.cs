@@ -41,7 +41,7 @@ namespace Game.Tests
         /// <summary>Whether a floating prompt shows the text.</summary>
         public static bool Prompted(string text) => System.Array.Exists(UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>(), t => t.text == text && t.transform.parent?.parent?.name == "Prompt");
 
-        /// <summary>A returning player who has been through the new-player guide starts the game, with these saved values too: the saved player logs in to MainGame, and the boxes that come over it (the robbery notice, the daily sign-in) are closed as the player would.</summary>
+        /// <summary>A returning player who has been through the new-player guide starts the game, with these saved values too: the saved player logs in to MainGame, and the boxes that come over it (the daily sign-in over the robbery notice) are closed as the player would.</summary>
         public static void AsReturningPlayer(params (string Key, string Value)[] saved)
         {
             var saves = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
@@ -54,12 +54,12 @@ namespace Game.Tests
             CloseBoxesOverMainGame();
         }
 
-        /// <summary>Closes the boxes that come over MainGame when it shows (the robbery notice, the daily sign-in), as the player would.</summary>
+        /// <summary>Closes the boxes that come over MainGame when it shows (the daily sign-in over the robbery notice), as the player would.</summary>
         public static void CloseBoxesOverMainGame()
         {
             PlayerLoop.Run(0.5f);
-            if (GameObject.Find("RedPacketPlunderNotice/Quit") != null) Tap("RedPacketPlunderNotice/Quit");
             if (GameObject.Find("SevenDaySign/Bg/Content/CloseBtn") != null) Tap("SevenDaySign/Bg/Content/CloseBtn");
+            if (GameObject.Find("RedPacketPlunderNotice/Quit") != null) Tap("RedPacketPlunderNotice/Quit");
             PlayerLoop.Run(0.5f);
         }
 
