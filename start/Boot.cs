@@ -43,13 +43,16 @@ namespace Start
                 // the address is taken on this machine (another run): serve on a free port, and point this run's saved app info at it
                 Server = new Server.GameServer(FreePort());
                 Server.Start();
-                var archived = Path.Combine(Application.persistentDataPath, "archive", "appinfo.json");
-                if (!File.Exists(archived))
-                {
-                    appInfo["ServerBaseURL"] = Server.Url;
-                    Directory.CreateDirectory(Path.GetDirectoryName(archived));
-                    File.WriteAllText(archived, appInfo.ToString());
-                }
+            }
+            // the saved app info that a start wrote (marked beside it) follows the address served now
+            var archived = Path.Combine(Application.persistentDataPath, "archive", "appinfo.json");
+            if (File.Exists(archived + ".start") || (Server.Url != url.ToString() && !File.Exists(archived)))
+            {
+                var saved = File.Exists(archived) ? Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(archived)) : appInfo;
+                saved["ServerBaseURL"] = Server.Url;
+                Directory.CreateDirectory(Path.GetDirectoryName(archived));
+                File.WriteAllText(archived, saved.ToString());
+                File.WriteAllText(archived + ".start", "written by the start");
             }
             AppDomain.CurrentDomain.SetData("game-server", Server);
         }
