@@ -1,7 +1,9 @@
 // The start: the host's part of what the Unity player would do (the data folders, the boot scene that the code looks up, the frame loop) and no more.
 using System;
 using System.IO;
+using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using com.bribevex.Common;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -35,13 +37,13 @@ namespace Start
             var url = new Uri(appInfo.Value<string>("ServerBaseURL"));
             try
             {
-                Server = new Server.GameServer(url.Port);
+                Server = new Server.GameServer(url.Port, ServerStatePath);
                 Server.Start();
             }
             catch (System.Net.HttpListenerException)
             {
                 // the address is taken on this machine (another run): serve on a free port, and point this run's saved app info at it
-                Server = new Server.GameServer(FreePort());
+                Server = new Server.GameServer(FreePort(), ServerStatePath);
                 Server.Start();
             }
             // the saved app info that a start wrote (marked beside it) follows the address served now
@@ -56,6 +58,9 @@ namespace Start
             }
             AppDomain.CurrentDomain.SetData("game-server", Server);
         }
+
+        /// <summary>The stand-in server's players and red packets, kept beside the saves.</summary>
+        static string ServerStatePath => Path.Combine(Application.persistentDataPath, "server.json");
 
         static int FreePort()
         {
@@ -108,15 +113,56 @@ namespace Start
         /// <summary>A tap on the active object at that path, as the player's finger.</summary>
         public static bool Click(string path)
         {
-            var go = GameObject.Find(path);
+            var go = Find(path);
             if (go == null) { Console.WriteLine("no active object at " + path); return false; }
-            return EventSystem.Tap(go);
+            if (EventSystem.Tap(go)) return true;
+            Console.WriteLine("the tap on " + path + " reached no handler (blocked, or nothing listens)");
+            return false;
+        }
+
+        /// <summary>The active object at the path, as GameObject.Find takes it; a part NAME[N] takes the N-th active object of that name there, in the order show lists them.</summary>
+        static GameObject Find(string path)
+        {
+            var parts = path.Split('/');
+            IEnumerable<Transform> level = Object.FindObjectsOfType<Transform>().Where(t => t.parent == null).SelectMany(Active);
+            for (int i = 0; ; i++)
+            {
+                var indexed = Regex.Match(parts[i], @"^(.*)\[(\d+)\]$");
+                var named = level.Where(t => t.name == (indexed.Success ? indexed.Groups[1].Value : parts[i]));
+                if (indexed.Success) named = named.Skip(int.Parse(indexed.Groups[2].Value) - 1).Take(1);
+                if (i == parts.Length - 1) return named.FirstOrDefault()?.gameObject;
+                level = named.SelectMany(t => t.Cast<Transform>().Where(c => c.gameObject.activeSelf)).ToList();
+            }
+        }
+
+        static IEnumerable<Transform> Active(Transform t) => t.gameObject.activeSelf ? new[] { t }.Concat(t.Cast<Transform>().SelectMany(Active)) : Enumerable.Empty<Transform>();
+
+        /// <summary>Fingers down at those screen points (pixels, origin bottom-left) for a frame, then lifted.</summary>
+        public static void Touch(params Vector2[] points)
+        {
+            Input.SetTouches(points.Select((p, i) => new Touch { fingerId = i, position = p, phase = TouchPhase.Began }).ToArray());
+            PlayerLoop.Frame();
+            Input.SetTouches(points.Select((p, i) => new Touch { fingerId = i, position = p, phase = TouchPhase.Ended }).ToArray());
+        }
+
+        /// <summary>One finger down at from, moved to to over a few frames, then lifted.</summary>
+        public static void Drag(Vector2 from, Vector2 to)
+        {
+            Input.SetTouches(new Touch { position = from, phase = TouchPhase.Began });
+            PlayerLoop.Frame();
+            for (int i = 1; i <= 5; i++)
+            {
+                Input.SetTouches(new Touch { position = Vector2.Lerp(from, to, i / 5f), phase = TouchPhase.Moved });
+                PlayerLoop.Frame();
+            }
+            Input.SetTouches(new Touch { position = to, phase = TouchPhase.Ended });
+            PlayerLoop.Frame();
         }
 
         /// <summary>Types the text into the input field at that path.</summary>
         public static bool Type(string path, string text)
         {
-            var field = GameObject.Find(path)?.GetComponent<InputField>();
+            var field = Find(path)?.GetComponent<InputField>();
             if (field == null) { Console.WriteLine("no input field at " + path); return false; }
             field.text = text;
             return true;
@@ -149,6 +195,7 @@ namespace Start
             SceneManager.RegisterScene("Game3D", () =>
             {
                 MainCamera(new Vector3(0, 16, -10), new Vector3(62, 0, 0));
+                new GameObject("EventSystem", typeof(EventSystem));
                 var game = new GameObject("Game3D").AddComponent<Game3DControl>();
                 GameObject Part(string name, GameObject parent = null, params Type[] components) => Child(parent ?? game.gameObject, name, components);
                 game.tableObject = Part("Table");

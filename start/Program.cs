@@ -1,6 +1,7 @@
-// The start's console: runs frames and reads the host's typed lines (click PATH, type PATH TEXT, wait SECONDS, show, quit).
+// The start's console: runs frames and reads the host's typed lines (click PATH, type PATH TEXT, touch X Y [X Y …], drag X1 Y1 X2 Y2, gui TEXT, wait SECONDS, show, quit).
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 
 namespace Start
@@ -14,7 +15,7 @@ namespace Start
             bool quit = false;
             Application.quitting += () => quit = true;
             PlayerLoop.Run(1f);
-            Console.WriteLine("ready: click PATH | type PATH TEXT | wait SECONDS | show | quit");
+            Console.WriteLine("ready: click PATH | type PATH TEXT | touch X Y [X Y …] | drag X1 Y1 X2 Y2 | gui TEXT | wait SECONDS | show | quit");
             string line;
             while (!quit && (line = Console.ReadLine()) != null)
             {
@@ -31,6 +32,16 @@ namespace Start
                         var typed = rest.Split(new[] { ' ' }, 2);
                         Boot.Type(typed[0], typed.Length > 1 ? typed[1] : "");
                         break;
+                    case "touch":
+                        var xy = Numbers(rest);
+                        Boot.Touch(Enumerable.Range(0, xy.Length / 2).Select(i => new Vector2(xy[2 * i], xy[2 * i + 1])).ToArray());
+                        break;
+                    case "drag":
+                        var d = Numbers(rest);
+                        if (d.Length == 4) Boot.Drag(new Vector2(d[0], d[1]), new Vector2(d[2], d[3]));
+                        else Console.WriteLine("drag X1 Y1 X2 Y2");
+                        break;
+                    case "gui": GUI.Tap(rest); break;
                     case "wait":
                         PlayerLoop.Run(float.TryParse(rest, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var s) ? s : 1f);
                         break;
@@ -40,5 +51,7 @@ namespace Start
             }
             return 0;
         }
+
+        static float[] Numbers(string text) => text.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(n => float.Parse(n, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the game's server: a small HTTP server on 127.0.0.1 that answers the game's messages (POST /TYPE, POST /redPack.htm?action=…, GET /guangbo.json, /affiche.json, POST /uploadLog) from plain in-memory state per player.
+// Stand-in for the game's server: a small HTTP server on 127.0.0.1 that answers the game's messages (POST /TYPE, POST /redPack.htm?action=…, GET /guangbo.json, /affiche.json, POST /uploadLog) from plain state per player, kept in a file beside the saves (written when it changes, read when the server starts).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -25,11 +25,32 @@ namespace Server
         /// <summary>Whether the marquee is on: the game shows it when guangbo.json can be downloaded (404 when off).</summary>
         public bool IsGuangBoShow { get; set; } = true;
         public string Url { get; }
+        readonly string m_StatePath;
+        string m_SavedState;
 
-        public GameServer(int port)
+        sealed class State { public Dictionary<string, Player> Players; public Dictionary<string, RedPack> RedPacks; }
+
+        /// <summary>A server on that loopback port, whose players and red packets are kept in the file at statePath.</summary>
+        public GameServer(int port, string statePath)
         {
             Url = "http://127.0.0.1:" + port + "/";
             m_Listener.Prefixes.Add(Url);
+            m_StatePath = statePath;
+            if (!File.Exists(statePath)) return;
+            m_SavedState = File.ReadAllText(statePath);
+            var state = Newtonsoft.Json.JsonConvert.DeserializeObject<State>(m_SavedState, new Newtonsoft.Json.JsonSerializerSettings { ObjectCreationHandling = Newtonsoft.Json.ObjectCreationHandling.Replace });
+            foreach (var p in state.Players) m_Players[p.Key] = p.Value;
+            foreach (var r in state.RedPacks) m_RedPacks[r.Key] = r.Value;
+        }
+
+        void SaveState()
+        {
+            var json = Newtonsoft.Json.JsonConvert.SerializeObject(new State { Players = m_Players, RedPacks = m_RedPacks });
+            if (json == m_SavedState) return;
+            Directory.CreateDirectory(Path.GetDirectoryName(m_StatePath));
+            // written whole, then moved over the old state: a start that ends meanwhile leaves one or the other
+            File.WriteAllText(m_StatePath + ".new", m_SavedState = json);
+            File.Move(m_StatePath + ".new", m_StatePath, true);
         }
 
         public void Start()
@@ -77,6 +98,7 @@ namespace Server
                 else if (path == "affiche.json") reply = new JObject();
                 else if (path == "uploadLog") { UploadedLogs.Enqueue((ctx.Request.Headers["File-Name"], raw.ToArray())); reply = new JObject { ["errorCode"] = 0 }; }
                 else reply = GameReply(type, string.IsNullOrEmpty(body) ? new JObject() : JObject.Parse(body));
+                SaveState();
             }
             if (reply == null)
             {

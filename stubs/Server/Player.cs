@@ -27,12 +27,12 @@ namespace Server
             public long CreateTime, LoginLatest, RedPackCoin, PaperMoney, PaperMoneyFree, RedPackCoinSignTime, CashSignTime, PaperMoneyFreeTime, LegalMoney;
             public int RedPackCoinSignDays, CashSignDays, LoginDays, Grade = 1, PaperMoneyLevel, PaperMoneyFreeCount, PaperMoneyVideoCount, VideoCount, ClockInCount, ClockInStatus;
             public int VideoButtonCount;
-            public readonly List<int> Payments = new List<int>();
+            public List<int> Payments = new List<int>();
             public int PhoneSignDay, PhoneChip, RedChip, PhoneDrawCount;
             public long PhoneSignMs;
             public JToken ClientData;
-            public readonly List<Task> Tasks = Enumerable.Range(1, TaskCount).Select(i => new Task { id = i }).ToList();
-            public readonly List<Record> Records = new List<Record>();
+            public List<Task> Tasks = Enumerable.Range(1, TaskCount).Select(i => new Task { id = i }).ToList();
+            public List<Record> Records = new List<Record>();
         }
 
         JToken GameReply(string type, JObject body)
@@ -46,7 +46,7 @@ namespace Server
             var playerId = body.Value<string>("playerId") ?? "";
             if (!m_Players.TryGetValue(playerId, out var player))
             {
-                // a player the server has not seen while it runs (its state is kept in memory only) starts with a new player's values
+                // a player the server has not seen (saves from elsewhere) starts with a new player's values
                 if (type != "LOGIN" || playerId.Length == 0) return Error(3);
                 m_Players[playerId] = player = new Player { Id = playerId, CreateTime = Now };
             }
@@ -150,7 +150,7 @@ namespace Server
                     int red = chargeId - 101, pocket = chargeId - 201;
                     long yuanFen;
                     if (chargeId == 1 && player.PaperMoneyLevel >= 1 && !player.Payments.Contains(1)) yuanFen = 30;
-                    else if (red >= 0 && red < RedCoinTierCost.Length && player.RedPackCoin >= RedCoinTierCost[red]) { player.RedPackCoin -= RedCoinTierCost[red]; yuanFen = RedCoinTierCost[red] / 100; }
+                    else if (red >= 0 && red < RedCoinTierCost.Length && player.RedPackCoin >= RedCoinTierCost[red]) { player.RedPackCoin -= RedCoinTierCost[red]; yuanFen = RedCoinTierCost[red] / 100; AddRecord(player, -RedCoinTierCost[red], "提现"); }
                     else if (pocket >= 0 && pocket < PocketMoneyTierFen.Length && player.LegalMoney >= PocketMoneyTierFen[pocket]) { player.LegalMoney -= PocketMoneyTierFen[pocket]; yuanFen = PocketMoneyTierFen[pocket]; }
                     else return Error(3);
                     player.Payments.Add(chargeId);
