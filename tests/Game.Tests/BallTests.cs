@@ -269,6 +269,7 @@ namespace Game.Tests
 
             Startup.Tap("MainGame/Panel/BilliardEnter");
             Opens(UIDefine.Name.BallMain);
+            Assert.Null(GameObject.Find("BallMain/Panel/NoScale/PassRedPacketView")); // shown only by its button
             Assert.Equal(new[] { 2 }, TableBalls().Select(b => b.value));
             Assert.NotNull(Locator.waitBall);
         }

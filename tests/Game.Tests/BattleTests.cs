@@ -68,6 +68,8 @@ namespace Game.Tests
             Assert.NotNull(face.GetComponent<MeshFilter>().mesh);
             Assert.Same(Manager.NumberTexture2Ds[0], face.GetComponent<Renderer>().material.mainTexture);  // the face of "2"
             Assert.Null(GameObject.Find("BattleMain/Panel/NoScale/Turn"));  // the red-packet version's buttons are hidden
+            Assert.Null(GameObject.Find("BattleMain/Panel/NoScale/PassRedPacketView"));  // shown only by its button
+            Assert.Null(GameObject.Find("BattleMain/Panel/NoScale/Gold/GoldAnimation"));  // shown only for a combo
             Startup.Tap("BattleMain/Panel/NoScale/Back");
             Assert.True(PlayerLoop.RunUntil(() => IsOpen(UIDefine.Name.MainGame) && !IsOpen(UIDefine.Name.BattleMain), 3f));
             Assert.Null(GameObject.Find("BattleManager"));

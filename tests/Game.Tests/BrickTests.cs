@@ -113,6 +113,8 @@ namespace Game.Tests
             Assert.Equal(new Vector3(0, -6.29f, 0), Free.Single().transform.localPosition);
             Assert.Equal((1, "2"), (Ready.number, Ready.GetComponentInChildren<TMPro.TextMeshPro>().text));
             Assert.Equal(new Vector3(0, 5.5f, 0), Ready.transform.position);
+            Assert.Null(GameObject.Find(Main + "PassRedPacketView")); // shown only by its button
+            Assert.Null(GameObject.Find(Main + "Gold/GoldAnimation")); // shown only for a combo
         }
 
         [Fact]
