@@ -259,6 +259,8 @@ namespace Game.Tests
             Assert.Equal("经典", Startup.TextAt("BattleTable/Panel/Title"));
             Startup.Tap("BattleTable/Panel/Left");
             Assert.Equal(("黄金", "35级解锁"), (Startup.TextAt("BattleTable/Panel/Title"), Startup.TextAt("BattleTable/Panel/UnOpen/Title")));
+            Assert.Null(GameObject.Find("BattleTable/Panel/Open/UnLock"));
+            Assert.Null(GameObject.Find("BattleTable/Panel/Opened/Start"));
             Assert.NotNull(GameObject.Find("BattleManager/BrickContain/skin10"));
             Startup.Tap("BattleTable/Panel/Right");
             Startup.Tap("BattleTable/Panel/Right");
