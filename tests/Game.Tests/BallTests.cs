@@ -374,6 +374,12 @@ namespace Game.Tests
             Assert.Equal(skin, Model.SelectBall);
             Assert.Equal(skin, Locator.currentBallSkin.Id);
             Assert.Equal("Ball(Clone)", TableBalls().Single().name);
+            Assert.Equal("400", Text("BallGeXingHua/Panel/BallPanel/CoinButton/Value"));
+            Startup.Tap("BallGeXingHua/Panel/VideoButton");
+            Startup.Tap("BallGeXingHua/Panel/VideoButton");
+            Startup.Tap("BallGeXingHua/Panel/BallPanel/CoinButton");
+            Assert.Equal((0, 3), (Model.Gold, Model.HaveBall.Count));
+            Assert.Equal("600", Text("BallGeXingHua/Panel/BallPanel/CoinButton/Value"));
 
             var elements = GameObject.Find("BallGeXingHua/Panel/BallPanel/ScrollView/Content").transform;
             Assert.Equal(6, elements.childCount);

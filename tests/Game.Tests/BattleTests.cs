@@ -296,8 +296,10 @@ namespace Game.Tests
             Startup.Tap("BattleGeXingHua/Panel/TablePanel/CoinButton");
             Assert.Equal(50, Model.Gold);
             Assert.Equal(2, Saved.HaveTableIcon.Count);
-            Startup.Tap("BattleGeXingHua/Panel/TablePanel/CoinButton");  // every price is paid: the button is off
-            Assert.Equal(2, Saved.HaveTableIcon.Count);
+            for (int i = 0; i < 3; i++) Startup.Tap("BattleGeXingHua/Panel/VideoButton");
+            PlayerLoop.Run(0.2f);
+            Startup.Tap("BattleGeXingHua/Panel/TablePanel/CoinButton");  // the second icon's price
+            Assert.Equal((100, 3), (Model.Gold, Saved.HaveTableIcon.Count));
         }
 
         [Fact]

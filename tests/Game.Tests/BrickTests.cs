@@ -490,7 +490,12 @@ namespace Game.Tests
             Assert.Equal(gold + 50, Singleton<BallModel>.Instance.Gold);
             Assert.Equal(2, Singleton<BrickModel>.Instance.HaveTableIcon.Count);
             Startup.Tap("BrickGeXingHua/Panel/TablePanel/CoinButton");
-            Assert.Equal(gold + 50, Singleton<BallModel>.Instance.Gold);
+            Assert.True(Startup.Prompted("金币不足"));
+            for (int i = 0; i < 3; i++) Startup.Tap("BrickGeXingHua/Panel/VideoButton");
+            PlayerLoop.Run(0.5f);
+            Startup.Tap("BrickGeXingHua/Panel/TablePanel/CoinButton");
+            Assert.Equal(gold + 100, Singleton<BallModel>.Instance.Gold);
+            Assert.Equal(3, Singleton<BrickModel>.Instance.HaveTableIcon.Count);
         }
 
         [Fact]
