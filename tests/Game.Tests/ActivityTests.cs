@@ -46,6 +46,7 @@ namespace Game.Tests
             Assert.Equal(1, Sent("PHONE_INIT"));
             var badge = Singleton<UIModel>.Instance.GetActiveUI(UIDefine.Name.MainGame).transform.Find("Panel/Phone/RedDot/Times").GetComponent<UnityEngine.UI.Text>();
             Assert.Equal("2", badge.text); // the free draw and the day's sign
+            var errors = Startup.Errors();
             Open(UIDefine.Name.ChipMain);
             Assert.Equal("1", Startup.TextAt("ChipMain/Panel/Times/Value"));
             Assert.Equal("红包碎片", Startup.TextAt("ChipMain/Panel/Matters/MatterIconView2/Name"));
@@ -81,6 +82,7 @@ namespace Game.Tests
             Startup.Tap("ChipMain/Panel/ShiPinVideo");
             Assert.Equal("1", Startup.TextAt("ChipMain/Panel/Times/Value"));
             Assert.Equal(1, ManagerMediator.GameRecord.Role.ShowVideoCount);
+            Assert.Empty(errors);
         }
 
         [Fact]

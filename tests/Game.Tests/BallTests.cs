@@ -393,6 +393,7 @@ namespace Game.Tests
         {
             if (Isolated.Enter(this)) return;
             Play();
+            var errors = Startup.Errors();
             Open(UIDefine.Name.Turntable);
             Assert.Equal("100", Text("Turntable/Panel/Matters/MatterIconView0/Name"));
             Assert.Equal("再转5次可开宝箱", Text("Turntable/Panel/LeiJi/Progress/Tip"));
@@ -408,6 +409,7 @@ namespace Game.Tests
                 PlayerLoop.Run(0.5f);
                 Assert.NotNull(GameObject.Find("Turntable/Panel/StartTurn/Video"));
             }
+            Assert.Empty(errors);
         }
 
         [Fact]

@@ -525,6 +525,7 @@ namespace Game.Tests
         {
             if (Isolated.Enter(this)) return;
             Enter();
+            var errors = Startup.Errors();
             Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam { UIName = UIDefine.Name.BrickTurntable });
             Assert.True(PlayerLoop.RunUntil(() => IsOpen(UIDefine.Name.BrickTurntable), 2f));
             PlayerLoop.Run(0.5f);
@@ -540,6 +541,7 @@ namespace Game.Tests
             Assert.True(ball.Gold + ball.ColorBall + ball.Boom > before);
             Assert.Equal(ball.Gold.ToString(), Startup.TextAt("BrickTurntable/Panel/Gold/Value"));
             Assert.Equal("再转4次可开宝箱", Startup.TextAt("BrickTurntable/Panel/LeiJi/Progress/Tip"));
+            Assert.Empty(errors);
         }
 
         [Fact]

@@ -63,6 +63,14 @@ namespace Game.Tests
             PlayerLoop.Run(0.5f);
         }
 
+        /// <summary>The errors and exceptions logged from now on (the start prints them as [Error] and [Exception] lines).</summary>
+        public static System.Collections.Generic.List<string> Errors()
+        {
+            var errors = new System.Collections.Generic.List<string>();
+            Application.logMessageReceived += (message, _, type) => { if (type == LogType.Error || type == LogType.Exception) errors.Add(message); };
+            return errors;
+        }
+
         /// <summary>Taps the active object at the path and runs a frame, as the start's click line does.</summary>
         public static void Tap(string path)
         {
