@@ -16,7 +16,7 @@ namespace Server
         static readonly long[] TaskReward = { 0, 100, 200, 300, 200, 200, 300, 500, 800, 1500 };
         static readonly long[] LevelTargets = { 300, 3000, 6000, 10000, 20000 };
         static readonly long[] RedCoinTierCost = { 3000, 3000, 3000, 3000, 3000, 5000, 5000, 5000, 5000, 5000, 6000, 8000, 10000, 500000 };
-        static readonly long[] PocketMoneyTierFen = { 30, 500, 1000, 2000 };
+        static readonly long[] PocketMoneyTierFen = { 30, 500, 1000, 2000, 3000, 5000, 10000 };
 
         sealed class Task { public int id, count, status; public string time = ""; }
         sealed class Record { public long coin; public string time, reason; }

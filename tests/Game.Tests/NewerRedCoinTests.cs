@@ -381,8 +381,10 @@ namespace Game.Tests
             Assert.False(Active("TiXian/Bg/TopCon/RedCoin"));
             Assert.Equal("0元", Startup.TextAt("TiXian/Bg/TopCon/LingHua/Num"));
             Assert.Equal("0.3元", Startup.TextAt("TiXian/Bg/CenterCon/Cash1/Num"));
+            Assert.Equal("100元", Startup.TextAt("TiXian/Bg/CenterCon/Cash7/Num"));
+            Startup.Tap("TiXian/Bg/CenterCon/Cash7");
             Startup.Tap("TiXian/Bg/CashBtn");
-            Assert.Equal("本次零花钱提现还差<color=#E6501A>0.30元</color>，快去赚零花钱吧！", Startup.TextAt("TiXian/Bg/MoneyNotEnough/Bg/Con"));
+            Assert.Equal("本次零花钱提现还差<color=#E6501A>100.00元</color>，快去赚零花钱吧！", Startup.TextAt("TiXian/Bg/MoneyNotEnough/Bg/Con"));
             Startup.Tap("TiXian/Bg/TopCon/LingHua/RefreshBtn");
             PlayerLoop.Run(0.5f);
             Assert.Equal(2, Start.Boot.Server.Received.Count(r => r.Type == "LEGAL_MONEY"));
