@@ -73,6 +73,8 @@ namespace Game.Tests
             var type = ManagerMediator.DataManager.GetTableData<TableTemplatePhoneDrawShow>(drawn.id).ItemType;
             Assert.Equal((1 + (type == ItemType.PHONE_CHIP ? drawn.num : 0)).ToString(), Startup.TextAt("ChipMain/Panel/PhoneChip/Value"));
             Assert.Equal((type == ItemType.RED_PACK_CHIP ? drawn.num : 0).ToString(), Startup.TextAt("ChipMain/Panel/RedChip/Value"));
+            Assert.Equal("×1", Startup.TextAt("BallGetSomethingSuccess/Panel/Value"));
+            Assert.All(Enumerable.Range(1, 8), cell => Assert.NotNull(ManagerMediator.DataManager.GetTableData<TableTemplateItem>((int)ManagerMediator.DataManager.GetTableData<TableTemplatePhoneDrawShow>(cell).ItemType))); // every cell's prize box has its item
             Startup.Tap("BallGetSomethingSuccess/Panel/Ok");
             PlayerLoop.Run(0.5f);
             Startup.Tap("ChipMain/Panel/StartTurn");
