@@ -46,6 +46,7 @@ namespace Game.Tests
             Assert.Equal(1, Sent("PHONE_INIT"));
             var badge = Singleton<UIModel>.Instance.GetActiveUI(UIDefine.Name.MainGame).transform.Find("Panel/Phone/RedDot/Times").GetComponent<UnityEngine.UI.Text>();
             Assert.Equal("2", badge.text); // the free draw and the day's sign
+            var errors = Startup.Errors();
             Open(UIDefine.Name.ChipMain);
             Assert.Equal("1", Startup.TextAt("ChipMain/Panel/Times/Value"));
             Assert.Equal("红包碎片", Startup.TextAt("ChipMain/Panel/Matters/MatterIconView2/Name"));
@@ -72,6 +73,8 @@ namespace Game.Tests
             var type = ManagerMediator.DataManager.GetTableData<TableTemplatePhoneDrawShow>(drawn.id).ItemType;
             Assert.Equal((1 + (type == ItemType.PHONE_CHIP ? drawn.num : 0)).ToString(), Startup.TextAt("ChipMain/Panel/PhoneChip/Value"));
             Assert.Equal((type == ItemType.RED_PACK_CHIP ? drawn.num : 0).ToString(), Startup.TextAt("ChipMain/Panel/RedChip/Value"));
+            Assert.Equal("×1", Startup.TextAt("BallGetSomethingSuccess/Panel/Value"));
+            Assert.All(Enumerable.Range(1, 8), cell => Assert.NotNull(ManagerMediator.DataManager.GetTableData<TableTemplateItem>((int)ManagerMediator.DataManager.GetTableData<TableTemplatePhoneDrawShow>(cell).ItemType))); // every cell's prize box has its item
             Startup.Tap("BallGetSomethingSuccess/Panel/Ok");
             PlayerLoop.Run(0.5f);
             Startup.Tap("ChipMain/Panel/StartTurn");
@@ -81,6 +84,7 @@ namespace Game.Tests
             Startup.Tap("ChipMain/Panel/ShiPinVideo");
             Assert.Equal("1", Startup.TextAt("ChipMain/Panel/Times/Value"));
             Assert.Equal(1, ManagerMediator.GameRecord.Role.ShowVideoCount);
+            Assert.Empty(errors);
         }
 
         [Fact]

@@ -269,6 +269,7 @@ namespace Game.Tests
 
             Startup.Tap("MainGame/Panel/BilliardEnter");
             Opens(UIDefine.Name.BallMain);
+            Assert.Null(GameObject.Find("BallMain/Panel/NoScale/PassRedPacketView")); // shown only by its button
             Assert.Equal(new[] { 2 }, TableBalls().Select(b => b.value));
             Assert.NotNull(Locator.waitBall);
         }
@@ -373,6 +374,12 @@ namespace Game.Tests
             Assert.Equal(skin, Model.SelectBall);
             Assert.Equal(skin, Locator.currentBallSkin.Id);
             Assert.Equal("Ball(Clone)", TableBalls().Single().name);
+            Assert.Equal("400", Text("BallGeXingHua/Panel/BallPanel/CoinButton/Value"));
+            Startup.Tap("BallGeXingHua/Panel/VideoButton");
+            Startup.Tap("BallGeXingHua/Panel/VideoButton");
+            Startup.Tap("BallGeXingHua/Panel/BallPanel/CoinButton");
+            Assert.Equal((0, 3), (Model.Gold, Model.HaveBall.Count));
+            Assert.Equal("600", Text("BallGeXingHua/Panel/BallPanel/CoinButton/Value"));
 
             var elements = GameObject.Find("BallGeXingHua/Panel/BallPanel/ScrollView/Content").transform;
             Assert.Equal(6, elements.childCount);
@@ -386,6 +393,7 @@ namespace Game.Tests
         {
             if (Isolated.Enter(this)) return;
             Play();
+            var errors = Startup.Errors();
             Open(UIDefine.Name.Turntable);
             Assert.Equal("100", Text("Turntable/Panel/Matters/MatterIconView0/Name"));
             Assert.Equal("再转5次可开宝箱", Text("Turntable/Panel/LeiJi/Progress/Tip"));
@@ -401,6 +409,7 @@ namespace Game.Tests
                 PlayerLoop.Run(0.5f);
                 Assert.NotNull(GameObject.Find("Turntable/Panel/StartTurn/Video"));
             }
+            Assert.Empty(errors);
         }
 
         [Fact]

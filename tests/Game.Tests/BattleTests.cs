@@ -68,6 +68,8 @@ namespace Game.Tests
             Assert.NotNull(face.GetComponent<MeshFilter>().mesh);
             Assert.Same(Manager.NumberTexture2Ds[0], face.GetComponent<Renderer>().material.mainTexture);  // the face of "2"
             Assert.Null(GameObject.Find("BattleMain/Panel/NoScale/Turn"));  // the red-packet version's buttons are hidden
+            Assert.Null(GameObject.Find("BattleMain/Panel/NoScale/PassRedPacketView"));  // shown only by its button
+            Assert.Null(GameObject.Find("BattleMain/Panel/NoScale/Gold/GoldAnimation"));  // shown only for a combo
             Startup.Tap("BattleMain/Panel/NoScale/Back");
             Assert.True(PlayerLoop.RunUntil(() => IsOpen(UIDefine.Name.MainGame) && !IsOpen(UIDefine.Name.BattleMain), 3f));
             Assert.Null(GameObject.Find("BattleManager"));
@@ -257,6 +259,8 @@ namespace Game.Tests
             Assert.Equal("经典", Startup.TextAt("BattleTable/Panel/Title"));
             Startup.Tap("BattleTable/Panel/Left");
             Assert.Equal(("黄金", "35级解锁"), (Startup.TextAt("BattleTable/Panel/Title"), Startup.TextAt("BattleTable/Panel/UnOpen/Title")));
+            Assert.Null(GameObject.Find("BattleTable/Panel/Open/UnLock"));
+            Assert.Null(GameObject.Find("BattleTable/Panel/Opened/Start"));
             Assert.NotNull(GameObject.Find("BattleManager/BrickContain/skin10"));
             Startup.Tap("BattleTable/Panel/Right");
             Startup.Tap("BattleTable/Panel/Right");
@@ -292,8 +296,10 @@ namespace Game.Tests
             Startup.Tap("BattleGeXingHua/Panel/TablePanel/CoinButton");
             Assert.Equal(50, Model.Gold);
             Assert.Equal(2, Saved.HaveTableIcon.Count);
-            Startup.Tap("BattleGeXingHua/Panel/TablePanel/CoinButton");  // every price is paid: the button is off
-            Assert.Equal(2, Saved.HaveTableIcon.Count);
+            for (int i = 0; i < 3; i++) Startup.Tap("BattleGeXingHua/Panel/VideoButton");
+            PlayerLoop.Run(0.2f);
+            Startup.Tap("BattleGeXingHua/Panel/TablePanel/CoinButton");  // the second icon's price
+            Assert.Equal((100, 3), (Model.Gold, Saved.HaveTableIcon.Count));
         }
 
         [Fact]
@@ -320,6 +326,7 @@ namespace Game.Tests
         {
             if (Isolated.Enter(this)) return;
             Enter();
+            var errors = Startup.Errors();
             Open(UIDefine.Name.BattleTurntable);
             Opens(UIDefine.Name.BattleTurntable);
             Startup.Tap("BattleTurntable/Panel/StartTurn");
@@ -334,6 +341,7 @@ namespace Game.Tests
             Opens(UIDefine.Name.BattleGetSomethingSuccess);
             Assert.Equal("×2", Startup.TextAt("BattleGetSomethingSuccess/Panel/Value"));
             Assert.True(Model.Boom >= 2);
+            Assert.Empty(errors);
         }
 
         [Fact]

@@ -113,6 +113,8 @@ namespace Game.Tests
             Assert.Equal(new Vector3(0, -6.29f, 0), Free.Single().transform.localPosition);
             Assert.Equal((1, "2"), (Ready.number, Ready.GetComponentInChildren<TMPro.TextMeshPro>().text));
             Assert.Equal(new Vector3(0, 5.5f, 0), Ready.transform.position);
+            Assert.Null(GameObject.Find(Main + "PassRedPacketView")); // shown only by its button
+            Assert.Null(GameObject.Find(Main + "Gold/GoldAnimation")); // shown only for a combo
         }
 
         [Fact]
@@ -445,17 +447,18 @@ namespace Game.Tests
             Startup.Tap("BrickTable/Panel/Left");
             Assert.Equal("宫廷", Startup.TextAt("BrickTable/Panel/Title"));
             Assert.Equal("20级解锁", Startup.TextAt("BrickTable/Panel/UnOpen/Title"));
+            Assert.Null(GameObject.Find("BrickTable/Panel/Open/UnLock"));
+            Assert.Null(GameObject.Find("BrickTable/Panel/Opened/Start"));
             Startup.Tap("BrickTable/Panel/Right");
             Startup.Tap("BrickTable/Panel/Right");
             Startup.Tap("BrickTable/Panel/Right");
             Assert.Equal("星空", Startup.TextAt("BrickTable/Panel/Title"));
             Assert.NotNull(GameObject.Find("BrickContain/skin2"));
-            Startup.Tap("BrickTable/Panel/Open/UnLock");
             Startup.Tap("BrickTable/Panel/Opened/Start");
             PlayerLoop.Run(0.5f);
             Assert.False(IsOpen(UIDefine.Name.BrickTable));
             Assert.NotNull(GameObject.Find(Main + "Back"));
-            Assert.Contains("\"HaveTable\":[0,2],\"SelectTable\":2,", Saved);
+            Assert.Contains("\"HaveTable\":[0],\"SelectTable\":2,", Saved);
         }
 
         [Fact]
@@ -487,7 +490,12 @@ namespace Game.Tests
             Assert.Equal(gold + 50, Singleton<BallModel>.Instance.Gold);
             Assert.Equal(2, Singleton<BrickModel>.Instance.HaveTableIcon.Count);
             Startup.Tap("BrickGeXingHua/Panel/TablePanel/CoinButton");
-            Assert.Equal(gold + 50, Singleton<BallModel>.Instance.Gold);
+            Assert.True(Startup.Prompted("金币不足"));
+            for (int i = 0; i < 3; i++) Startup.Tap("BrickGeXingHua/Panel/VideoButton");
+            PlayerLoop.Run(0.5f);
+            Startup.Tap("BrickGeXingHua/Panel/TablePanel/CoinButton");
+            Assert.Equal(gold + 100, Singleton<BallModel>.Instance.Gold);
+            Assert.Equal(3, Singleton<BrickModel>.Instance.HaveTableIcon.Count);
         }
 
         [Fact]
@@ -517,6 +525,7 @@ namespace Game.Tests
         {
             if (Isolated.Enter(this)) return;
             Enter();
+            var errors = Startup.Errors();
             Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam { UIName = UIDefine.Name.BrickTurntable });
             Assert.True(PlayerLoop.RunUntil(() => IsOpen(UIDefine.Name.BrickTurntable), 2f));
             PlayerLoop.Run(0.5f);
@@ -532,6 +541,7 @@ namespace Game.Tests
             Assert.True(ball.Gold + ball.ColorBall + ball.Boom > before);
             Assert.Equal(ball.Gold.ToString(), Startup.TextAt("BrickTurntable/Panel/Gold/Value"));
             Assert.Equal("再转4次可开宝箱", Startup.TextAt("BrickTurntable/Panel/LeiJi/Progress/Tip"));
+            Assert.Empty(errors);
         }
 
         [Fact]
