@@ -11,7 +11,7 @@ namespace Server
         const int PlanTaskCount = 4, TaskCount = 9, FreePaperMoneyPerDay = 3, FreePaperMoneyIntervalMs = 120000, VideoPaperMoneyPerDay = 10, VideoButtonPerDay = 10;
         const long TaskVideoReward = 1500;
         // the game's tables as the server knows them: the plan tasks' goals (piggy_bank_task.taskNum), the tasks' rewards (plan ids 1–4, work ids 5–9),
-        // the paper money level targets (piggy_bank_level.targetNum), the red-coin tiers' cost in red coins (list_red_coin, chargeID 101–114) and the pocket money tiers' in fen (list_pocket_money, 201–204)
+        // the paper money level targets (piggy_bank_level.targetNum), the red-coin tiers' cost in red coins (list_red_coin, chargeID 101–114) and the pocket money tiers' in fen (list_pocket_money, 201–207)
         static readonly int[] TaskGoal = { 0, 3, 1, 5, 3 };
         static readonly long[] TaskReward = { 0, 100, 200, 300, 200, 200, 300, 500, 800, 1500 };
         static readonly long[] LevelTargets = { 300, 3000, 6000, 10000, 20000 };

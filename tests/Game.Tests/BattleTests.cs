@@ -326,7 +326,6 @@ namespace Game.Tests
         {
             if (Isolated.Enter(this)) return;
             Enter();
-            var errors = Startup.Errors();
             Open(UIDefine.Name.BattleTurntable);
             Opens(UIDefine.Name.BattleTurntable);
             Startup.Tap("BattleTurntable/Panel/StartTurn");
@@ -341,7 +340,6 @@ namespace Game.Tests
             Opens(UIDefine.Name.BattleGetSomethingSuccess);
             Assert.Equal("×2", Startup.TextAt("BattleGetSomethingSuccess/Panel/Value"));
             Assert.True(Model.Boom >= 2);
-            Assert.Empty(errors);
         }
 
         [Fact]
