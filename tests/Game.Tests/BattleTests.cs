@@ -295,6 +295,7 @@ namespace Game.Tests
             PlayerLoop.Run(0.2f);
             Startup.Tap("BattleGeXingHua/Panel/TablePanel/CoinButton");
             Assert.Equal(50, Model.Gold);
+            Assert.Equal(50, JsonUtility.FromJson<RoleSetting>(Singleton<PlayerPrefsSystem>.Instance.GetString("1", "")).Gold); // kept where the next start reads it
             Assert.Equal(2, Saved.HaveTableIcon.Count);
             for (int i = 0; i < 3; i++) Startup.Tap("BattleGeXingHua/Panel/VideoButton");
             PlayerLoop.Run(0.2f);

@@ -496,6 +496,7 @@ namespace Game.Tests
             Startup.Tap("BrickGeXingHua/Panel/TablePanel/CoinButton");
             Assert.Equal(gold + 100, Singleton<BallModel>.Instance.Gold);
             Assert.Equal(3, Singleton<BrickModel>.Instance.HaveTableIcon.Count);
+            Assert.Equal(gold + 100, JsonUtility.FromJson<RoleSetting>(PlayerPrefs.GetString("1")).Gold); // kept where the next start reads it
         }
 
         [Fact]

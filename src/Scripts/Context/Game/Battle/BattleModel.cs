@@ -562,6 +562,7 @@ namespace com.bribevex.Context.Game.Battle
             UnitySingletonPersistent<UnitySDKManager>.Instance.BattleGameRecord.Role.TurntableTimes = TurntableTimes;
             UnitySingletonPersistent<UnitySDKManager>.Instance.BattleGameRecord.Role.TurntableRewardTimes = TurntableRewardTimes;
             UnitySingletonPersistent<UnitySDKManager>.Instance.BattleGameRecord.Save();
+            Singleton<Ball.BallModel>.Instance.SaveData();
         }
 
         public int GetLevelBallExp()

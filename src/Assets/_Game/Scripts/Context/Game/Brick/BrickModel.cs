@@ -485,6 +485,7 @@ namespace com.bribevex.Context.Game.Brick
             UnitySDKManager.Instance.BrickGameRecord.Role.TurntableTimes = TurntableTimes;
             UnitySDKManager.Instance.BrickGameRecord.Role.TurntableRewardTimes = TurntableRewardTimes;
             UnitySDKManager.Instance.BrickGameRecord.Save();
+            Singleton<BallModel>.Instance.SaveData();
         }
 
         public int GetLevelBallExp()
