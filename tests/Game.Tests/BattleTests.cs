@@ -301,6 +301,7 @@ namespace Game.Tests
             PlayerLoop.Run(0.2f);
             Startup.Tap("BattleGeXingHua/Panel/TablePanel/CoinButton");  // the second icon's price
             Assert.Equal((100, 3), (Model.Gold, Saved.HaveTableIcon.Count));
+            Assert.Equal(7, Saved.BallDatas.Count); // the board the autosave stored is kept through the gold changes
         }
 
         [Fact]

@@ -474,6 +474,7 @@ namespace Game.Tests
             Startup.Tap("BrickGeXingHua/Panel/VideoButton");
             PlayerLoop.Run(0.5f);
             Assert.Equal(gold + 150, Singleton<BallModel>.Instance.Gold);
+            Assert.Contains("\"BallDatas\":[1,0,-629,", Saved); // the board the autosave stored is kept through the gold change
             Startup.Tap("BrickGeXingHua/Panel/VideoButton");
             PlayerLoop.Run(0.5f);
             Startup.Tap("BrickGeXingHua/Panel/BallPanel/CoinButton");

@@ -441,6 +441,7 @@ namespace com.bribevex.Context.Game.Battle
         /// <param name="ballDatas"></param>
         public void SaveBallData(List<int> ballDatas)
         {
+            BallDatas = ballDatas;
             UnitySingletonPersistent<UnitySDKManager>.Instance.BattleGameRecord.Role.BallDatas = ballDatas;
             UnitySingletonPersistent<UnitySDKManager>.Instance.BattleGameRecord.Save();
         }

@@ -388,6 +388,7 @@ namespace com.bribevex.Context.Game.Brick
 
         public void SaveBallData(List<int> ballDatas)
         {
+            BallDatas = ballDatas;
             UnitySDKManager.Instance.BrickGameRecord.Role.BallDatas = ballDatas;
             UnitySDKManager.Instance.BrickGameRecord.Save();
         }
