@@ -99,7 +99,7 @@ namespace Game.Tests
             Assert.Equal("8", TableBalls()[0].textObject.GetComponent<TMPro.TextMeshPro>().text);
             Assert.Equal(2, Model.CurrentScore);
             Assert.Equal(1, Model.Progress);
-            Assert.Contains(ManagerMediator.GameRecord.Role.BallDatas, d => d.Num == 4);
+            Assert.Equal(new[] { 4, 1 }, ManagerMediator.GameRecord.Role.BallDatas.Select(d => d.Num)); // the record mirrors the table, without the waiting ball
             Assert.Equal("2", Text("BallMain/Panel/NoScale/CurrentScore/Value"));
 
             Collide(balls[0], TableBalls()[1]);

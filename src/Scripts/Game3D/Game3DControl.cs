@@ -646,6 +646,7 @@ public class Game3DControl : MonoBehaviour
         {
             BallModel.Instance.BallDatas.Remove(BallModel.Instance.BallDatas[0]);
         }
+        BallModel.Instance.BallDatas.Clear();
         for (int i = 0; i < ballContainer.transform.childCount; i++)
         {
             GameObject ball = ballContainer.transform.GetChild(i).gameObject;
