@@ -243,8 +243,8 @@ namespace Game.Tests
         {
             if (Isolated.Enter(this)) return;
             LogIn();
-            Assert.NotEqual(0, Role.LastLoginTime); // a fresh save's first day ran through
-            Role.LastTimeRedPacketPlunder = Now;
+            Assert.NotEqual(0, Role.LastLoginTime); // a fresh save's first day ran through, before the login
+            Assert.True(ManagerMediator.SystemTimeManager.IsToday(new GameRecord { RoleId = 1 }.Role.LastTimeRedPacketPlunder));
             Role.RemainTimesRedPacketPlunder = 1;
             var enemy = Model.RedPacketPlunderEnemyDictionary[0].PlayerID;
             var robbed = Model.RedPacketPlunderRobbedDictionary.Count;

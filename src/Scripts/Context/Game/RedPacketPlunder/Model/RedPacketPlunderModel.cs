@@ -181,7 +181,7 @@ namespace com.bribevex.Context.Game.RedPacketPlunder
             UnitySDKManager.Instance.GameRecord.Role.LastTimeRobbedTimesList = LastTimeRobbedTimesList;
             UnitySDKManager.Instance.GameRecord.Role.RedPacketPlunderRecordDictionary = RedPacketPlunderRecordDictionary;
             UnitySDKManager.Instance.GameRecord.Role.RemainTimesRedPacketPlunder = RemainTimesRedPacketPlunder;
-            UnitySDKManager.Instance.GameRecord.Role.LastTimeRedPacketPlunder = ManagerMediator.SystemTimeManager.ServerTime;
+            UnitySDKManager.Instance.GameRecord.Role.LastTimeRedPacketPlunder = ManagerMediator.SystemTimeManager.GetTimeStamp();
             UnitySDKManager.Instance.GameRecord.Role.RecoverRedPacketPlunderAddTimesEndTime = RecoverRedPacketPlunderAddTimesEndTime;
             UnitySDKManager.Instance.GameRecord.Role.CurPoolAmount = CurPoolAmount;
             UnitySDKManager.Instance.GameRecord.Save();
