@@ -79,25 +79,28 @@ namespace Game.Tests
         public void TypedLinesGoFromMainGameIntoTheBrickGameAndBack()
         {
             if (Isolated.Enter(this)) return;
-            // a returning player past the guide: typed lines close the boxes that come over MainGame, then go in and back
+            // a returning player past the guide: typed lines close the boxes that come over MainGame, then go in (agreeing to the privacy box of the first entry), back and in again
             var saves = Path.Combine(Path.GetTempPath(), "game-tests", System.Guid.NewGuid().ToString("N"));
             Application.persistentDataPath = saves;
             PlayerPrefs.SetString("playerID", "100777");
             PlayerPrefs.SetInt("curGroupIndex", 2);
             var lines = "wait 3\nclick SevenDaySign/Bg/Content/CloseBtn\nclick RedPacketPlunderNotice/Quit\nwait 1\nclick MainGame/Panel/SquareEnter\nwait 3\nshow\n" +
-                "click BrickMain/Panel/NoScale/Back\nwait 2\nshow\nquit\n";
+                "click PrivateAgreement/Panel/Sure\nclick BrickMain/Panel/NoScale/Back\nwait 2\nshow\nclick SevenDaySign/Bg/Content/CloseBtn\nclick MainGame/Panel/SquareEnter\nwait 3\nshow\nquit\n";
             var input = System.Console.In;
             System.Console.SetIn(new StringReader(lines));
             string printed;
             try { printed = Printed(() => Start.Program.Main(new[] { "--saves", saves })); }
             finally { System.Console.SetIn(input); }
             var shows = printed.Split("\nUIRoot\n  Default\n");
-            Assert.Equal(3, shows.Length);
+            Assert.Equal(4, shows.Length);
             Assert.Contains("\n    BrickMain\n", shows[1]);
+            Assert.Contains("\n    PrivateAgreement\n", shows[1]);
             Assert.Contains("\nBrickManager\n  BrickCamera\n  BrickContain\n", shows[1]);
             Assert.Contains("\n    MainGame\n", shows[2]);
             Assert.DoesNotContain("BrickMain", shows[2]);
             Assert.DoesNotContain("BrickManager", shows[2]);
+            Assert.Contains("\n    BrickMain\n", shows[3]);
+            Assert.DoesNotContain("PrivateAgreement", shows[3]);
         }
 
         [Fact]

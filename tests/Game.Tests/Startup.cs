@@ -51,6 +51,7 @@ namespace Game.Tests
             foreach (var (key, value) in saved) PlayerPrefs.SetString(key, value);
             Start.Boot.Run(saves);
             Assert.True(PlayerLoop.RunUntil(() => com.bribevex.Common.Singleton<com.bribevex.Context.UI.UIModel>.Instance.IsUIActive(com.bribevex.Context.UI.UIDefine.Name.MainGame), 10f));
+            ManagerMediator.GameRecord.Role.HaveAgreement = true; // agreed to the privacy box on an earlier first entry to a game
             CloseBoxesOverMainGame();
         }
 

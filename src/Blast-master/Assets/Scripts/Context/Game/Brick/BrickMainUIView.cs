@@ -330,6 +330,7 @@ namespace com.bribevex.Context.Game.Brick
             LightAni();
             HideNextVersionUI();
             InitNewerRedCoin();
+            SetPrivateAgreement();
         }
         private void Update()
         {

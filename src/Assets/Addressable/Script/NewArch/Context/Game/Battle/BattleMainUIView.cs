@@ -189,6 +189,7 @@ namespace com.bribevex.Context.Game.Battle
             HideNextVersionUI();
 
             InitNewerRedCoin();
+            SetPrivateAgreement();
         }
 
         void Update()

@@ -138,6 +138,7 @@ namespace com.bribevex.Context.Game.Ball
 			HideNextVersionUI();
 			// 新人红币
 			InitNewerRedCoin();
+			SetPrivateAgreement();
 		}
 
 
