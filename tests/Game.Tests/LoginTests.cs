@@ -25,6 +25,16 @@ namespace Game.Tests
             Assert.True(PlayerLoop.RunUntil(() => IsOpen(UIDefine.Name.MainGame), 5f), "MainGame did not open");
         }
 
+        /// <summary>Starts a new player whose saved app info has the text replaced.</summary>
+        static void StartWithAppInfo(string text, string replacement)
+        {
+            var saves = Path.Combine(Path.GetTempPath(), "game-tests", System.Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(saves, "archive"));
+            var appInfo = File.ReadAllText(Path.Combine(Application.dataPath, "StreamingAssets", "archive", "appinfo.json"));
+            File.WriteAllText(Path.Combine(saves, "archive", "appinfo.json"), appInfo.Replace(text, replacement));
+            Start.Boot.Run(saves);
+        }
+
         [Fact]
         public void ANewPlayerLogsInThroughWeChatAndReachesMainGame()
         {
@@ -62,22 +72,33 @@ namespace Game.Tests
         public void AnUnreachableServerAsksToLogInAgain()
         {
             if (Isolated.Enter(this)) return;
-            Startup.ToLogin();
-            Start.Boot.Server.Dispose();
-            Startup.Tap("RealNameAuthentication/Panel/Cancel");
-            Startup.Tap("Login/WeiXinLogin");
-            Assert.True(PlayerLoop.RunUntil(() => IsOpen(UIDefine.Name.MessageBox1), 5f), "no reconnect box");
+            // the saved app info points at a closed port: the red-packet and the login requests fail from the start
+            StartWithAppInfo("\"ServerBaseURL\": \"http://127.0.0.1:18080/\"", "\"ServerBaseURL\": \"http://127.0.0.1:9/\"");
+            Assert.True(PlayerLoop.RunUntil(() => IsOpen(UIDefine.Name.MessageBox1), 10f), "no reconnect box");
+            PlayerLoop.Run(0.5f);
+            Startup.Type("RealNameAuthentication/Panel/NameInputField", "张三"); // a new player's real-name box comes over it
+            Startup.Type("RealNameAuthentication/Panel/IDNumberInputField", AdultId);
+            Startup.Tap("RealNameAuthentication/Panel/Sure");
+            Assert.Single(Object.FindObjectsOfType<MessageBox1UIView>(), b => b.gameObject.activeInHierarchy);
+            Assert.Equal(new[] { "提示", "网络连接失败，请检查网络后重试", "重新连接", "取消" },
+                new[] { "Title/Text", "Content", "Confirm/Text", "Cancel/Text" }.Select(p => Startup.TextAt("MessageBox1/Panel/" + p)));
+            var log = new System.Collections.Generic.List<string>();
+            Application.logMessageReceived += (message, stack, type) => log.Add(message);
+            Startup.Tap("MessageBox1/Panel/Confirm");
+            Assert.Contains("[ChannelSDK] weixinLogin", log);
+            Assert.True(PlayerLoop.RunUntil(() => log.Exists(l => l.Contains("juniorWeixinLogin 请求失败")), 5f));
+            PlayerLoop.Run(0.5f);
+            Assert.Single(Object.FindObjectsOfType<MessageBox1UIView>(), b => b.gameObject.activeInHierarchy); // the failed retry asks again
+            Startup.Tap("MessageBox1/Panel/Cancel");
+            PlayerLoop.Run(0.5f);
+            Assert.False(IsOpen(UIDefine.Name.MessageBox1));
         }
 
         [Fact]
         public void ANewerVersionAsksToDownloadIt()
         {
             if (Isolated.Enter(this)) return;
-            var saves = Path.Combine(Path.GetTempPath(), "game-tests", System.Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Path.Combine(saves, "archive"));
-            var appInfo = File.ReadAllText(Path.Combine(Application.dataPath, "StreamingAssets", "archive", "appinfo.json"));
-            File.WriteAllText(Path.Combine(saves, "archive", "appinfo.json"), appInfo.Replace("\"Version\": \"1.0.0\"", "\"Version\": \"1.0.1\""));
-            Start.Boot.Run(saves);
+            StartWithAppInfo("\"Version\": \"1.0.0\"", "\"Version\": \"1.0.1\"");
             Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("MessageBox3/Panel/Confirm") != null, 10f));
             PlayerLoop.Run(0.5f);
             var output = new StringWriter();

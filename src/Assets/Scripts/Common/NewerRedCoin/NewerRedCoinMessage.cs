@@ -77,9 +77,9 @@ namespace com.bribevex.Common
                         Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam()
                         {
                             UIName = UIDefine.Name.MessageBox1,
-                            ShowParams = new OpenMessageBoxCommand.CommandParam[] {new OpenMessageBoxCommand.CommandParam(){ConfirmAction = () => {
+                            ShowParams = new OpenMessageBoxCommand.CommandParam[] {new OpenMessageBoxCommand.CommandParam(MessageBoxDictType.Reconnect, () => {
                                 SDKInteractionManager.weixinLogin();
-                            }}}
+                            })}
                         });
                     }
                     else SDKInteractionManager.weixinLogin();
