@@ -217,7 +217,7 @@ namespace com.bribevex.Common
 		}
 
 		public GroupInfo GetGroupInfoById(int id) {
-			if (!_idGroupDict.ContainsKey(id) && IsShowGroupInfo(id))
+			if (!_idGroupDict.ContainsKey(id))
 			{
 				LogManager.LogWarning("GetGroupInfoByIndex _idGroupDict  not id , " , id);
 				return null;
