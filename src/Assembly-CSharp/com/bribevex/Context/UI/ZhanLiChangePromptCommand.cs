@@ -76,7 +76,7 @@ namespace com.bribevex.Context.UI
                 LogManager.LogError("autoPlayAudio == null");
                 return;
             }
-            autoPlayAudio.enabled = Param.ChangeValue > 0;
+            autoPlayAudio.enabled = zhanLiChangeValue > 0;
             Transform zhanLiElementTransform = rectTransform.Find("TotalZhanLi");
             if (null == zhanLiElementTransform)
             {
@@ -109,7 +109,7 @@ namespace com.bribevex.Context.UI
             }
 
             zhanLiElement.text = Param.TotalValue.ToString();
-            if (Param.ChangeValue > 0)
+            if (zhanLiChangeValue > 0)
             {
                 GameObjectHelper.SetActiveSilent(zhanLiChangedAddElement.gameObject, true);
                 GameObjectHelper.SetActiveSilent(zhancLiChangedDecreaseElement.gameObject, false);
