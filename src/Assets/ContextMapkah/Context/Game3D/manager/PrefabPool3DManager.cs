@@ -44,6 +44,7 @@ namespace com.bribevex.Context.Game3D.manager
 			}
 			List<GameObject> newList = new List<GameObject> ();
 			newList.Add (obj);
+			obj.transform.parent= null;
 			instanceMap.Add (path, newList);
 		}
 	
