@@ -457,11 +457,13 @@ namespace Game.Tests
             Startup.Tap("BrickTable/Panel/Right");
             Assert.Equal("星空", Startup.TextAt("BrickTable/Panel/Title"));
             Assert.NotNull(GameObject.Find("BrickContain/skin2"));
+            Assert.Null(GameObject.Find("BrickTable/Panel/Opened/Start"));
+            Startup.Tap("BrickTable/Panel/Open/UnLock");
             Startup.Tap("BrickTable/Panel/Opened/Start");
             PlayerLoop.Run(0.5f);
             Assert.False(IsOpen(UIDefine.Name.BrickTable));
             Assert.NotNull(GameObject.Find(Main + "Back"));
-            Assert.Contains("\"HaveTable\":[0],\"SelectTable\":2,", Saved);
+            Assert.Contains("\"HaveTable\":[0,2],\"SelectTable\":2,", Saved);
         }
 
         [Fact]

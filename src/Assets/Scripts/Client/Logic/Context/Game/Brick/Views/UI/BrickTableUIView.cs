@@ -119,7 +119,8 @@ namespace com.bribevex.Context.Game.Brick
             bool lockLevel = Model.Level >= Model.UnlockTable[_selectIndex];
             var haveTable = Model.HaveTable.Contains(_selectIndex);
             GameObjectHelper.SetActiveSilent(UnOpen, lockLevel ? false : true);
-            GameObjectHelper.SetActiveSilent(Opened, lockLevel ? true : false);
+            GameObjectHelper.SetActiveSilent(Open, lockLevel && !haveTable);
+            GameObjectHelper.SetActiveSilent(Opened, lockLevel && haveTable);
             if (!lockLevel)
             {
                 UnOpenTip.text = StringUtils.TransformString(ManagerMediator.TextDict.GetString(TextDictType.UnlockLevelNUM,Model.UnlockTable[_selectIndex]));
