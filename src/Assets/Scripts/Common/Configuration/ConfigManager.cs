@@ -282,7 +282,7 @@ namespace com.bribevex.Common
                 catch (Exception e)
                 {
                     LogManager.LogError("无法解析配置文件", configName, e);
-                    break;
+                    continue;
                 }
 
                 _loadedData.Add(configName, configContainObject);
