@@ -265,10 +265,13 @@ namespace Game.Tests
             Startup.Tap("BattleTable/Panel/Right");
             Startup.Tap("BattleTable/Panel/Right");
             Assert.Equal("木纹", Startup.TextAt("BattleTable/Panel/Title"));
+            Assert.Null(GameObject.Find("BattleTable/Panel/Opened/Start"));
+            Startup.Tap("BattleTable/Panel/Open/UnLock");
             Startup.Tap("BattleTable/Panel/Opened/Start");
             PlayerLoop.Run(0.5f);
             Assert.False(IsOpen(UIDefine.Name.BattleTable));
             Assert.Equal(1, Saved.SelectTable);
+            Assert.Equal(new[] { 0, 1 }, Saved.HaveTable);
             Assert.NotNull(GameObject.Find("BattleManager/BrickContain/skin1"));
         }
 

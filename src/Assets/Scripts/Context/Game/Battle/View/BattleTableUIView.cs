@@ -114,7 +114,8 @@ namespace com.bribevex.Context.Game.Battle
             bool isUnLock = Model.Level >= Model.UnlockTable[_selectIndex];
             bool isHave = Model.HaveTable.Contains(_selectIndex);
             GameObjectHelper.SetActiveSilent(UnOpen, !isUnLock);
-            GameObjectHelper.SetActiveSilent(Opened, isUnLock);
+            GameObjectHelper.SetActiveSilent(Open, isUnLock && !isHave);
+            GameObjectHelper.SetActiveSilent(Opened, isUnLock && isHave);
 
             if (!isUnLock)
             {
