@@ -97,7 +97,11 @@ namespace com.bribevex.Common
 
         public void SaveAccoundInfo(string account, string password)
         {
-            SaveAccoundInfo(account, password, _account.LastChannel, _account.SDKData);
+            if (_account == null && !string.IsNullOrEmpty(account))
+            {
+                LoadAccount(account);
+            }
+            SaveAccoundInfo(account, password, _account != null ? _account.LastChannel : null, _account != null ? _account.SDKData : default(SDKData));
         }
 
         public void SaveAccoundInfo(string account, string password, string channelID, SDKData sDKData)
@@ -114,6 +118,7 @@ namespace com.bribevex.Common
             if (System.LastAccount != account)
             {
                 System.LastAccount = account;
+                LoadAccount(account);
                 if (_role != null)
                 {
                     LoadRole();
