@@ -467,12 +467,12 @@ namespace com.bribevex.Context.UI
                     return;
                 }
 
-                if (null == UIActorGroups[0])
+                if (null == UIActorGroups[(int)newGroup.UiActorGroupType])
                 {
-                    UIActorGroups[0] = new UIActorGroupList();
+                    UIActorGroups[(int)newGroup.UiActorGroupType] = new UIActorGroupList();
                 }
 
-                UIActorGroups[0].UIActorGroups.Add(newGroup);
+                UIActorGroups[(int)newGroup.UiActorGroupType].UIActorGroups.Add(newGroup);
                 return;
             }
 
