@@ -18,7 +18,7 @@ namespace com.bribevex.Common
         }
         public void AddObserver(string timeString, Action refreshAction, long lastRefreshTimeFunc = int.MaxValue)
         {
-            var observerName = ManagerMediator.GuidGenerator.GenerateGUID(ObjectType.Observer).ToString();
+            var observerName = timeString;
             if (int.MaxValue == ManagerMediator.SystemTimeManager.ServerTime)
             {
                 LogManager.LogError("服务器时间未初始化，说明还未登陆，那你不能在这个时刻注册，改到OnHumanLogin去注册");
@@ -109,7 +109,7 @@ namespace com.bribevex.Common
                         if (todayResetTime > actionData.LastRefreshTime
                             && todayResetTime < ManagerMediator.SystemTimeManager.ServerTime)
                         {
-                            return (long)(todayResetTime*0.001f);
+                            return 0;
                         }
                     }
                 }
