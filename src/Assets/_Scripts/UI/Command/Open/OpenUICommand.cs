@@ -113,6 +113,10 @@ namespace com.bribevex.Context.UI
                     return;
                 }
                 uiLoadState.UIView.Show(isPlayTween: false, showParams: Param.ShowParams);
+                if (null != Param.FinishCallback)
+                {
+                    Param.FinishCallback(uiLoadState);
+                }
                 return;
             }
 
