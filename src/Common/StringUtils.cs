@@ -239,7 +239,7 @@ namespace com.bribevex.Common
 				return string.Empty;
 			}
 
-			return FormatColor(text, ColorUtility.ToHtmlStringRGB(color));
+			return FormatColor(text, "#" + ColorUtility.ToHtmlStringRGB(color));
 		}
 
 		public static string FormatColor(this string text, string color)
