@@ -29,7 +29,7 @@ namespace com.bribevex.Common
 			{
 				return;
 			}
-			text.color = isAlpha ? new Color(text.color.r, text.color.g, text.color.b, 1.0f - alpha) : text.color;
+			text.color = new Color(text.color.r, text.color.g, text.color.b, isAlpha ? 1.0f - alpha : 1.0f);
 		}
 	}
 }
