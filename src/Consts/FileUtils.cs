@@ -206,7 +206,7 @@ namespace com.bribevex.Common
         /// </summary>
         public static string GetTempFileName()
         {
-            return PathUtils.CombinePath(Application.temporaryCachePath, Path.GetTempFileName());
+            return PathUtils.CombinePath(Application.temporaryCachePath, Path.GetRandomFileName());
         }
 
         /// <summary>
@@ -306,7 +306,7 @@ namespace com.bribevex.Common
         public static void DeleteUnityFile(string filePath)
         {
             FileDelete(filePath);
-            FileDelete(Path.ChangeExtension(filePath ,MetaFileExtension));
+            FileDelete(filePath + "." + MetaFileExtension);
             var dirName = Path.GetDirectoryName(filePath);
             if (!PathUtils.IsEmptyDirectory(dirName))
             {
