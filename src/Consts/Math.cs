@@ -217,7 +217,7 @@ namespace com.bribevex.Common
         /// <returns></returns>
         public static bool IsShortAddOverflow(this short a, short b)
         {
-            int c = a + b;
+            short c = (short)(a + b);
             return (a ^ b) >= 0 && (a ^ c) < 0;
         }
 
@@ -229,7 +229,7 @@ namespace com.bribevex.Common
         /// <returns></returns>
         public static short SafeAddShort(this short a, short b)
         {
-            return !IsShortAddOverflow(a, b) ? (short)(a + b) : short.MaxValue;
+            return !IsShortAddOverflow(a, b) ? (short)(a + b) : (a < 0 ? short.MinValue : short.MaxValue);
         }
 
         /// <summary>
@@ -252,7 +252,7 @@ namespace com.bribevex.Common
         /// <returns></returns>
         public static int SafeAddInt(this int a, int b)
         {
-            return !IsIntAddOverflow(a, b) ? (a + b) : IntMaxValue;
+            return !IsIntAddOverflow(a, b) ? (a + b) : (a < 0 ? int.MinValue : IntMaxValue);
         }
 
         /// <summary>
@@ -275,7 +275,7 @@ namespace com.bribevex.Common
         /// <returns></returns>
         public static long SafeAddLong(this long a, long b)
         {
-            return !IsLongAddOverflow(a, b) ? (a + b) : long.MaxValue;
+            return !IsLongAddOverflow(a, b) ? (a + b) : (a < 0 ? long.MinValue : long.MaxValue);
         }
 
         /// <summary>
@@ -370,7 +370,7 @@ namespace com.bribevex.Common
         /// <returns></returns>
         public static int MinMax(this int value, int left, int right)
         {
-            return (int)MinMax((float)value, left, right);
+            return (int)MinMax((long)value, left, right);
         }
 
         /// <summary>
