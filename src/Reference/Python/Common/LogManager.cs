@@ -791,7 +791,7 @@ namespace com.bribevex.Common
             }
             catch (IOException ioe)
             {
-                LogException(ioe);
+                AddLogInConsole(LogType.Exception, ioe);
             }
         }
 
