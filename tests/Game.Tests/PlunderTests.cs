@@ -140,6 +140,34 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AWonBattleWithAnEmptyPoolGainsNothing()
+        {
+            if (Isolated.Enter(this)) return;
+            OpenMain();
+            Model.CurPoolAmount = 100;
+            RedPacketManager.Instance.SetPlayerMoney(0.5f);
+            Startup.Tap(Enemy + "Btn_QiangDuo");
+            PlayerLoop.Run(0.1f);
+            Stop(1);
+            Assert.NotEqual("+0元", Startup.TextAt(Battle + "PanelResult/Moey_Success/Value"));
+            Startup.Tap(Battle + "PanelResult/Close");
+            PlayerLoop.Run(0.5f);
+
+            Model.CurPoolAmount = 0;
+            Model.RedPacketPlunderSuccessAfterNum = 0;
+            RedPacketManager.Instance.isHaveRedCash = true;
+            var enemy = Model.RedPacketPlunderEnemyDictionary[1];
+            var money = enemy.MoneyNum;
+            Startup.Tap(Enemy + "Btn_QiangDuo");
+            PlayerLoop.Run(0.1f);
+            Stop(1);
+            Assert.True(enemy.IsPlunder && enemy.IsSuccess);
+            Assert.Equal(0f, Model.CurPoolAmount);
+            Assert.Equal("+0元", Startup.TextAt(Battle + "PanelResult/Moey_Success/Value"));
+            Assert.Equal(money, enemy.MoneyNum);
+        }
+
+        [Fact]
         public void WithNoAttemptsLeftARowOnlyPrompts()
         {
             if (Isolated.Enter(this)) return;

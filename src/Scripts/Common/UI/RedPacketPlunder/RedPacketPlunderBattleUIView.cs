@@ -111,6 +111,7 @@ namespace com.bribevex.Context.Game.RedPacketPlunder
                         if (RedPacketManager.Instance.isHaveRedCash)
                         {
                             Singleton<RedPacketPlunderModel>.Instance.isRedPacketPlunderOpen = true;
+                            Singleton<RedPacketPlunderModel>.Instance.gainMoneyNum = 0f;
                             this.isSuccess = true;
                         }
                         else
