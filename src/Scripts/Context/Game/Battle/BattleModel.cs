@@ -373,7 +373,7 @@ namespace com.bribevex.Context.Game.Battle
                 }
                 else
                 {
-                    if (!RedPacketManager.Instance.CheckRedPacketUIActive())
+                    if (RedPacketManager.Instance == null || !RedPacketManager.Instance.CheckRedPacketUIActive())
                     {
                         DoNextAction();
                     }
