@@ -40,6 +40,7 @@ namespace com.bribevex.Common
 		public void SkipField(ITableSerializer s, int lineIndex)
 		{
 			s.SkipField(lineIndex);
+			s.SkipField(lineIndex);
 		}
 
         public bool Valid { get; set; }
