@@ -765,6 +765,9 @@ public class Game3DControl : MonoBehaviour
             }
             if (cc.isNewBall)
             {
+                waitBall = null;
+                currentWaitBall = null;
+                Game3DModelLocator.Instance.waitBall = null;
                 createBallhandler(null);
             }
             deleteBall(ball);
