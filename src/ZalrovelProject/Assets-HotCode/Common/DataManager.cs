@@ -28,6 +28,8 @@ namespace com.bribevex.Common {
 		    Singleton<LogManager>.Instance.PrintWatch("ConfigManager.ReInit");
 		    
 		    _loadedDatas.Clear();
+		    _tempTemplateIds.First = null;
+		    _tempTemplateIds.Second.Clear();
 
 		    //1. 优先加载小包内带的更新表格
 		    if (File.Exists(PathUtils.UpdateTableDataPath))
@@ -240,7 +242,7 @@ namespace com.bribevex.Common {
 
 			    if (action != null)
 			    {
-				    ContextEntranceUtils.StaticStartCoroutine(action.Invoke(template));
+				    yield return action.Invoke(template);
 			    }
 		    }
 	    }
