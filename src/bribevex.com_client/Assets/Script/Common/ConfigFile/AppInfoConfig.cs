@@ -82,7 +82,10 @@ namespace com.bribevex.Common
 		public string GetAppFValue()
 		{
 			string packageName = NativeCodeGlobalInterface.GetPackageName();
-			return GetAppByBundleID(packageName.Trim()).FValue.Trim();
+			AppInfo appInfo = GetAppByBundleID(packageName.Trim());
+			if (appInfo == null)
+				return string.Empty;
+			return appInfo.FValue.Trim();
 		}
 
 		public int GetAppVersion()
@@ -99,13 +102,19 @@ namespace com.bribevex.Common
 		public string GetAppDownloadUrl()
 		{
 			string packageName = NativeCodeGlobalInterface.GetPackageName();
-			return GetAppByBundleID(packageName.Trim()).DownloadUrl;
+			AppInfo appInfo = GetAppByBundleID(packageName.Trim());
+			if (appInfo == null)
+				return string.Empty;
+			return appInfo.DownloadUrl;
 		}
 
 		public string GetAppDownloadInfo()
 		{
 			string packageName = NativeCodeGlobalInterface.GetPackageName();
-			return GetAppByBundleID(packageName.Trim()).DownloadInfo;
+			AppInfo appInfo = GetAppByBundleID(packageName.Trim());
+			if (appInfo == null)
+				return string.Empty;
+			return appInfo.DownloadInfo;
 		}
 
 		public string GetAppServerList(){
@@ -118,6 +127,8 @@ namespace com.bribevex.Common
             Debug.Log("GetAppAdRate:packageName:"+packageName);
             AppInfo appInfo=GetAppByBundleID(packageName.Trim());
             Debug.Log(appInfo);
+            if (appInfo == null)
+                return 0;
             Debug.Log(appInfo.ShowRate);
             return StringUtils.ToInt(appInfo.ShowRate);
         }
@@ -128,6 +139,8 @@ namespace com.bribevex.Common
             Debug.Log("GetAppAdRate:packageName:" + packageName);
             AppInfo appInfo = GetAppByBundleID(packageName.Trim());
             Debug.Log(appInfo);
+            if (appInfo == null)
+                return 0;
             Debug.Log(appInfo.TiliTime);
             return StringUtils.ToInt(appInfo.TiliTime);
         }
@@ -138,6 +151,8 @@ namespace com.bribevex.Common
 	        Debug.Log("GetAppAdRate:packageName:" + packageName);
 	        AppInfo appInfo = GetAppByBundleID(packageName.Trim());
 	        Debug.Log(appInfo);
+	        if (appInfo == null)
+	            return 0;
 	        Debug.Log(appInfo.MaxTiLiCount);
 	        return StringUtils.ToInt(appInfo.MaxTiLiCount);
         }
@@ -148,6 +163,8 @@ namespace com.bribevex.Common
 	        Debug.Log("GetAppAdRate:packageName:" + packageName);
 	        AppInfo appInfo = GetAppByBundleID(packageName.Trim());
 	        Debug.Log(appInfo);
+	        if (appInfo == null)
+	            return 0;
 	        Debug.Log(appInfo.RedTime);
 	        return StringUtils.ToInt(appInfo.RedTime);
         }
@@ -157,35 +174,53 @@ namespace com.bribevex.Common
 		{
             string packageName = NativeCodeGlobalInterface.GetPackageName();
             Debug.Log("GetAppDebugVersion:packageName:" + packageName);
-            return GetAppByBundleID(packageName.Trim()).DebugVersion.Trim();
+            AppInfo appInfo = GetAppByBundleID(packageName.Trim());
+            if (appInfo == null)
+                return string.Empty;
+            return appInfo.DebugVersion.Trim();
 		}
 		public string GetAppNextVersion()
 		{
 			string packageName = NativeCodeGlobalInterface.GetPackageName();
-			return GetAppByBundleID(packageName.Trim()).NextVersion.Trim();
+			AppInfo appInfo = GetAppByBundleID(packageName.Trim());
+			if (appInfo == null)
+				return string.Empty;
+			return appInfo.NextVersion.Trim();
 		}
 		public string GetAppNextVersions()
 		{
 			string packageName = NativeCodeGlobalInterface.GetPackageName();
-			return GetAppByBundleID(packageName.Trim()).NextVersions.Trim();
+			AppInfo appInfo = GetAppByBundleID(packageName.Trim());
+			if (appInfo == null)
+				return string.Empty;
+			return appInfo.NextVersions.Trim();
 		}
 
 		public bool GetAppIsTurn()
 		{
 			string packageName = NativeCodeGlobalInterface.GetPackageName();
-			return GetAppByBundleID(packageName.Trim()).Turn.Trim() == "1";
+			AppInfo appInfo = GetAppByBundleID(packageName.Trim());
+			if (appInfo == null)
+				return false;
+			return appInfo.Turn.Trim() == "1";
 		}
 
 		public bool GetAppIsIOSScore ()
 		{
 			string packageName = NativeCodeGlobalInterface.GetPackageName();
-			return GetAppByBundleID(packageName.Trim()).IOSScore.Trim() == "1";
+			AppInfo appInfo = GetAppByBundleID(packageName.Trim());
+			if (appInfo == null)
+				return false;
+			return appInfo.IOSScore.Trim() == "1";
 		}
 
         public bool GetAppIsQuick()
         {
             string packageName = NativeCodeGlobalInterface.GetPackageName();
-            return GetAppByBundleID(packageName.Trim()).IsQuick.Trim() == "1";
+            AppInfo appInfo = GetAppByBundleID(packageName.Trim());
+            if (appInfo == null)
+                return false;
+            return appInfo.IsQuick.Trim() == "1";
         }
         public bool IsForceUpdate()
 		{
