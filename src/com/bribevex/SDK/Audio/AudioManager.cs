@@ -142,6 +142,7 @@ namespace com.bribevex.SDK.Audio
                 var musicSource = GetMusicSource();
                 if (musicSource.AudioId == audioId && musicSource.Source.isPlaying)
                 {
+                    musicSource.FadeTo(template.DefaultVolume, FadeTime, false);
                     return;
                 }
                 Play(musicSource, audioId, template, clip);
