@@ -1,4 +1,4 @@
-// Stand-in for the members the game calls on Unity's art assets (Material properties, Texture sizes, Texture2D, RenderTexture.active, Sprite.Create, Font character metrics): plain values, nothing is drawn.
+// Stand-in for the members the game calls on Unity's art assets (Material properties, Texture sizes, Texture2D, RenderTexture.active and its temporaries, Graphics.Blit, Sprite.Create, Font character metrics): plain values, nothing is drawn.
 using System;
 using System.Collections.Generic;
 
@@ -69,6 +69,16 @@ namespace UnityEngine
     public partial class RenderTexture
     {
         public static RenderTexture active { get; set; }
+
+        public static RenderTexture GetTemporary(int width, int height) => new RenderTexture { width = width, height = height };
+
+        public static void ReleaseTemporary(RenderTexture temp) { }
+    }
+
+    public static class Graphics
+    {
+        /// <summary>Draws a texture into a render target: nothing is drawn here.</summary>
+        public static void Blit(Texture source, RenderTexture dest) { }
     }
 
     public partial class Sprite

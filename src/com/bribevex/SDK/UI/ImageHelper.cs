@@ -29,9 +29,19 @@ namespace com.bribevex.SDK.UI
             int downSample = Mathf.Max(1, clientConfig.ScreenBlurDownSampleNum);
             int width = Mathf.Max(1, Screen.width / downSample);
             int height = Mathf.Max(1, Screen.height / downSample);
+            var fullTexture = new Texture2D(Screen.width, Screen.height, TextureFormat.ARGB32, false);
+            fullTexture.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
+            fullTexture.Apply();
+            RenderTexture downRt = RenderTexture.GetTemporary(width, height);
+            Graphics.Blit(fullTexture, downRt);
+            RenderTexture prevActive = RenderTexture.active;
+            RenderTexture.active = downRt;
             var texture = new Texture2D(width, height, TextureFormat.ARGB32, false);
             texture.ReadPixels(new Rect(0, 0, width, height), 0, 0);
             texture.Apply();
+            RenderTexture.active = prevActive;
+            RenderTexture.ReleaseTemporary(downRt);
+            UnityEngine.Object.Destroy(fullTexture);
 
             image.sprite = Sprite.Create(texture, new Rect(0, 0, width, height), new Vector2(0.5f, 0.5f));
             image.color = Color.white;
