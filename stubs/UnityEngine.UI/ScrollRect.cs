@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.UI.ScrollRect: holds the listeners of its scroll position; scrolls nothing by itself.
+// Stand-in for UnityEngine.UI.ScrollRect: holds its scroll position and that position's listeners; scrolls nothing by itself.
 using System;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -13,5 +13,7 @@ namespace UnityEngine.UI
         [SerializeField] ScrollRectEvent m_OnValueChanged = new ScrollRectEvent();
 
         public ScrollRectEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
+
+        public Vector2 normalizedPosition { get; set; }
     }
 }

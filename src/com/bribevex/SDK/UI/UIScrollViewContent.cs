@@ -256,6 +256,7 @@ namespace com.bribevex.SDK.UI
             if (null != scrollRect)
             {
                 // 与 Unity 一致：滚动位置变了就通知 onValueChanged（由监听回调刷新）
+                scrollRect.normalizedPosition = position;
                 scrollRect.onValueChanged.Invoke(position);
                 return;
             }
