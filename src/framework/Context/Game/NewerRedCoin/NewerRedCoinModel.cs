@@ -618,6 +618,10 @@ namespace com.bribevex.Context.Game.NewerRedCoin
 
         public bool IsWorking()
         {
+            if (playerInfo.taskList.Count == 0)
+            {
+                return false;
+            }
             for (int i = 0; i < 5; i++)
             {
                 TableTemplatePiggyBankWork table = ManagerMediator.DataManager.GetTableData<TableTemplatePiggyBankWork>(i + 1);
@@ -631,6 +635,10 @@ namespace com.bribevex.Context.Game.NewerRedCoin
 
         public bool IsWorkCanRec()
         {
+            if (playerInfo.taskList.Count == 0)
+            {
+                return false;
+            }
             for (int i = 0; i < 5; i++)
             {
                 TableTemplatePiggyBankWork table = ManagerMediator.DataManager.GetTableData<TableTemplatePiggyBankWork>(i + 1);
