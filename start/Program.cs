@@ -52,6 +52,13 @@ namespace Start
             return 0;
         }
 
-        static float[] Numbers(string text) => text.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(n => float.Parse(n, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+        static float[] Numbers(string text)
+        {
+            var words = text.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            var values = new float[words.Length];
+            for (int i = 0; i < words.Length; i++)
+                if (!float.TryParse(words[i], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out values[i])) return new float[0];
+            return values;
+        }
     }
 }
