@@ -71,7 +71,7 @@ namespace com.bribevex.Common
 
         public void SaveAccoundInfo(string account, string password)
         {
-            SaveAccoundInfo(account, password, _account.LastChannel, _account.SDKData);
+            SaveAccoundInfo(account, password, Account.LastChannel, Account.SDKData);
         }
         public void SaveAccoundInfo(string account, string password, string channelID, SDKData sDKData)
         {
@@ -87,6 +87,7 @@ namespace com.bribevex.Common
             if (System.LastAccount != account)
             {
                 System.LastAccount = account;  
+                LoadAccount(account);
                 if (_role != null)
                 {
                     LoadRole(); // 切换账号也要重新加载登录账号对应的user
