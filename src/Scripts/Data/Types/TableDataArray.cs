@@ -57,7 +57,7 @@ namespace com.bribevex.Common
 		{
 			for (int i = 0; i < _maxCount; ++i)
 			{
-				s.SkipField(lineIndex);
+				_mapElement.SkipField(s, lineIndex);
 			}
 		}
 
