@@ -70,7 +70,7 @@ namespace com.bribevex.Context.Game.RedPacketPlunder
         {
             int num = UnityEngine.Random.Range(0, 10);
             LogManager.LogError("RedPacketManager.Instance.playerMoney->" + RedPacketManager.Instance.playerMoney);
-            if ((RedPacketManager.Instance.playerMoney < ((float) ManagerMediator.ConfigManager.RedPacketPlunderConstantsConfig.PLUNDER_NOT_WIN_RED_PACKET) / 100f) && (RedPacketManager.Instance.playerMoney > ((float) ManagerMediator.ConfigManager.RedPacketPlunderConstantsConfig.PLUNDER_MIN_WIN_AMOUNT) / 100f))
+            if ((RedPacketManager.Instance.playerMoney < ManagerMediator.ConfigManager.RedPacketPlunderConstantsConfig.PLUNDER_NOT_WIN_RED_PACKET / 100f) && (RedPacketManager.Instance.playerMoney > ManagerMediator.ConfigManager.RedPacketPlunderConstantsConfig.PLUNDER_MIN_WIN_AMOUNT / 100f))
             {
                 if (base.Model.RedPacketPlunderSuccessAfterNum > 0)
                 {
@@ -138,11 +138,11 @@ namespace com.bribevex.Context.Game.RedPacketPlunder
             int num2 = UnityEngine.Random.Range(-70, -220);
             this.tween.KillActing();
             this.GetBattleResult();
-            this.transform_Move.localPosition = new Vector3(this.isSuccess ? ((float) num) : ((float) num2), 0f, 0f);
+            this.transform_Move.localPosition = new Vector3(this.isSuccess ? num : num2, 0f, 0f);
             ManagerMediator.TaskQueueManager.DelayAction(delegate {
                 this.Panel_Battle.SetActive(false);
                 this.PanelResult.SetActive(true);
-                this.SetResult(this.isSuccess, ((float) Singleton<RedPacketPlunderModel>.Instance.gainMoneyNum) / 100f);
+                this.SetResult(this.isSuccess, Singleton<RedPacketPlunderModel>.Instance.gainMoneyNum / 100f);
             }, 0.3f, null);
         }
 

@@ -26,7 +26,7 @@ namespace com.bribevex.Context.Game.RedPacketPlunder
         {
             RedPacketPlunderData curEnemyData = Singleton<RedPacketPlunderModel>.Instance.RedPacketPlunderEnemyDictionary[index];
             LanguageManager.SetText(this.Name, ManagerMediator.TextDict.GetString(TextDictType.HongBaoQiangDuoName, curEnemyData.PlayerID));
-            LanguageManager.SetText(this.Money, ManagerMediator.TextDict.GetString(TextDictType.Yuan, (((float) curEnemyData.MoneyNum) / 100f).ToString()));
+            LanguageManager.SetText(this.Money, ManagerMediator.TextDict.GetString(TextDictType.Yuan, (curEnemyData.MoneyNum / 100f).ToString()));
             this.Btn_Start.gameObject.SetActive(!curEnemyData.IsPlunder);
             this.Obj_Success.SetActive(curEnemyData.IsSuccess && curEnemyData.IsPlunder);
             this.Obj_Fild.SetActive(!curEnemyData.IsSuccess && curEnemyData.IsPlunder);

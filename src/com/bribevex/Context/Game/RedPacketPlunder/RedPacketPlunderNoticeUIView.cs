@@ -32,7 +32,7 @@ namespace com.bribevex.Context.Game.RedPacketPlunder
                 return;
             }
             RedPacketPlunderData data = this.curRobbedData[0];
-            LanguageManager.SetText(this.Txt_Info, ManagerMediator.TextDict.GetString(TextDictType.HongBaoQiangDuoNoticInfo, ManagerMediator.TextDict.GetString(TextDictType.HongBaoQiangDuoName, data.PlayerID), ((float) data.ChangeMoneyNum) / 100f));
+            LanguageManager.SetText(this.Txt_Info, ManagerMediator.TextDict.GetString(TextDictType.HongBaoQiangDuoNoticInfo, ManagerMediator.TextDict.GetString(TextDictType.HongBaoQiangDuoName, data.PlayerID), data.ChangeMoneyNum / 100f));
         }
     }
 }
