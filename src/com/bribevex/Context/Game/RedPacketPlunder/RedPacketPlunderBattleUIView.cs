@@ -68,7 +68,7 @@ namespace com.bribevex.Context.Game.RedPacketPlunder
 
         public void GetBattleResult()
         {
-            int num = UnityEngine.Random.Range(0, 10);
+            int roll = UnityEngine.Random.Range(0, 10);
             LogManager.LogError("RedPacketManager.Instance.playerMoney->" + RedPacketManager.Instance.playerMoney);
             if ((RedPacketManager.Instance.playerMoney < ManagerMediator.ConfigManager.RedPacketPlunderConstantsConfig.PLUNDER_NOT_WIN_RED_PACKET / 100f) && (RedPacketManager.Instance.playerMoney > ManagerMediator.ConfigManager.RedPacketPlunderConstantsConfig.PLUNDER_MIN_WIN_AMOUNT / 100f))
             {
@@ -85,16 +85,16 @@ namespace com.bribevex.Context.Game.RedPacketPlunder
                         this.isSuccess = false;
                     }
                 }
-                else if (num < 5)
+                else if (roll < 5)
                 {
                     if (base.Model.CurPoolAmount > 0f)
                     {
-                        string[] strArray = ManagerMediator.ConfigManager.RedPacketPlunderConstantsConfig.PLUNDER_WIN_MONEY.Split(new char[] { ',' });
-                        float num2 = UnityEngine.Random.Range(StringUtils.ToInt(strArray[0]), StringUtils.ToInt(strArray[1]));
-                        if (base.Model.CurPoolAmount > num2)
+                        string[] winMoneyRange = ManagerMediator.ConfigManager.RedPacketPlunderConstantsConfig.PLUNDER_WIN_MONEY.Split(new char[] { ',' });
+                        float winMoney = UnityEngine.Random.Range(StringUtils.ToInt(winMoneyRange[0]), StringUtils.ToInt(winMoneyRange[1]));
+                        if (base.Model.CurPoolAmount > winMoney)
                         {
-                            Singleton<RedPacketPlunderModel>.Instance.gainMoneyNum = num2;
-                            base.Model.CurPoolAmount -= num2;
+                            Singleton<RedPacketPlunderModel>.Instance.gainMoneyNum = winMoney;
+                            base.Model.CurPoolAmount -= winMoney;
                         }
                         else
                         {
@@ -134,11 +134,11 @@ namespace com.bribevex.Context.Game.RedPacketPlunder
 
         public void StopEvent()
         {
-            int num = UnityEngine.Random.Range(70, 220);
-            int num2 = UnityEngine.Random.Range(-70, -220);
+            int successX = UnityEngine.Random.Range(70, 220);
+            int failX = UnityEngine.Random.Range(-70, -220);
             this.tween.KillActing();
             this.GetBattleResult();
-            this.transform_Move.localPosition = new Vector3(this.isSuccess ? num : num2, 0f, 0f);
+            this.transform_Move.localPosition = new Vector3(this.isSuccess ? successX : failX, 0f, 0f);
             ManagerMediator.TaskQueueManager.DelayAction(delegate {
                 this.Panel_Battle.SetActive(false);
                 this.PanelResult.SetActive(true);
