@@ -284,8 +284,8 @@ namespace com.bribevex.Context.Game.Ball
             TaskQueueManager taskQueueManager = ManagerMediator.TaskQueueManager;
             Action task = delegate
             {
-                bool flag = true;
-                if (!ConfigManager.AppInfoConfig.IsNextVersion() && RedPacketManager.Instance != null && RedPacketManager.Instance.isHaveRedCash && flag)
+                bool hasTimeLimit = true;
+                if (!ConfigManager.AppInfoConfig.IsNextVersion() && RedPacketManager.Instance != null && RedPacketManager.Instance.isHaveRedCash && hasTimeLimit)
                 {
                     {
                         Singleton<ImportedActivityModel>.Instance.OpenRedPacketType = OpenRedPacketType.Other;

@@ -107,17 +107,17 @@ public class LevelRedPacket : MonoBehaviour
         }
 
 
-        bool flag = false;
+        bool hasRewardLevel = false;
         for (int i = levelRedPacketReceivedLevel + 1; i <= level; i++)
         {
             if(rewardTable.Contains(i))
             {
-                flag = true;
+                hasRewardLevel = true;
                 break;
             }
         }
 
-        if (flag)
+        if (hasRewardLevel)
         {
             localModel.OpenRedPacketType = OpenRedPacketType.BilliardLevelRedPacket;
             switch (this.gameType)
