@@ -71,7 +71,11 @@ namespace com.bribevex.Common
 
         public void SaveAccoundInfo(string account, string password)
         {
-            SaveAccoundInfo(account, password, Account.LastChannel, Account.SDKData);
+            if (_account == null && !string.IsNullOrEmpty(account))
+            {
+                LoadAccount(account);
+            }
+            SaveAccoundInfo(account, password, _account != null ? _account.LastChannel : null, _account != null ? _account.SDKData : default(SDKData));
         }
         public void SaveAccoundInfo(string account, string password, string channelID, SDKData sDKData)
         {
