@@ -22,9 +22,9 @@ namespace com.bribevex.Context.Game.Brick
 
         public void StartTurn(int randomTime, int index, int count)
         {
+            if (Spinning) return;
             _index = index;
             _count = count;
-            if (Spinning) return;
             _everyAngle = 360f / count;
             var maxAngle = -360 * randomTime - index * _everyAngle;
             StartCoroutine(SpinTheWheel(randomTime, maxAngle));

@@ -36,9 +36,9 @@ public class LotteryControl : MonoBehaviour
 
     public void StartTurn(int randomTime, int index)
     {
-        _index = index;
-
         if (Spinning) return;
+
+        _index = index;
 
         var maxIndex = (_currentIndex == index ? 0 : _totalCount) + _totalCount * randomTime + index - _currentIndex;
         

@@ -26,10 +26,10 @@ public class ZhuanPanControl : MonoBehaviour
 
     public void StartTurn(int randomTime, int index, int count)
     {
+        if (Spinning) return;
+
         _index = index;
         _count = count;
-
-        if (Spinning) return;
 
         _everyAngle = 360 / (float)count;
 
