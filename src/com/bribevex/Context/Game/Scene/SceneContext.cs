@@ -463,8 +463,6 @@ namespace com.bribevex.Context.Game.Scene
 
             ContextEntranceUtils.StaticStartCoroutine(PreloadSceneAsync());
             ContextEntranceUtils.StaticStartCoroutine(PreloadOtherAsync());
-
-            Model.PreloadedPrefabPools.Clear();
         }
 
         private IEnumerator PreloadSceneAsync()
@@ -511,6 +509,8 @@ namespace com.bribevex.Context.Game.Scene
                     }
                     break;
             }
+
+            Model.PreloadedPrefabPools.Clear();
 
             LogManager.Instance.PrintSingleStepWatch(LogManager.StopWatchType.PreloadSceneSingleDetail, "=====》场景预加载其他总时间");
 
