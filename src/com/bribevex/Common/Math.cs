@@ -170,6 +170,7 @@ namespace com.bribevex.Common
             }
 
             var list = new List<T>();
+            values = new List<T>(values);
             
             while (list.Count < count)
             {
